@@ -4,18 +4,12 @@ using System.Net.Http;
 using Android.App;
 using Android.OS;
 using Android.Runtime;
-using Android.Support.V4.Widget;
 using Android.Views;
-using Android.Views.Animations;
 using Android.Content;
 using Android.Content.PM;
 using Android.Text;
 using Android.Graphics;
 using Android.Graphics.Drawables;
-using Android.Graphics.Drawables.Shapes;
-using Android.Graphics.Pdf;
-using Android.Gms.Common;
-using Android.Gms.Location;
 using Android.Gms.Maps;
 using Android.Gms.Maps.Model;
 using Android.Locations;
@@ -24,13 +18,10 @@ using Android.Util;
 using Android.Widget;
 using Android.Webkit;
 using Android.Views.InputMethods; //toetsenbord
-using Android.Support.V4.View;
 using JavaFile = Java.IO.File;
-using JavaUri = Java.Net.URI;
 using Object = Java.Lang.Object;
 using Exception = System.Exception;
 using Web = Android.Webkit;
-using Android.Database.Sqlite;
 
 namespace Lanvevio
 {

@@ -8,11 +8,9 @@ using Android.Views.InputMethods;
 using Android.Widget;
 using System.Data;
 using Mono.Data.Sqlite;
-using Android.Preferences;
 using System.Data.SqlClient;
 using Android.Content;
 using Android.Provider;
-using Java.Util;
 
 namespace Lanvevio
 {

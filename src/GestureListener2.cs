@@ -6,7 +6,6 @@ using Android.Runtime;
 using Android.Util;
 using Android.Widget;
 using Android.Database;
-using Android.Database.Sqlite;
 using Android.Graphics;
 using Android.Graphics.Drawables;
 using Android.Text;
@@ -16,7 +15,6 @@ using Android.Provider;
 using Android.Net;
 using Android.Views.InputMethods;
 using Mono.Data.Sqlite;
-using Java.Util;
 using System.Runtime;
 
 namespace Lanvevio

@@ -54,7 +54,7 @@ namespace Lanvevio
 		{
 			
 			// aapt resource value: 0x7f0c0000
-			public const int countries = 2131492864;
+			public const int countarray = 2131492864;
 			
 			static Array()
 			{
@@ -1036,6 +1036,9 @@ namespace Lanvevio
 			// aapt resource value: 0x7f02007d
 			public const int config4 = 2130837629;
 			
+			// aapt resource value: 0x7f0200b2
+			public const int cpoint = 2130837682;
+			
 			// aapt resource value: 0x7f02007e
 			public const int deletebin = 2130837630;
 			
@@ -1162,6 +1165,9 @@ namespace Lanvevio
 			// aapt resource value: 0x7f0200a7
 			public const int pspbrwse = 2130837671;
 			
+			// aapt resource value: 0x7f0200b3
+			public const int red32 = 2130837683;
+			
 			// aapt resource value: 0x7f0200a8
 			public const int thumb = 2130837672;
 			
@@ -1205,11 +1211,38 @@ namespace Lanvevio
 		public class Id
 		{
 			
+			// aapt resource value: 0x7f0b01ef
+			public const int addcontacts = 2131427823;
+			
 			// aapt resource value: 0x7f0b018e
 			public const int Airfsel = 2131427726;
 			
+			// aapt resource value: 0x7f0b01f0
+			public const int allsigmetbutton = 2131427824;
+			
+			// aapt resource value: 0x7f0b01f1
+			public const int aurcompany = 2131427825;
+			
+			// aapt resource value: 0x7f0b01f2
+			public const int aurdat = 2131427826;
+			
+			// aapt resource value: 0x7f0b01f3
+			public const int auricao = 2131427827;
+			
+			// aapt resource value: 0x7f0b01f4
+			public const int auropm = 2131427828;
+			
+			// aapt resource value: 0x7f0b01f5
+			public const int aururen = 2131427829;
+			
 			// aapt resource value: 0x7f0b0128
 			public const int Autologtxt = 2131427624;
+			
+			// aapt resource value: 0x7f0b01f6
+			public const int backupetv = 2131427830;
+			
+			// aapt resource value: 0x7f0b01f7
+			public const int Bback = 2131427831;
 			
 			// aapt resource value: 0x7f0b0148
 			public const int Bdepfield = 2131427656;
@@ -1223,6 +1256,9 @@ namespace Lanvevio
 			// aapt resource value: 0x7f0b0060
 			public const int Bfullppno = 2131427424;
 			
+			// aapt resource value: 0x7f0b01f8
+			public const int bgetmetars = 2131427832;
+			
 			// aapt resource value: 0x7f0b0151
 			public const int Bindepfield = 2131427665;
 			
@@ -1232,32 +1268,455 @@ namespace Lanvevio
 			// aapt resource value: 0x7f0b0068
 			public const int Bpportexpirydate = 2131427432;
 			
+			// aapt resource value: 0x7f0b01f9
+			public const int btnDown = 2131427833;
+			
+			// aapt resource value: 0x7f0b01fa
+			public const int btnGARcanceNosub = 2131427834;
+			
+			// aapt resource value: 0x7f0b01fb
+			public const int btnGARsubmit = 2131427835;
+			
+			// aapt resource value: 0x7f0b01fc
+			public const int btnMvdown = 2131427836;
+			
+			// aapt resource value: 0x7f0b01fd
+			public const int btnMvup = 2131427837;
+			
+			// aapt resource value: 0x7f0b01fe
+			public const int btnQuit = 2131427838;
+			
+			// aapt resource value: 0x7f0b01ff
+			public const int btnQuit2 = 2131427839;
+			
+			// aapt resource value: 0x7f0b0200
+			public const int btnUp = 2131427840;
+			
+			// aapt resource value: 0x7f0b0201
+			public const int btnxsec = 2131427841;
+			
+			// aapt resource value: 0x7f0b0202
+			public const int button2 = 2131427842;
+			
+			// aapt resource value: 0x7f0b0203
+			public const int button3 = 2131427843;
+			
+			// aapt resource value: 0x7f0b0204
+			public const int button4 = 2131427844;
+			
+			// aapt resource value: 0x7f0b0205
+			public const int button5 = 2131427845;
+			
+			// aapt resource value: 0x7f0b0206
+			public const int button6 = 2131427846;
+			
+			// aapt resource value: 0x7f0b0207
+			public const int button7 = 2131427847;
+			
+			// aapt resource value: 0x7f0b0208
+			public const int buttonnewlog = 2131427848;
+			
+			// aapt resource value: 0x7f0b0209
+			public const int buttonnextlog = 2131427849;
+			
+			// aapt resource value: 0x7f0b020a
+			public const int buttonprevlog = 2131427850;
+			
 			// aapt resource value: 0x7f0b0157
 			public const int Clearinjny = 2131427671;
 			
 			// aapt resource value: 0x7f0b0156
 			public const int Clearoutjny = 2131427670;
 			
+			// aapt resource value: 0x7f0b020b
+			public const int desttime = 2131427851;
+			
+			// aapt resource value: 0x7f0b020c
+			public const int dgo = 2131427852;
+			
+			// aapt resource value: 0x7f0b020d
+			public const int dinghycover = 2131427853;
+			
+			// aapt resource value: 0x7f0b020e
+			public const int dobbtn = 2131427854;
+			
+			// aapt resource value: 0x7f0b020f
+			public const int dprogressbar1 = 2131427855;
+			
+			// aapt resource value: 0x7f0b0210
+			public const int edeptime = 2131427856;
+			
+			// aapt resource value: 0x7f0b0211
+			public const int edesttime = 2131427857;
+			
+			// aapt resource value: 0x7f0b0212
+			public const int editapps = 2131427858;
+			
+			// aapt resource value: 0x7f0b0213
+			public const int editareg = 2131427859;
+			
+			// aapt resource value: 0x7f0b0214
+			public const int editatype = 2131427860;
+			
+			// aapt resource value: 0x7f0b0215
+			public const int editcomments = 2131427861;
+			
+			// aapt resource value: 0x7f0b0216
+			public const int editfrom = 2131427862;
+			
+			// aapt resource value: 0x7f0b0217
+			public const int editftime = 2131427863;
+			
+			// aapt resource value: 0x7f0b0218
+			public const int editiftime = 2131427864;
+			
+			// aapt resource value: 0x7f0b0219
+			public const int editlandoffs = 2131427865;
+			
+			// aapt resource value: 0x7f0b021a
+			public const int editMETAR = 2131427866;
+			
+			// aapt resource value: 0x7f0b021b
+			public const int editntime = 2131427867;
+			
+			// aapt resource value: 0x7f0b021c
+			public const int editoffbt = 2131427868;
+			
+			// aapt resource value: 0x7f0b021d
+			public const int editonbt = 2131427869;
+			
+			// aapt resource value: 0x7f0b021e
+			public const int editp1time = 2131427870;
+			
+			// aapt resource value: 0x7f0b021f
+			public const int editpercentp1 = 2131427871;
+			
+			// aapt resource value: 0x7f0b0220
+			public const int editpic = 2131427872;
+			
+			// aapt resource value: 0x7f0b0221
+			public const int editputtime = 2131427873;
+			
+			// aapt resource value: 0x7f0b0222
+			public const int editsimin = 2131427874;
+			
+			// aapt resource value: 0x7f0b0223
+			public const int EditText1 = 2131427875;
+			
+			// aapt resource value: 0x7f0b0224
+			public const int editto = 2131427876;
+			
+			// aapt resource value: 0x7f0b0225
+			public const int editvftime = 2131427877;
+			
+			// aapt resource value: 0x7f0b0226
+			public const int etapps = 2131427878;
+			
+			// aapt resource value: 0x7f0b0227
+			public const int etareg = 2131427879;
+			
+			// aapt resource value: 0x7f0b0228
+			public const int etatype = 2131427880;
+			
+			// aapt resource value: 0x7f0b0229
+			public const int etcomments = 2131427881;
+			
+			// aapt resource value: 0x7f0b022a
+			public const int etcost1 = 2131427882;
+			
+			// aapt resource value: 0x7f0b022b
+			public const int etcost2 = 2131427883;
+			
+			// aapt resource value: 0x7f0b022c
+			public const int etcost3 = 2131427884;
+			
+			// aapt resource value: 0x7f0b022d
+			public const int etdepdate = 2131427885;
+			
+			// aapt resource value: 0x7f0b022e
+			public const int etdepfield = 2131427886;
+			
+			// aapt resource value: 0x7f0b022f
+			public const int etdestfield = 2131427887;
+			
+			// aapt resource value: 0x7f0b0230
+			public const int etiftime = 2131427888;
+			
+			// aapt resource value: 0x7f0b0231
+			public const int etlandoffs = 2131427889;
+			
+			// aapt resource value: 0x7f0b0232
+			public const int etmetar = 2131427890;
+			
+			// aapt resource value: 0x7f0b0233
+			public const int etnighttime = 2131427891;
+			
+			// aapt resource value: 0x7f0b0234
+			public const int etofbt = 2131427892;
+			
+			// aapt resource value: 0x7f0b0235
+			public const int etonbt = 2131427893;
+			
+			// aapt resource value: 0x7f0b0236
+			public const int etp1perc = 2131427894;
+			
+			// aapt resource value: 0x7f0b0237
+			public const int etpic = 2131427895;
+			
+			// aapt resource value: 0x7f0b0238
+			public const int etsimtime = 2131427896;
+			
+			// aapt resource value: 0x7f0b0239
+			public const int etvftime = 2131427897;
+			
+			// aapt resource value: 0x7f0b023a
+			public const int exit = 2131427898;
+			
+			// aapt resource value: 0x7f0b023b
+			public const int exit1 = 2131427899;
+			
+			// aapt resource value: 0x7f0b023c
+			public const int fbriefroutebutton = 2131427900;
+			
+			// aapt resource value: 0x7f0b023d
+			public const int flightbriefbyroutebutton = 2131427901;
+			
+			// aapt resource value: 0x7f0b023e
+			public const int flightbriefingbutton = 2131427902;
+			
+			// aapt resource value: 0x7f0b023f
+			public const int flightbriefradarroutebutton = 2131427903;
+			
+			// aapt resource value: 0x7f0b0240
+			public const int fpacolour = 2131427904;
+			
+			// aapt resource value: 0x7f0b0241
+			public const int fpaendure = 2131427905;
+			
+			// aapt resource value: 0x7f0b0242
+			public const int fpaequip = 2131427906;
+			
+			// aapt resource value: 0x7f0b0243
+			public const int fpareg = 2131427907;
+			
+			// aapt resource value: 0x7f0b0244
+			public const int fpatype = 2131427908;
+			
+			// aapt resource value: 0x7f0b0245
+			public const int fpawake = 2131427909;
+			
+			// aapt resource value: 0x7f0b0246
+			public const int fpdcapacity = 2131427910;
+			
+			// aapt resource value: 0x7f0b0247
+			public const int fpdcolour = 2131427911;
+			
+			// aapt resource value: 0x7f0b0248
+			public const int fpdcover = 2131427912;
+			
+			// aapt resource value: 0x7f0b0249
+			public const int fpdesert = 2131427913;
+			
+			// aapt resource value: 0x7f0b024a
+			public const int fpdinghyno = 2131427914;
+			
+			// aapt resource value: 0x7f0b024b
+			public const int fpelba = 2131427915;
+			
+			// aapt resource value: 0x7f0b024c
+			public const int fpfltalt = 2131427916;
+			
+			// aapt resource value: 0x7f0b024d
+			public const int fpfltete = 2131427917;
+			
+			// aapt resource value: 0x7f0b024e
+			public const int fpfltother = 2131427918;
+			
+			// aapt resource value: 0x7f0b024f
+			public const int fpfltrules = 2131427919;
+			
+			// aapt resource value: 0x7f0b0250
+			public const int fpfltspeed = 2131427920;
+			
+			// aapt resource value: 0x7f0b0251
+			public const int fpflttype = 2131427921;
+			
+			// aapt resource value: 0x7f0b0252
+			public const int fpjflour = 2131427922;
+			
+			// aapt resource value: 0x7f0b0253
+			public const int fpjlights = 2131427923;
+			
+			// aapt resource value: 0x7f0b0254
+			public const int fpjuhf = 2131427924;
+			
+			// aapt resource value: 0x7f0b0255
+			public const int fpjungle = 2131427925;
+			
+			// aapt resource value: 0x7f0b0256
+			public const int fpjvhf = 2131427926;
+			
+			// aapt resource value: 0x7f0b0257
+			public const int fpmaritime = 2131427927;
+			
 			// aapt resource value: 0x7f0b016b
 			public const int FPoptions = 2131427691;
+			
+			// aapt resource value: 0x7f0b0258
+			public const int fppic = 2131427928;
+			
+			// aapt resource value: 0x7f0b0259
+			public const int fppob = 2131427929;
+			
+			// aapt resource value: 0x7f0b025a
+			public const int fppolar = 2131427930;
+			
+			// aapt resource value: 0x7f0b025b
+			public const int fproute = 2131427931;
+			
+			// aapt resource value: 0x7f0b025c
+			public const int fpuhf = 2131427932;
+			
+			// aapt resource value: 0x7f0b025d
+			public const int fpvhf = 2131427933;
 			
 			// aapt resource value: 0x7f0b00c9
 			public const int FT = 2131427529;
 			
 			// aapt resource value: 0x7f0b0120
-			public const int GARoverlapmessage = 2131427616;
+			public const int garoverlapmessage = 2131427616;
 			
 			// aapt resource value: 0x7f0b011e
-			public const int GARoverlaptitle = 2131427614;
+			public const int garoverlaptitle = 2131427614;
+			
+			// aapt resource value: 0x7f0b025e
+			public const int garprogbar = 2131427934;
 			
 			// aapt resource value: 0x7f0b00cf
 			public const int IFR = 2131427535;
 			
+			// aapt resource value: 0x7f0b025f
+			public const int imgV2 = 2131427935;
+			
+			// aapt resource value: 0x7f0b0260
+			public const int Issuingpedit = 2131427936;
+			
+			// aapt resource value: 0x7f0b0261
+			public const int jetbutton = 2131427937;
+			
+			// aapt resource value: 0x7f0b0262
+			public const int killinstall = 2131427938;
+			
+			// aapt resource value: 0x7f0b0263
+			public const int l60 = 2131427939;
+			
+			// aapt resource value: 0x7f0b0264
+			public const int LayoutContainer2 = 2131427940;
+			
+			// aapt resource value: 0x7f0b0265
+			public const int libairf = 2131427941;
+			
+			// aapt resource value: 0x7f0b0266
+			public const int libicao = 2131427942;
+			
+			// aapt resource value: 0x7f0b0267
+			public const int listgars = 2131427943;
+			
+			// aapt resource value: 0x7f0b0268
+			public const int listView21 = 2131427944;
+			
+			// aapt resource value: 0x7f0b0269
+			public const int listViewlog = 2131427945;
+			
+			// aapt resource value: 0x7f0b026a
+			public const int loadcloud = 2131427946;
+			
+			// aapt resource value: 0x7f0b026b
+			public const int loadcloudr = 2131427947;
+			
 			// aapt resource value: 0x7f0b0158
 			public const int LoadPFMSjny = 2131427672;
 			
+			// aapt resource value: 0x7f0b026c
+			public const int location_map = 2131427948;
+			
+			// aapt resource value: 0x7f0b026d
+			public const int logcancel = 2131427949;
+			
+			// aapt resource value: 0x7f0b026e
+			public const int logdepdate = 2131427950;
+			
+			// aapt resource value: 0x7f0b026f
+			public const int logmonthyear = 2131427951;
+			
+			// aapt resource value: 0x7f0b0270
+			public const int myairfField1 = 2131427952;
+			
 			// aapt resource value: 0x7f0b01ca
 			public const int MyButton = 2131427786;
+			
+			// aapt resource value: 0x7f0b0271
+			public const int Nationalitypedit = 2131427953;
+			
+			// aapt resource value: 0x7f0b0272
+			public const int PART1but1 = 2131427954;
+			
+			// aapt resource value: 0x7f0b0273
+			public const int PART1but2 = 2131427955;
+			
+			// aapt resource value: 0x7f0b0274
+			public const int PART1but3 = 2131427956;
+			
+			// aapt resource value: 0x7f0b0275
+			public const int PART1butcalcxsection = 2131427957;
+			
+			// aapt resource value: 0x7f0b0276
+			public const int PART1imageView = 2131427958;
+			
+			// aapt resource value: 0x7f0b0277
+			public const int PART1imageView1 = 2131427959;
+			
+			// aapt resource value: 0x7f0b0278
+			public const int PART1progress = 2131427960;
+			
+			// aapt resource value: 0x7f0b0279
+			public const int PART1spin1 = 2131427961;
+			
+			// aapt resource value: 0x7f0b027a
+			public const int paxadd = 2131427962;
+			
+			// aapt resource value: 0x7f0b027b
+			public const int paxdoexpirybtn = 2131427963;
+			
+			// aapt resource value: 0x7f0b027c
+			public const int paxpportnedit = 2131427964;
+			
+			// aapt resource value: 0x7f0b027d
+			public const int pB1 = 2131427965;
+			
+			// aapt resource value: 0x7f0b027e
+			public const int pcancel = 2131427966;
+			
+			// aapt resource value: 0x7f0b027f
+			public const int pmobile = 2131427967;
+			
+			// aapt resource value: 0x7f0b0280
+			public const int ProgressBar1 = 2131427968;
+			
+			// aapt resource value: 0x7f0b0281
+			public const int psave = 2131427969;
+			
+			// aapt resource value: 0x7f0b0282
+			public const int recovcompleteexit = 2131427970;
+			
+			// aapt resource value: 0x7f0b0283
+			public const int recoverbutton = 2131427971;
+			
+			// aapt resource value: 0x7f0b0284
+			public const int returntohome = 2131427972;
+			
+			// aapt resource value: 0x7f0b0285
+			public const int saveloge = 2131427973;
 			
 			// aapt resource value: 0x7f0b0118
 			public const int SMSbt = 2131427608;
@@ -1265,8 +1724,47 @@ namespace Lanvevio
 			// aapt resource value: 0x7f0b018d
 			public const int Selairf = 2131427725;
 			
+			// aapt resource value: 0x7f0b0286
+			public const int spinner5 = 2131427974;
+			
+			// aapt resource value: 0x7f0b0287
+			public const int srecoverbutton = 2131427975;
+			
+			// aapt resource value: 0x7f0b0288
+			public const int TextView1 = 2131427976;
+			
+			// aapt resource value: 0x7f0b0289
+			public const int textViewlogbook = 2131427977;
+			
+			// aapt resource value: 0x7f0b028a
+			public const int totalflightsta = 2131427978;
+			
+			// aapt resource value: 0x7f0b028b
+			public const int tv1 = 2131427979;
+			
+			// aapt resource value: 0x7f0b028c
+			public const int tv2 = 2131427980;
+			
 			// aapt resource value: 0x7f0b00d0
 			public const int VFR = 2131427536;
+			
+			// aapt resource value: 0x7f0b028d
+			public const int webView1 = 2131427981;
+			
+			// aapt resource value: 0x7f0b028e
+			public const int webViewhelp = 2131427982;
+			
+			// aapt resource value: 0x7f0b028f
+			public const int wgo = 2131427983;
+			
+			// aapt resource value: 0x7f0b0290
+			public const int WV20 = 2131427984;
+			
+			// aapt resource value: 0x7f0b0291
+			public const int WV21 = 2131427985;
+			
+			// aapt resource value: 0x7f0b0292
+			public const int WV25 = 2131427986;
 			
 			// aapt resource value: 0x7f0b0184
 			public const int WXairfs = 2131427716;
@@ -1593,7 +2091,7 @@ namespace Lanvevio
 			public const int flttype = 2131427554;
 			
 			// aapt resource value: 0x7f0b0059
-			public const int fnamepedit = 2131427417;
+			public const int Fnamepedit = 2131427417;
 			
 			// aapt resource value: 0x7f0b00ee
 			public const int fpaltdest1 = 2131427566;
@@ -1641,7 +2139,7 @@ namespace Lanvevio
 			public const int gettaf = 2131427475;
 			
 			// aapt resource value: 0x7f0b00d7
-			public const int getwx = 2131427543;
+			public const int getWX = 2131427543;
 			
 			// aapt resource value: 0x7f0b004b
 			public const int gorder2 = 2131427403;
@@ -1701,7 +2199,7 @@ namespace Lanvevio
 			public const int infra = 2131427812;
 			
 			// aapt resource value: 0x7f0b0075
-			public const int iscrew = 2131427445;
+			public const int IsCrew = 2131427445;
 			
 			// aapt resource value: 0x7f0b0195
 			public const int issued = 2131427733;
@@ -1929,7 +2427,7 @@ namespace Lanvevio
 			public const int ProgressBarMain = 2131427615;
 			
 			// aapt resource value: 0x7f0b012e
-			public const int ProgressBarOne = 2131427630;
+			public const int progressBar1 = 2131427630;
 			
 			// aapt resource value: 0x7f0b008b
 			public const int pcodepedit = 2131427467;
@@ -2121,22 +2619,22 @@ namespace Lanvevio
 			public const int skycon2 = 2131427738;
 			
 			// aapt resource value: 0x7f0b005c
-			public const int snamepedit = 2131427420;
+			public const int Snamepedit = 2131427420;
 			
 			// aapt resource value: 0x7f0b009f
-			public const int SpinnerOne = 2131427487;
+			public const int spinner1 = 2131427487;
 			
 			// aapt resource value: 0x7f0b01eb
 			public const int SpinnerOneOne = 2131427819;
 			
 			// aapt resource value: 0x7f0b00a1
-			public const int SpinnerTwo = 2131427489;
+			public const int spinner2 = 2131427489;
 			
 			// aapt resource value: 0x7f0b00a3
-			public const int SpinnerThree = 2131427491;
+			public const int spinner3 = 2131427491;
 			
 			// aapt resource value: 0x7f0b00a4
-			public const int SpinnerFour = 2131427492;
+			public const int spinner4 = 2131427492;
 			
 			// aapt resource value: 0x7f0b01c8
 			public const int spinnerTarget = 2131427784;
@@ -2794,14 +3292,20 @@ namespace Lanvevio
 			// aapt resource value: 0x7f030017
 			public const int abc_search_view = 2130903063;
 			
+			// aapt resource value: 0x7f030050
+			public const int acspinner1 = 2130903120;
+			
 			// aapt resource value: 0x7f030018
 			public const int actilayout = 2130903064;
 			
 			// aapt resource value: 0x7f030019
 			public const int add_note = 2130903065;
 			
+			// aapt resource value: 0x7f030051
+			public const int addgarline = 2130903121;
+			
 			// aapt resource value: 0x7f03001a
-			public const int addpax = 2130903066;
+			public const int addpaxpage = 2130903066;
 			
 			// aapt resource value: 0x7f03001b
 			public const int AirfieldGroupLayout = 2130903067;
@@ -2815,11 +3319,23 @@ namespace Lanvevio
 			// aapt resource value: 0x7f03001e
 			public const int alertitems = 2130903070;
 			
+			// aapt resource value: 0x7f030052
+			public const int alerttextdacentry = 2130903122;
+			
+			// aapt resource value: 0x7f030053
+			public const int aurow = 2130903123;
+			
 			// aapt resource value: 0x7f03001f
-			public const int backup = 2130903071;
+			public const int backuplayout = 2130903071;
 			
 			// aapt resource value: 0x7f030020
 			public const int contactingalert = 2130903072;
+			
+			// aapt resource value: 0x7f030054
+			public const int CountryAirf = 2130903124;
+			
+			// aapt resource value: 0x7f030055
+			public const int countryairfields2 = 2130903125;
 			
 			// aapt resource value: 0x7f030021
 			public const int crosssection = 2130903073;
@@ -2830,11 +3346,14 @@ namespace Lanvevio
 			// aapt resource value: 0x7f030023
 			public const int custom_row_view = 2130903075;
 			
+			// aapt resource value: 0x7f030056
+			public const int dialog_with_edittext = 2130903126;
+			
 			// aapt resource value: 0x7f030024
 			public const int edboxdialog = 2130903076;
 			
 			// aapt resource value: 0x7f030025
-			public const int FPentry = 2130903077;
+			public const int fpEntry = 2130903077;
 			
 			// aapt resource value: 0x7f030026
 			public const int fpentry2 = 2130903078;
@@ -2845,8 +3364,29 @@ namespace Lanvevio
 			// aapt resource value: 0x7f030028
 			public const int gardialog = 2130903080;
 			
+			// aapt resource value: 0x7f030057
+			public const int garitems = 2130903127;
+			
+			// aapt resource value: 0x7f030058
+			public const int garwarning = 2130903128;
+			
+			// aapt resource value: 0x7f030059
+			public const int help = 2130903129;
+			
+			// aapt resource value: 0x7f03005a
+			public const int loglineview = 2130903130;
+			
+			// aapt resource value: 0x7f03005b
+			public const int lstrow = 2130903131;
+			
+			// aapt resource value: 0x7f03005c
+			public const int lvl1 = 2130903132;
+			
+			// aapt resource value: 0x7f03005d
+			public const int Main2 = 2130903133;
+			
 			// aapt resource value: 0x7f030029
-			public const int garmange = 2130903081;
+			public const int manageGAR = 2130903081;
 			
 			// aapt resource value: 0x7f03002a
 			public const int garoverlapalert = 2130903082;
@@ -2870,7 +3410,7 @@ namespace Lanvevio
 			public const int listitem4 = 2130903088;
 			
 			// aapt resource value: 0x7f030031
-			public const int logbooklayout = 2130903089;
+			public const int logbooklist = 2130903089;
 			
 			// aapt resource value: 0x7f030032
 			public const int logentry = 2130903090;
@@ -2911,23 +3451,44 @@ namespace Lanvevio
 			// aapt resource value: 0x7f03003e
 			public const int mr_media_route_list_item = 2130903102;
 			
+			// aapt resource value: 0x7f03005e
+			public const int mytabmypreviousG = 2130903134;
+			
 			// aapt resource value: 0x7f03003f
-			public const int prefs2 = 2130903103;
+			public const int pref2 = 2130903103;
+			
+			// aapt resource value: 0x7f03005f
+			public const int progress = 2130903135;
 			
 			// aapt resource value: 0x7f030040
 			public const int review2 = 2130903104;
 			
+			// aapt resource value: 0x7f030060
+			public const int row = 2130903136;
+			
 			// aapt resource value: 0x7f030041
 			public const int satellite = 2130903105;
 			
+			// aapt resource value: 0x7f030061
+			public const int select_dialog_item = 2130903137;
+			
 			// aapt resource value: 0x7f030042
 			public const int setprefs2 = 2130903106;
+			
+			// aapt resource value: 0x7f030062
+			public const int spin1 = 2130903138;
+			
+			// aapt resource value: 0x7f030063
+			public const int spinner_dropdown_item = 2130903139;
 			
 			// aapt resource value: 0x7f030043
 			public const int spinner_layout = 2130903107;
 			
 			// aapt resource value: 0x7f030044
 			public const int spinner_layout2 = 2130903108;
+			
+			// aapt resource value: 0x7f030064
+			public const int SpinnerItem = 2130903140;
 			
 			// aapt resource value: 0x7f030045
 			public const int starter = 2130903109;
@@ -2953,11 +3514,17 @@ namespace Lanvevio
 			// aapt resource value: 0x7f03004c
 			public const int utilities = 2130903116;
 			
+			// aapt resource value: 0x7f030065
+			public const int wx23 = 2130903141;
+			
 			// aapt resource value: 0x7f03004d
-			public const int WeatherLayoutFour = 2130903117;
+			public const int wx4 = 2130903117;
 			
 			// aapt resource value: 0x7f03004e
-			public const int WXmainmenu = 2130903118;
+			public const int wxmainmenu = 2130903118;
+			
+			// aapt resource value: 0x7f030066
+			public const int WXV2 = 2130903142;
 			
 			// aapt resource value: 0x7f03004f
 			public const int xsection = 2130903119;

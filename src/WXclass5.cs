@@ -15,7 +15,6 @@ using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 using Android.OS;
-using Java.Interop;
 
 
 namespace Lanvevio

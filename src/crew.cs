@@ -2,7 +2,6 @@ using System;
 using Android.Widget;
 using Android.Content;
 using Android.Content.PM;
-using Android.Hardware;
 using System.Collections;
 using System.Collections.Generic;
 namespace Lanvevio

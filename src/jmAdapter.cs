@@ -7,7 +7,6 @@ using Android.Widget;
 using Android.Util;
 using Android.Runtime;
 using Android.App;
-using Java.Util;
 using Android.Graphics;
 using Android.Graphics.Drawables;
 using Android.Views.InputMethods;

@@ -20,7 +20,6 @@ using Mono.Data.Sqlite;
 
 using System.Data;
 using Android.Net;
-using Android.Preferences;
 using Xamarin.Geolocation;
 
 namespace Lanvevio

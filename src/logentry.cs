@@ -12,10 +12,8 @@ using Android.Views.InputMethods;
 using Android.Widget;
 using Android.Content;
 using Android.Net;
-using Android.Preferences;
 using Android.Locations;
 using Android.Database;
-using Android.Database.Sqlite;
 using Java.Lang;
 
 

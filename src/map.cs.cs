@@ -14,13 +14,9 @@ using Android.Views;
 using Android.Webkit;
 using Android.Widget;
 using Android.Text;
-using Android.Text.Method;
-using Javax.Xml;
-using Java.Util;
 using Android.Gms.Maps;
 using Android.Gms.Maps.Model;
 using Android.Support.V4.App;
-using Android.Support.V4;
 
 using Debug = System.Diagnostics.Debug;
 

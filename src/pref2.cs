@@ -15,9 +15,7 @@ using Android.Database;
 using Android.Util;
 using Mono.Data.Sqlite;
 using Object = Java.Lang.Object;
-using com.refractions.spike;
 using Lanvevio.com.uk.fenrorio;
-using Lanvevio.Properties;
 
 namespace Lanvevio
 {

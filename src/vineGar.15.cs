@@ -92,7 +92,7 @@ namespace Lanvevio
         public static string mailport = "";
         public static string mailuser = "";
         public static string mailpword = "";
-        public static Boolean IsCta = false;
+        public static Boolean IsCTA = false;
         public static string MailBody = "";
         public static string MailTitle = "";
         /// <summary>

@@ -12,7 +12,6 @@ using Android.Views;
 using Android.OS;
 using Android.App;
 using Android.Graphics;
-using Android.Bluetooth;
 using AlertDialog=Android.App.AlertDialog;
 using System.IO;
 using Android.Telephony;
@@ -416,7 +415,7 @@ namespace Lanvevio
                     break;
                 case "owneroptel":
                     owneroptel = newstr;
-                    owneropnameTB.Text = newstr;
+                    owneroptelTB.Text = newstr;
                     break;
                 // The flight time is read as "h.m", "h:mm", "h,mm" or a whole number of hours. It
                 // is then added to the departure to give the arrival. outete itself is only stored
@@ -430,11 +429,10 @@ namespace Lanvevio
                     {
                         outete = System.Convert.ToDouble(newstr);
                         s=outete.ToString();
-                        // In the dotted form the whole hours come from Floor, and the fraction is
-                        // rounded by Convert.ToInt32 into iMIN. So "1.5" gives 1 hour plus a
-                        // rounded fraction, not 30 minutes.
+                        // In the dotted form the whole hours come from Floor, and the fraction of an
+                        // hour becomes minutes. So "1.5" gives 1 hour 30 minutes.
                         iHE = System.Convert.ToInt32(Math.Floor(System.Convert.ToDouble(outete)));
-                        iMIN = System.Convert.ToInt32(outete - iHE);
+                        iMIN = System.Convert.ToInt32((outete - iHE) * 60);
                     }
                     else
                     {
@@ -472,10 +470,9 @@ namespace Lanvevio
                     }
                     TimeSpan t2 = new TimeSpan(iHE, iMIN, 0);
                     DateTime d2 = depdate + t2;
-                    // Only the calendar date of departure plus flight time is kept. Both arrival
-                    // fields are set to midnight of that day, so the arrival time of day is lost.
-                    // For example, departure 22:00 plus "3:00" gives the next day at 00:00.
-                    destdate = d2.Date;
+                    // Both arrival fields hold departure plus flight time. For example, departure
+                    // 22:00 plus "3:00" gives the next day at 01:00.
+                    destdate = d2;
                     desttime = destdate;
                     break;
                 case "inete":
@@ -488,7 +485,7 @@ namespace Lanvevio
                         inete = System.Convert.ToDouble(newstr);
                         s = inete.ToString();
                         iHE = System.Convert.ToInt32(Math.Floor(System.Convert.ToDouble(inete)));
-                        iMIN = System.Convert.ToInt32(inete - iHE);
+                        iMIN = System.Convert.ToInt32((inete - iHE) * 60);
                     }
                     else
                     {
@@ -519,10 +516,10 @@ namespace Lanvevio
                         }
                     }
                     // Same rule as outete, applied to the inbound leg: indepdate plus the span
-                    // gives the inbound arrival day at midnight.
+                    // gives the inbound arrival.
                     TimeSpan t1 = new TimeSpan(iHE, iMIN, 0);
                     DateTime d1 = indepdate + t1;
-                    indestdate = d1.Date;
+                    indestdate = d1;
                     indesttime = indestdate;
                     break;
             }

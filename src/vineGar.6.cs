@@ -1,6 +1,5 @@
 using Android.App;
 using Android.Content;
-using Android.Database.Sqlite;
 using Android.OS;
 using Android.Runtime;
 using Android.Views;
@@ -92,7 +91,7 @@ namespace Lanvevio
 
         public static void copyDataBase(Context cntxt)
         {
-            ThreadPool.QueueUserWorkItem(new WaitCallback((object a) =>
+            // The copy is finished before CheckForLog5 reads the copied file.
             {
                 Java.IO.OutputStream a8 = null;
                 string outFileName = getlocairpath();
@@ -118,8 +117,6 @@ namespace Lanvevio
                     return;
                 }
             }
-
-            ));
         }
         /* ACTYPE2 */
         public static void copyDataBaseACT(Context cntxt)

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Xml.Linq;
-using Java.Util;
 using Android.Telephony;
 using System.Collections.Generic;
 using Android.Content;

@@ -15,7 +15,6 @@ using Java.IO;
 using Android.Database;
 using Android.Locations;
 using Android.Content.PM;
-using Android.Database.Sqlite;
 using Lanvevio;
 
 namespace Lanvevio

@@ -111,7 +111,6 @@ namespace Lanvevio
         public static EditText owneropnameTB;
         public static EditText owneroptelTB;
         public static CheckBox aircraftfreecircCB;
-        public static string MailBody;
         public static string MailSubject;
         public static string[] FieldCodes;
         public static XDocument AirportsDocument,AirportsDocumentBackup;

@@ -5,7 +5,6 @@ using System.Xml.Linq;
 using System.Xml.XPath;
 using System.Globalization;
 using System.Threading;
-using Lanvevio.Mobile;
 
 namespace Lanvevio
 {

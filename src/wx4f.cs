@@ -12,9 +12,7 @@ using System.Threading;
 using System.Linq;
 using Android.Graphics;
 using Android.Graphics.Drawables;
-using Android.Views.Animations;
 using Android.Content.Res;
-using Java.Net;
 
 using Message = Android.OS.Message;
 using System.Net.Http;

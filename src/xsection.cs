@@ -12,9 +12,6 @@ using Android.Locations;
 using Java.Net;
 using Java.Lang;
 using Java.IO;
-using Java.Text;
-using Java.Security;
-using Java.Math;
 using System.Collections.Generic;
 
 using System.Net.Http;
