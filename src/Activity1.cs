@@ -22,6 +22,7 @@ namespace Lanvevio
 
         EditText depfield, destfield, depdate, deptime, outete;
         EditText indepfield, indestfield, indepdate, indeptime, inete;
+        ListView crewlist;
 
         protected override void OnCreate(Bundle bundle)
         {
@@ -57,6 +58,20 @@ namespace Lanvevio
             indepdate = FindViewById<EditText>(Resource.Id.indepdate);
             indeptime = FindViewById<EditText>(Resource.Id.indeptime);
             inete = FindViewById<EditText>(Resource.Id.inete);
+
+            crewlist = FindViewById<ListView>(Resource.Id.peoplepedit);
+            crewlist.ItemClick += (sender, e) =>
+            {
+                vineGar.CrewSelected = e.Position;
+                StartActivity(typeof(Addpax));
+            };
+            FindViewById<Button>(Resource.Id.addpax1).Click += delegate
+            {
+                vineGar.CrewSelected = -1;
+                StartActivity(typeof(Addpax));
+            };
+            FindViewById<Button>(Resource.Id.validatebutton).Click += delegate { StartActivity(typeof(garwarning1)); };
+            FindViewById<Button>(Resource.Id.reviewbutton).Click += delegate { StartActivity(typeof(manageGar)); };
         }
 
         protected override void OnResume()
@@ -78,6 +93,7 @@ namespace Lanvevio
             indepdate.Text = vineGar.indepdate.ToString("dd/MM/yyyy");
             indeptime.Text = vineGar.indeptime.ToString("HH:mm");
             inete.Text = Ete(vineGar.indesttime - vineGar.indeptime);
+            crewlist.Adapter = new ArrayAdapter<string>(this, Android.Resource.Layout.SimpleListItem1, myCrew.getcrewlist());
         }
 
         /// <summary>

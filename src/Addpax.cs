@@ -628,7 +628,7 @@ namespace Lanvevio
                         string id = intent.Data.LastPathSegment;
 
                         astr1 = getContact(id, PERSONNAME);
-                        fnamepedit.Text = astr1[0] ?? " " + astr1[1] ?? "";
+                        fnamepedit.Text = (astr1[0] + " " + astr1[1]).Trim();
                         snamepedit.Text = astr1[2] ?? "";
                         astr1.Clear();
 
@@ -643,7 +643,7 @@ namespace Lanvevio
                         {
                             passfull = bk.Substring(bk.IndexOf("#") + 1, 28);
                         }
-                        else if (bk.Length > 28) { passfull = bk.Substring(0, 28); }
+                        else if (bk.Length >= 28) { passfull = bk.Substring(0, 28); }
                         else passfull = "";
                         fullppnopedit.Text = passfull;
                         fullppnopop();

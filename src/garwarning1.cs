@@ -94,9 +94,8 @@ namespace Lanvevio
         string indept = "";string indep = "";string inarrt = "";
         string dept = "";string dep = "";string arrt = "";
         List<List<string>> myl= new List<List<string>>();
-        // The journey times are formatted and the overlap lookup runs on a pool thread. The
-        // results are written into the locals declared above.
-        ThreadPool.QueueUserWorkItem(o =>
+        // The journey times are formatted and the overlap lookup runs before the screen reads
+        // its result. The results are written into the locals declared above.
         {
              ax = vineGar.checkifinonly();
             if (ax <= 2)
@@ -141,8 +140,8 @@ namespace Lanvevio
             }
             // With flag 0, a non-empty result is shown as a time overlap with an earlier GAR that
             // has not been cancelled. This is the branch that hides Submit.
-            myl = vineGar.checklogbookforGAR(this, vineGar.aircraftreg, indep, indept, inarrt, 0);
-            });
+            myl = vineGar.checklogbookforGAR(this, vineGar.aircraftreg, ax == 1 ? dep : indep, ax == 1 ? dept : indept, ax == 1 ? arrt : inarrt, 0);
+        }
         string detailsofnetwork = GetNetStateDescription(false);
         bool wifiok = false; bool cellok = false;
         string whicheveros = "";
@@ -201,7 +200,7 @@ namespace Lanvevio
             {
                 // With flag 1, the lookup lists GARs valid on the same day. These are shown as a
                 // caution, not a block.
-                myl = vineGar.checklogbookforGAR(this, vineGar.aircraftreg, indep, indept, inarrt, 1);
+                myl = vineGar.checklogbookforGAR(this, vineGar.aircraftreg, ax == 1 ? dep : indep, ax == 1 ? dept : indept, ax == 1 ? arrt : inarrt, 1);
                 if (myl.Count > 0)
                 {
                     this.proceed.Visibility = ViewStates.Visible;
@@ -210,9 +209,6 @@ namespace Lanvevio
                     this.cancelsubmit.Text = "abandon current send";
                     this.garoverlaptitle.Text = "Caution ....";
                     this.garoverlapmessage.Text = "the following " + myl.Count.ToString() + " GARs \n are valid for same day \n check you do not mean to cancel any?";
-                    // Submit is made visible here but left disabled, so the same-day list is shown
-                    // without allowing a send.
-                    this.proceed.Enabled = false;
                 }
             }
 
@@ -671,9 +667,9 @@ namespace Lanvevio
             AlertDialog.Builder sendcancel = new AlertDialog.Builder(this);
             sendcancel.SetMessage(allinfo);
             sendcancel.SetTitle("Choose option");
-            // The cancel option is offered only when the status does not contain CANCELLED, in any
+            // The cancel option is offered only when the status does not contain CANC, in any
             // case.
-            if (!selitem3[2].ToString().ToUpper().Contains("CANCELLED"))
+            if (!selitem3[2].ToString().ToUpper().Contains("CANC"))
             {
                 sendcancel.SetPositiveButton("send cancel message", (sendev1, sendev2) =>
                 {
@@ -683,9 +679,9 @@ namespace Lanvevio
 
                     int indexofdeclare = selitem3[3].ToString().IndexOf(">|");
                     int indexofend = selitem3[3].ToString().Length;
-                    // The reference is everything after ">|". For example, "x>|AB12" gives "AB12".
-                    // Without ">|", IndexOf is -1 and all but the first character is taken.
-                    garref = selitem3[3].ToString().Substring(indexofdeclare + 2, indexofend - indexofdeclare - 2);
+                    // The reference is everything after ">|", trimmed. For example, "x>| AB12" gives
+                    // "AB12". Without ">|", IndexOf is -1 and all but the first character is taken.
+                    garref = selitem3[3].ToString().Substring(indexofdeclare + 2, indexofend - indexofdeclare - 2).Trim();
                     string detailsofnetwork = GetNetStateDescription(false);
                         // Wi-Fi is tried first and mobile data only when Wi-Fi is not connected.
                         if (detailsofnetwork == "Connected")
@@ -693,9 +689,10 @@ namespace Lanvevio
                         sendcancel.SetMessage("please wait");
                         List<string> rtnc2 = new List<string>();
                         sendcancel.SetCancelable(false);
-                        rtnc2 = vineGar.doGARcancel(this, vineGar.mailuser, vineGar.mailpword, reason, garref, garref);
+                        rtnc2 = vineGar.doGARcancel(this, vineGar.mailuser, vineGar.mailpword, selitem3[5], garref, garref);
                         // Entries 0 and 1 of the cancel result are joined with '#' for display.
                         xxx = rtnc2[0] + "#" + rtnc2[1]; MessageBox.Show(this, xxx);
+                        recordcancel(xxx, selitem3[0]);
                         }
                     else
                     {
@@ -704,8 +701,9 @@ namespace Lanvevio
                         {
                             sendcancel.SetMessage("please wait");
                             List<string> rtnc2 = new List<string>();
-                            rtnc2 = vineGar.doGARcancel(this, vineGar.mailuser, vineGar.mailpword, reason, garref, garref);
+                            rtnc2 = vineGar.doGARcancel(this, vineGar.mailuser, vineGar.mailpword, selitem3[5], garref, garref);
                             xxx = rtnc2[0] + "#" + rtnc2[1]; MessageBox.Show(this, xxx);
+                            recordcancel(xxx, selitem3[0]);
                         }
                         else
                         {
@@ -748,6 +746,18 @@ namespace Lanvevio
             });
             cancelresult.Show();
 
+        }
+
+        /// <summary>
+        /// Marks the logbook row cancelled unless the reply contains "BAD", as manageGar does.
+        /// </summary>
+        private void recordcancel(string reply, string keyno)
+        {
+            if (reply.ToUpper().Contains("BAD") == false)
+            {
+                string[,] newarray = new string[1, 2]; newarray[0, 0] = "garcancelled"; newarray[0, 1] = "TRUE";
+                vineGar.updatedb2a(this, keyno, newarray, 1);
+            }
         }
 
         private void docancelSTT2(string code, string keyno)

@@ -80,7 +80,7 @@ namespace Lanvevio
 					AlertDialog.Builder sendcancel = new AlertDialog.Builder(this);
 					sendcancel.SetMessage(sel2);
 					sendcancel.SetTitle( "Confirm you wish to cancel");
-					if (selitem3[2].ToString().ToUpper().Contains("CANCELLED"))
+					if (selitem3[2].ToString().ToUpper().Contains("CANC"))
 					{ MessageBox.Show(this,"You already cancelled this one  ");
 					}
 					else

@@ -679,7 +679,7 @@ namespace Lanvevio
                         if (dbfields[i, 1].ToString().Length > 0) {
                             if (dbfields[i, 0] == "garcancelled") {
                                 sqlString = sqlString + dbfields[i, 0] + "= @p" + i + ",";
-                                cmc.Parameters.AddWithValue("@p" + i, " " + dbfields[i, 1].Replace("'", ""));
+                                cmc.Parameters.AddWithValue("@p" + i, dbfields[i, 1].Replace("'", ""));
                             }
                             else {
                                 sqlString = sqlString + dbfields[i, 0] + "= " + updatevalueparam(cmc, "@p" + i, dbfields[i, 1]) + ","; }

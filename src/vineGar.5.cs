@@ -411,8 +411,8 @@ namespace Lanvevio
                 if (ISOVERLAPORSAMEDAY == 2)
                 {
                     sql = " select Key, areg, atype, abase, aowner, aoptel, freecirc,pic, garid,garreceipt,garcancelled,garsenttime,gardepfield,gardestfield,gardepdate,gardeptime,gardestdate,gardesttime,garete,garpicnameaddress,crew1nameaddress,crew2nameaddress,pax1nameaddress,pax2nameaddress,pax3nameaddress,pax4nameaddress,pax5nameaddress,pax6nameaddress,pax7nameaddress,pax8nameaddress,pax9nameaddress,pax10nameaddress,pax11nameaddress,pax12nameaddress,pax13nameaddress,pax14nameaddress,pax15nameaddress,pax16nameaddress,pax17nameaddress,garINOUT,moddate,delflag  from logbooktable ";
-                    // This mode does not exclude deleted rows.
                     sql = sql + " WHERE  garreceipt IS NOT null ";
+                    sql = sql + " AND length(trim(ifnull(delflag,'')))=0  ";
                     sql = sql + "AND gardepdate IS NOT NULL AND gardepdate != '' ";
                     sql = sql + " ORDER BY datetime(gardepdate) DESC ";
                 }

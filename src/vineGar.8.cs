@@ -34,7 +34,7 @@ namespace Lanvevio
                 if (myl[0].ElementAt(CREW1NAMEADDRESS).Length == 0)
                 {
                     //needs an estimaton
-                    isInbound = ((isinout(myl[0].ElementAt(DEPTIME), myl[0].ElementAt(DEPTIME)) % 2) == 0 ? false : true);
+                    isInbound = ((isinout(myl[0].ElementAt(DEPTIME), myl[0].ElementAt(BirthDateOffset)) % 2) == 0 ? false : true);
                 }
                 else
                 {
@@ -245,11 +245,11 @@ namespace Lanvevio
                     str1 = myl[0].ElementAt(i) == null ? "" : myl[0].ElementAt(i);     //assign variable to crew item
 
                     pos = 0;
-                    // Each entry is a chain of '#'-terminated fields in a fixed order: first name,
+                    // Each entry is a chain of '#'-separated fields in a fixed order: first name,
                     // surname, passport number, gender, ID flag, issuing, date of birth,
                     // nationality, passport expiry, address 1, address 2, town, county, postcode,
-                    // country, two check-in flags, out flag, full passport number, iscrew. Every
-                    // field read must be followed by '#'. If one is missing, IndexOf returns -1
+                    // country, check-in flag, out flag, full passport number, iscrew. Every field
+                    // but iscrew must be followed by '#'. If one is missing, IndexOf returns -1
                     // and Substring throws.
                     pos = str1.IndexOf("#");                //find first #
                     // A field that is empty (a '#' at position 0) stops parsing of that entry.
@@ -371,29 +371,16 @@ namespace Lanvevio
                                                                                     if (pos != 0)
                                                                                     {
                                                                                         str2 = str1.Substring(0, pos);
-                                                                                        myCrew.CheckedIns[i- IFTIME] = Convert.ToBoolean(str2);
+                                                                                        myCrew.Out[i- IFTIME] = Convert.ToBoolean(str2);
                                                                                         str1 = str1.Substring(pos + 1);
                                                                                         pos = str1.IndexOf("#");
                                                                                         if (pos != 0)
                                                                                         {
                                                                                             str2 = str1.Substring(0, pos);
-                                                                                            myCrew.Out[i- IFTIME] = Convert.ToBoolean(str2);
-                                                                                            str1 = str1.Substring(pos + 1);
-                                                                                            pos = str1.IndexOf("#");
-                                                                                            if (pos != 0)
-                                                                                            {
-                                                                                                str2 = str1.Substring(0, pos);
-                                                                                                myCrew.Fullpportno[i- IFTIME] = str2;
-                                                                                                str1 = str1.Substring(pos + 1);
-                                                                                                pos = str1.IndexOf("#");
-                                                                                                if (pos != 0)
-                                                                                                {
-                                                                                                    str2 = str1.Substring(0, pos);
-                                                                                                    myCrew.iscrew[i- IFTIME] = str2;
-                                                                                                    str1 = str1.Substring(pos + 1);
-                                                                                                    myl[0].ElementAt(CREW1NAMEADDRESS);
-                                                                                                }
-                                                                                            }
+                                                                                            myCrew.Fullpportno[i- IFTIME] = str2;
+                                                                                            // iscrew is the last field and has no '#' after it.
+                                                                                            myCrew.iscrew[i- IFTIME] = str1.Substring(pos + 1);
+                                                                                            myl[0].ElementAt(CREW1NAMEADDRESS);
                                                                                         }
                                                                                     }
                                                                                 }

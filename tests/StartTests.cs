@@ -2,8 +2,6 @@ using System;
 using System.IO;
 using Xunit;
 
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace Lanvevio.Tests
 {
     public class StartTests

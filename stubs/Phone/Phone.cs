@@ -1,6 +1,7 @@
 // The phone: a stand-in for the Android device the app runs on. It starts the app's launcher
 // activity on the host stand-in (stubs/Android), plays the user's commands, lets the app's work
-// settle and prints the screen as text. The app's storage is the phone folder: Personal (the
+// settle and prints the screen as text; it starts the replacement servers (stubs/Servers) that
+// the hosts table routes the app's hosts to. The app's storage is the phone folder: Personal (the
 // process's HOME) is <phone>/files, as on Android.
 using System;
 using System.Collections.Generic;
@@ -42,6 +43,7 @@ namespace Lanvevio.Phone
             CultureInfo.DefaultThreadCurrentCulture = CultureInfo.DefaultThreadCurrentUICulture = gb;
             Thread.CurrentThread.CurrentCulture = Thread.CurrentThread.CurrentUICulture = gb;
             ReadyDevice();
+            Servers.ReplacementServers.Start(Path.Combine(Base, "hosts"), Path.Combine(Base, "data"));
             var app = Assembly.Load("Lanvevio");
             NewProcess(app);
             ActivityThread.Init(app, Path.Combine(Base, "Resources"), Path.Combine(Base, "Assets"), Folder);
@@ -178,7 +180,8 @@ namespace Lanvevio.Phone
 
         static GoogleMap Map() => ActivityThread.Top.ContentView.All().OfType<MapView>().First().Map;
 
-        /// <summary>A view of the open dialog or else of the top activity, by its id name or, for a button, its text.</summary>
+        /// <summary>A view of the open dialog or else of the top activity, by its id name, by its type
+        /// where it has no id, or, for a button, by its text.</summary>
         static View Find(string name, bool byText = false)
         {
             var top = ActivityThread.Top;
@@ -188,6 +191,7 @@ namespace Lanvevio.Phone
             if (d == null && top?.ContentView != null) roots.Add(top.ContentView);
             var views = roots.SelectMany(r => r.All()).ToList();
             return views.FirstOrDefault(v => Screens.IdName(v.Id) == name)
+                ?? views.FirstOrDefault(v => v.Id == 0 && v.GetType().Name == name)
                 ?? (byText ? views.FirstOrDefault(v => v is Button b && v.Visibility == ViewStates.Visible && b.Text.Trim() == name) : null)
                 ?? throw new ArgumentException("no view '" + name + "' on the screen");
         }

@@ -1,0 +1,70 @@
+using System.Linq;
+using Xunit;
+
+namespace Lanvevio.Tests
+{
+    public class GarTests : PhoneTest
+    {
+        [Fact]
+        public void BothLegsAreSentWithTheirReceiptsAndLogged()
+        {
+            Journey("G-ABCD", 1, "10:00", "1:00", 2, "14:00", "1:10");
+            AddJohn();
+            var sent = SendGar();
+            Assert.Contains("TWO WAY GAR sent", sent);
+            var rows = vineGar.checklogbookforGAR(Android.App.Application.Instance, null, null, null, null, 2);
+            Assert.Equal(new[] { "in", "out" }, rows.Select(r => r[5]));
+            Assert.All(rows, r => Assert.Contains(r[3].Split('|')[1].Trim(), sent));
+        }
+
+        [Fact]
+        public void ErrorsListThePastDateAndTheMissingCrew()
+        {
+            Journey("G-ABCD", -1, "10:00", "1:00");
+            Do("click validatebutton");
+            Assert.Contains("-- dialog: Errors --", screen);
+            Assert.Contains("out jny date is in past", screen);
+            Assert.Contains("no crew or pax declared - invalid", screen);
+        }
+
+        [Fact]
+        public void OverlappingOutboundGarIsListedAndCancelledFromTheList()
+        {
+            Journey("G-ABCD", 1, "10:00", "1:00");
+            AddJohn();
+            SendGar();
+            Do("type deptime 10:30", "click validatebutton");
+            Assert.Contains("Warning  - time overlap", screen);
+            Assert.Contains("btnGARsubmit Button \"Submit GAR\" (invisible)", screen);
+            Do("item listgars 0", "click send cancel message");
+            Assert.Contains("OK#GAR UKBF-GAR-", screen);
+            Assert.Contains("CANC", vineGar.checklogbookforGAR(Android.App.Application.Instance, null, null, null, null, 2)[0][2]);
+            Do("click OK", "click btnGARcanceNosub", "click validatebutton");
+            Assert.Contains("Ready to submit", screen);
+        }
+
+        [Fact]
+        public void SameDayGarIsACautionThatStillLetsOneSubmit()
+        {
+            Journey("G-ABCD", 1, "10:00", "1:00");
+            AddJohn();
+            SendGar();
+            Do("type deptime 15:00", "click validatebutton");
+            Assert.Contains("Caution ....", screen);
+            Assert.Contains("btnGARsubmit Button \"Submit GAR\"\n", screen);
+            Do("click btnGARsubmit");
+            Assert.Contains("Submission complete", screen);
+        }
+
+        [Fact]
+        public void WithNoNetworkTheScreenSaysSoAndSendsNothing()
+        {
+            Journey("G-ABCD", 1, "10:00", "1:00");
+            AddJohn();
+            Do("net wifi off", "net mobile off", "click validatebutton");
+            Assert.Contains("Connection warning", screen);
+            Do("click btnGARsubmit");
+            Assert.DoesNotContain("Submission", screen);
+        }
+    }
+}
