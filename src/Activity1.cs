@@ -72,6 +72,14 @@ namespace Lanvevio
             };
             FindViewById<Button>(Resource.Id.validatebutton).Click += delegate { StartActivity(typeof(garwarning1)); };
             FindViewById<Button>(Resource.Id.reviewbutton).Click += delegate { StartActivity(typeof(manageGar)); };
+            FindViewById<Button>(Resource.Id.wxbutton).Click += delegate { StartActivity(typeof(WXmainmenu)); };
+            FindViewById<Button>(Resource.Id.airfG).Click += delegate
+            {
+                Intent gazetteer = new Intent(this, typeof(WeatherActivity));
+                gazetteer.PutExtra("typechoice", 4);
+                StartActivity(gazetteer);
+            };
+            FindViewById<Button>(Resource.Id.helpdocs).Click += delegate { StartActivity(typeof(HelpActivity)); };
         }
 
         protected override void OnResume()

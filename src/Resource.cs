@@ -1718,6 +1718,9 @@ namespace Lanvevio
 			// aapt resource value: 0x7f0b0285
 			public const int saveloge = 2131427973;
 			
+			// aapt resource value: 0x7f0b0293
+			public const int sigmetlist = 2131427987;
+			
 			// aapt resource value: 0x7f0b0118
 			public const int SMSbt = 2131427608;
 			
@@ -3474,6 +3477,9 @@ namespace Lanvevio
 			
 			// aapt resource value: 0x7f030042
 			public const int setprefs2 = 2130903106;
+			
+			// aapt resource value: 0x7f030067
+			public const int sigmets = 2130903143;
 			
 			// aapt resource value: 0x7f030062
 			public const int spin1 = 2130903138;

@@ -769,7 +769,7 @@ namespace Lanvevio
 
                 XDocument reply = null;
 
-
+                FoundDocs = c.UploadData(WxServerUrl, "POST", tx);
 
                 viewdata = Encoding.UTF8.GetString(FoundDocs);
                 using (MemoryStream ds1 = new MemoryStream(FoundDocs))
@@ -1160,17 +1160,17 @@ namespace Lanvevio
             {
                 for (int j = 0; j < cntr - 1; j++)
                 {
-                    // Each waypoint string is expected as "position#name". Substring(0, snip - 1)
-                    // also drops the character just before '#', and a string without '#' throws.
+                    // Each waypoint string is expected as "position#name"; a string without '#'
+                    // throws.
                     snip = wps[j].IndexOf("#");
                     
-                    route = route + "<wpt name=\"" + wps[j].Substring(snip + 1) + " \" p=\"" + wps[j].Substring(0,snip - 1) + "\" />";
+                    route = route + "<wpt name=\"" + wps[j].Substring(snip + 1) + " \" p=\"" + wps[j].Substring(0,snip) + "\" />";
 
                 }
                 snip = wps[cntr - 1].IndexOf("#");
                 // The last waypoint is left without its closing quote and tag, so the altitude and
                 // unit attributes appended below close it.
-                route = route + "<wpt name=\"" + wps[cntr -1].Substring(snip + 1) +" \" p=\"" + wps[cntr -1].Substring(0,snip - 1);
+                route = route + "<wpt name=\"" + wps[cntr -1].Substring(snip + 1) +" \" p=\"" + wps[cntr -1].Substring(0,snip);
             }
             else
             {

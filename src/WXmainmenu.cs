@@ -108,7 +108,7 @@ namespace Lanvevio
                 }
                 else
                 {
-                    Intent myIntent = new Intent(this, typeof(wxo));
+                    Intent myIntent = new Intent(this, typeof(WeatherMapActivity));
                     myIntent.PutExtra("typechoice", 1);
                     // Result codes 5518, 5551 and 5517 are passed here, but this screen does not
                     // override OnActivityResult, so no result is read back.
@@ -151,7 +151,7 @@ namespace Lanvevio
                 }
                 else
                 {
-                    Intent myIntent = new Intent(this, typeof(wxc));
+                    Intent myIntent = new Intent(this, typeof(WeatherMapActivity));
                     myIntent.PutExtra("typechoice", 0);
                     StartActivityForResult(myIntent, 5517);
                 }  

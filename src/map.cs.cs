@@ -116,8 +116,7 @@ namespace Lanvevio
                 {
                     airfstatus = 0;
                 }
-                // Toggling redraws currcnt, which nothing in this file changes from "GBR", so the
-                // toggle always redraws the UK set rather than the country last tapped.
+                // Toggling redraws currcnt, the country last tapped ("GBR" until a tap).
                 AddAllAirfToMap(currcnt);
                 return;
             };
@@ -180,10 +179,12 @@ namespace Lanvevio
 
 
             // OnResume runs after OnCreate and on every return to the activity. _map is
-            // dereferenced without a null check, and the handlers are added again each time, so
-            // after several resumes one tap fires the same handler more than once.
+            // dereferenced without a null check; the handlers are taken off before they are added
+            // again, so one tap fires each handler once.
             _map.MyLocationEnabled = true;
 
+            _map.MarkerClick -= MapOnMarkerClick;
+            _map.MapClick -= mapclick;
             _map.MarkerClick += MapOnMarkerClick;
             _map.MapClick += mapclick;
           
@@ -243,9 +244,8 @@ namespace Lanvevio
                             var ab4 = _map.AddMarker(b4);
                             if (met1 != null)
                             {
-                                // The category checks are independent ifs, not else-ifs. "MIFR"
-                                // gets rose first and is then overwritten with azure by the
-                                // catch-all below, because that catch-all does not exclude "MIFR".
+                                // The category checks are independent ifs, not else-ifs; the
+                                // catch-all below excludes every listed category.
                                 if (met1.flight_category == "VFR")
                                 {
                                     ab4.SetIcon(BitmapDescriptorFactory.DefaultMarker(BitmapDescriptorFactory.HueBlue));
@@ -256,7 +256,7 @@ namespace Lanvevio
                                     ab4.SetIcon(BitmapDescriptorFactory.DefaultMarker(BitmapDescriptorFactory.HueCyan));
 
                                 }
-                                if (met1.flight_category == "MIFR")
+                                if (met1.flight_category == "LIFR")
                                 {
                                     ab4.SetIcon(BitmapDescriptorFactory.DefaultMarker(BitmapDescriptorFactory.HueRose));
 
@@ -269,7 +269,7 @@ namespace Lanvevio
                                 // Any category outside the listed ones, including null or empty,
                                 // ends up azure.
                                 if (met1.flight_category != "IFR"&&
-                                    met1.flight_category != "IFR"&&
+                                    met1.flight_category != "LIFR"&&
                                     met1.flight_category != "MVFR"&&
                                     met1.flight_category != "VFR" )
                                 {
@@ -351,6 +351,7 @@ private void mapclick(object sender,GoogleMap.MapClickEventArgs mapclickargs)
                 // caught instead.
                 if (se1.Length>0)
                 {
+                    currcnt = se1;
                     AddAllAirfToMap(se1);
                 }
 

@@ -202,8 +202,8 @@ namespace Lanvevio {
 			//spinner stuff below
 			ids = sp1.SelectedItemPosition;
 			// This reads WXclass5.epochs even on the no-connection path, where getepochsstatic was
-			// never called, so epochs must already hold at least one entry or this throws.
-			ds=WXclass5.epochs.ElementAt(0);
+			// never called; with no entry ds stays null while the alert closes the screen.
+			ds=WXclass5.epochs.ElementAtOrDefault(0);
 			multiplier = (float)Convert.ToSingle(1.3);
 	gestureScanner = new GestureDetector (this, new GestureListener(i1,mm,scalemat));
 	sp1.Adapter = Adapter1;

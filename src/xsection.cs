@@ -425,16 +425,15 @@ namespace Lanvevio
 				mystr = spa1.Adapter.GetItem (Convert.ToInt16 (ee.Id)).ToString ();
 				int x = mystr.LastIndexOf ("_") + 1;
 				spa2.Adapter = null;
-				// Takes the three characters after the last underscore of the country entry as the
-				// query key. Entries with fewer than three characters there throw.
-				mystr = mystr.Substring (x, 3);
+				// Takes the first three characters of the country entry as the query key, as the
+				// destination side does.
+				mystr = mystr.Substring (0, 3);
 				spa2.Adapter = new ArrayAdapter<string> (cntxt, Resource.Layout.CountryAirf,vineGar.getCountryAirfieldsfromDB(this,mystr,1));
 			});
 			// now load airfields based on country
 			string mystr2 = "";
 			spa3.ItemSelected += new EventHandler<AdapterView.ItemSelectedEventArgs> (delegate (object sender, AdapterView.ItemSelectedEventArgs ee) {
 				mystr2 = spa3.Adapter.GetItem (Convert.ToInt16 (ee.Id)).ToString ();
-				// The destination side uses the first three characters of the entry instead.
 				mystr2 = mystr2.Substring (0, 3);
 				spa4.Adapter = null;
 				spa4.Adapter = new ArrayAdapter<string> (cntxt, Resource.Layout.CountryAirf,vineGar.getCountryAirfieldsfromDB(this,mystr2,1));

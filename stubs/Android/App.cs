@@ -159,6 +159,8 @@ namespace Android.App
         internal void DoDestroy() => OnDestroy();
         internal void DoRestart() { OnRestart(); OnStart(); OnResume(); }
         internal void DoResult(int rc, Result code, Intent data) => OnActivityResult(rc, code, data);
+        /// <summary>The user goes to the home screen and comes back to this activity.</summary>
+        public void Home() { OnPause(); OnStop(); DoRestart(); }
 
         protected virtual void OnCreate(Bundle savedInstanceState) { }
         protected virtual void OnStart() { }

@@ -29,7 +29,8 @@ namespace Lanvevio.Phone
         static readonly string Base = AppDomain.CurrentDomain.BaseDirectory;
         static bool deviceReady;
 
-        /// <summary>Switches the phone on and starts the app; a fresh phone has an empty phone folder.</summary>
+        /// <summary>Switches the phone on and starts the app; a fresh phone has an empty phone folder but
+        /// for the device's own files (stubs/Phone/phone: contacts, the geocoder's countries).</summary>
         public Phone(bool fresh = false)
         {
             if (Path.GetFileName(Home.TrimEnd('/')) != "files")
@@ -38,6 +39,8 @@ namespace Lanvevio.Phone
                 foreach (var e in new DirectoryInfo(Folder).EnumerateFileSystemInfos())
                     if (e is DirectoryInfo d) d.Delete(true); else e.Delete();
             Directory.CreateDirectory(Home);
+            foreach (var f in Directory.GetFiles(Path.Combine(Base, "phone")))
+                if (!File.Exists(Path.Combine(Folder, Path.GetFileName(f)))) File.Copy(f, Path.Combine(Folder, Path.GetFileName(f)));
             Directory.CreateDirectory("/mnt/sdcard");
             var gb = new CultureInfo("en-GB");
             CultureInfo.DefaultThreadCurrentCulture = CultureInfo.DefaultThreadCurrentUICulture = gb;
@@ -86,13 +89,15 @@ namespace Lanvevio.Phone
             return false;
         }
 
-        /// <summary>A host of the table: requests go to its replacement server on this machine, over http.</summary>
+        /// <summary>A host of the table: requests go to its replacement server on this machine, over http,
+        /// while the phone has a network.</summary>
         class Route : IWebRequestCreate
         {
             readonly string port;
             public Route(string port) { this.port = port; }
-            public WebRequest Create(Uri uri) =>
-                WebRequest.CreateDefault(new UriBuilder(uri) { Scheme = "http", Host = "127.0.0.1", Port = int.Parse(port) }.Uri);
+            public WebRequest Create(Uri uri) => ActivityThread.Wifi || ActivityThread.Mobile
+                ? WebRequest.CreateDefault(new UriBuilder(uri) { Scheme = "http", Host = "127.0.0.1", Port = int.Parse(port) }.Uri)
+                : throw new WebException("Unable to resolve host \"" + uri.Host + "\": no network", WebExceptionStatus.NameResolutionFailure);
         }
 
         /// <summary>A new app process: the app's static fields start again from their initial values.</summary>
@@ -153,6 +158,7 @@ namespace Lanvevio.Phone
                     if (dialog != null) dialog.Back();
                     else top?.OnKeyDown(Keycode.Back, new KeyEvent { KeyCode = Keycode.Back });
                     break;
+                case "home": top?.Home(); break;
                 case "wait": Thread.Sleep((int)(double.Parse(arg ?? "1", CultureInfo.InvariantCulture) * 1000)); break;
                 case "net":
                     if (arg == "wifi") ActivityThread.Wifi = rest == "on"; else ActivityThread.Mobile = rest == "on";

@@ -92,7 +92,7 @@ namespace Lanvevio.Phone
         public static string PageText(string html)
         {
             if (html == null) return "";
-            var s = Regex.Replace(html, "<(script|style)[^>]*>.*?</\\1>", "", RegexOptions.Singleline | RegexOptions.IgnoreCase);
+            var s = Regex.Replace(html, "<(script|style|head)[^>]*>.*?</\\1>", "", RegexOptions.Singleline | RegexOptions.IgnoreCase);
             s = Regex.Replace(s, "<br\\s*/?>|</p>|</tr>|</h\\d>|</div>|</li>", "\n", RegexOptions.IgnoreCase);
             s = WebUtility.HtmlDecode(Regex.Replace(s, "<[^>]*>", " "));
             s = Regex.Replace(s, "[ \\t\\r]+", " ");
