@@ -72,6 +72,7 @@ namespace Lanvevio
             };
             FindViewById<Button>(Resource.Id.validatebutton).Click += delegate { StartActivity(typeof(garwarning1)); };
             FindViewById<Button>(Resource.Id.reviewbutton).Click += delegate { StartActivity(typeof(manageGar)); };
+            FindViewById<Button>(Resource.Id.logbookbutton).Click += delegate { StartActivity(typeof(logB)); };
             FindViewById<Button>(Resource.Id.wxbutton).Click += delegate { StartActivity(typeof(WXmainmenu)); };
             FindViewById<Button>(Resource.Id.airfG).Click += delegate
             {

@@ -177,19 +177,21 @@ namespace Lanvevio
                 Sconnection = new SqliteConnection("Data Source=" + dbPath);
                 Sconnection.Open();
             }
-           int countt = 0;
-            System.Timers.Timer PollTimer = new System.Timers.Timer();
-            PollTimer.Interval = 3000;  // ms
-            System.Timers.Timer ElapsedTimer = new System.Timers.Timer();
-            ElapsedTimer.Interval = 10000;  // ms
 
             exit1.Click += delegate
             {
-                // These flags are captured by the lambdas below, so each run of auto log gets
-                // fresh once-only guards.
+                // These flags, the count and the timers are captured by the lambdas below, so
+                // each run of auto log gets fresh once-only guards, its own count and timers.
                 int ff1done = 0, ff2done = 0, ff3done = 0, onbdone = 0;
-                // The handlers are added each time this button is pressed, so repeated presses
-                // attach them more than once.
+                int countt = 0;
+                System.Timers.Timer PollTimer = new System.Timers.Timer();
+                PollTimer.Interval = 3000;  // ms
+                System.Timers.Timer ElapsedTimer = new System.Timers.Timer();
+                ElapsedTimer.Interval = 10000;  // ms
+                // The handlers are taken off before they are added, so repeated presses attach
+                // them once.
+                geolocator.PositionError -= OnListeningError;
+                geolocator.PositionChanged -= OnPositionChanged;
                 geolocator.PositionError += OnListeningError;
                 geolocator.PositionChanged += OnPositionChanged;
                 if (!geolocator.IsListening)
@@ -248,6 +250,7 @@ namespace Lanvevio
                     lastspeed = 0;
                     lastspeed2 = 0;
                     lastspeed3 = 0;
+                    kml3 = "";
                     string tmpstr = "";
                     // The header is left open at <coordinates>. kml3 supplies the points and kml2
                     // closes the elements.
@@ -271,8 +274,8 @@ namespace Lanvevio
                     {
                         countt++;
                         // Reset on every tick, so the switch below only acts on ticks where a
-                        // transition or a countt window sets a phase. The ffNdone counters keep
-                        // each phase's work to a single run.
+                        // transition sets a phase. The ffNdone counters keep each phase's work to
+                        // a single run.
                         PhaseCode = -1;
                         autopd.SetTitle("Speed = " + myspeed.ToString("N1"));
                         elapsed = e.SignalTime.Subtract(start);
@@ -315,18 +318,6 @@ namespace Lanvevio
                             flightcomplete = true;
                             PhaseCode = 4;
                         }
-                        if (countt > 5 && countt < 10) PhaseCode = 1;
-                        if (countt > 15 && countt < 20) PhaseCode = 2;
-                        if (countt > 90 && countt < 110) PhaseCode = 3;
-                        // Once countt passes 120 (about 6 minutes at a 3 s interval), both timers
-                        // stop and the on-block step runs.
-                        if (countt > 120)
-                        {
-                            PhaseCode = 4;
-                            PollTimer.Stop();
-                            ElapsedTimer.Stop();
-                        }
-
                         // System.Timers callbacks run on pool threads, so every view and dialog
                         // change in the cases below is marshalled through RunOnUiThread.
                         switch (PhaseCode)
@@ -393,6 +384,7 @@ namespace Lanvevio
                                         pb1.Visibility = ViewStates.Invisible;
                                         pb1.SetBackgroundColor(Color.Navy);
                                         PollTimer.Stop();
+                                        ElapsedTimer.Stop();
                                         geolocator.StopListening();
                                         myPrefs = GetSharedPreferences("myPrefs", FileCreationMode.WorldReadable);
                                         // Block time is worked out from HH:mm strings only. The
@@ -480,6 +472,19 @@ namespace Lanvevio
 
             loglist.ItemClick += new EventHandler<Android.Widget.AdapterView.ItemClickEventArgs>(loglist_ItemClick);
 
+            // The screen opens on the current month.
+            logmonth.Text = DateTime.Now.ToString("MMM,yyyy");
+            ThreadPool.QueueUserWorkItem(o => filladapter(Sconnection, displayperiod));
+        }
+
+        /// <summary>
+        /// The entry screen (request 5518) has saved or cancelled: the list is loaded again.
+        /// </summary>
+        protected override void OnActivityResult(int requestCode, Result resultCode, Intent data)
+        {
+            base.OnActivityResult(requestCode, resultCode, data);
+            if (requestCode == 5518)
+                ThreadPool.QueueUserWorkItem(o => filladapter(Sconnection, displayperiod));
         }
 
         void OnListeningError(object sender, PositionErrorEventArgs e)

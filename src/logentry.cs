@@ -134,11 +134,10 @@ namespace Lanvevio
 
         /// <summary>
         /// Column names paired with the values to be written. Column 0 is the name and column 1 is
-        /// the pending value. The handlers below keep column 1 in step with the widgets. This array
-        /// is static, so its values are shared by every instance of this activity and stay in place
-        /// after it finishes.
+        /// the pending value. The handlers below keep column 1 in step with the widgets. Each
+        /// instance of this activity has its own array, and an empty value is not written.
         /// </summary>
-        public static string[,] dbfields = {
+        public string[,] dbfields = {
                           { "Key", "" }, { "areg", "" }, { "atype", "" }, { "abase", "" }, { "aowner", "" }, { "aoptel", "" },
                           { "freecirc", "" }, { "pic", "" }, { "picstatus", "" }, { "depdate", "" }, { "depfield", "" }, { "destfield", "" }, { "deptime", "" },
                           { "ofbt", "" }, { "desttime", "" },//pre v6
@@ -155,7 +154,7 @@ namespace Lanvevio
                           { "pax8nameaddress", "" },  { "pax9nameaddress", "" },  { "pax10nameaddress", "" },
                           { "pax11nameaddress", "" },  { "pax12nameaddress", "" },  { "pax13nameaddress", "" }, 
                           { "pax14nameaddress", "" },  { "pax15nameaddress", "" },  { "pax16nameaddress", "" }, { 
-                              "pax17nameaddress", "" }, { "garINOUT", "" }, { "moddate", " "}, { "delflag", " " }, { "KML", " " }, { "UID", " " }  };   
+                              "pax17nameaddress", "" }, { "garINOUT", "" }, { "moddate", ""}, { "delflag", "" }, { "KML", "" }, { "UID", "" }  };   
 
         public int isedit = 0;
 
@@ -286,6 +285,8 @@ namespace Lanvevio
                 { areg.Text = loglist2[AREG]; }
                 else
                 { areg.Text = "GINFO"; } 
+                if (loglist2[ATYPE] != null && loglist2[ATYPE].Length > 0)
+                { atype.Text = loglist2[ATYPE]; }
                 if (loglist2[P1TIME] != null && loglist2[P1TIME].Length > 0)
                 { p1time.Text = loglist2[P1TIME]; }
                 else
@@ -328,17 +329,17 @@ namespace Lanvevio
                 { wxdetail.Text = ""; }
 
 
-                // The map route text is loaded from the GARID column.
+                // The map route text is the list's last entry, at the GARID position.
                 logkml.Text = loglist2[GARID] ?? "";
                 
                 // Every stored value is copied into dbfields, so untouched columns are written
                 // back unchanged on save. This loop runs last and overwrites the values assigned
-                // just above with the raw stored ones. It assumes the list has no more entries
-                // than dbfields has rows.
-                for (int i = 0; i < loglist2.Count; i++)
+                // just above with the raw stored ones. The route goes back to the KML column.
+                for (int i = 0; i < GARID; i++)
                 {
                     dbfields[i, 1] = loglist2[i];
                 }
+                dbfields[KML, 1] = logkml.Text;
             }
 
             logcancel.Click += (a, c) =>
@@ -527,6 +528,11 @@ namespace Lanvevio
             {
                 p1time.Text = p1time.Text.Replace(",", ".");
                 imm.HideSoftInputFromWindow(p1time.ApplicationWindowToken, Android.Views.InputMethods.HideSoftInputFlags.None);
+            };
+
+            puttime.TextChanged += (a, c) =>
+            {
+                dbfields[PUTTIME, 1] = puttime.Text;
             };
 
             percentp1.SetSelectAllOnFocus(true);

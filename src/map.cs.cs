@@ -59,6 +59,9 @@ namespace Lanvevio
         {
             base.OnCreate(bundle);
             lls2.Clear();
+            // The route handed on by the log entry, as "lat,lon,alt" texts.
+            foreach (string p in Intent.GetStringArrayListExtra("lls") ?? new List<string>())
+                lls2.Add(new LatLng(Convert.ToDouble(p.Split(',')[0]), Convert.ToDouble(p.Split(',')[1])));
             SetContentView(Resource.Layout.Main2);
             var lp = FindViewById<FrameLayout>(Resource.Id.location_map).LayoutParameters;
         
@@ -555,8 +558,8 @@ private void mapclick(object sender,GoogleMap.MapClickEventArgs mapclickargs)
             try
             {
                   // _map is only initialised once. The polyline and camera move are applied only
-                  // when the map first becomes available. lls2 is cleared in OnCreate, so the
-                  // polyline has no points there.
+                  // when the map first becomes available. lls2 holds the route handed on in
+                  // OnCreate, and no points when none was.
                   if (_map == null)
                 {
                     _map = _mapFragment.Map;

@@ -125,7 +125,12 @@ namespace Lanvevio.Phone
                     var all = (arg + (rest != null ? " " + rest : "")).Trim();
                     var button = dialog?.Buttons.FirstOrDefault(b => b.text.Trim() == all);
                     if (button?.press != null) button.Value.press();
-                    else Find(all, true).PerformClick();
+                    else
+                    {
+                        var tapped = Find(all, true);
+                        if (tapped is EditText) tapped.RequestFocus();
+                        tapped.PerformClick();
+                    }
                     break;
                 case "longclick": Find(arg).PerformLongClick(); break;
                 case "type":
