@@ -80,6 +80,9 @@ namespace Lanvevio
                 gazetteer.PutExtra("typechoice", 4);
                 StartActivity(gazetteer);
             };
+            FindViewById<Button>(Resource.Id.backup).Click += delegate { StartActivity(typeof(backup)); };
+            FindViewById<Button>(Resource.Id.utilbutton).Click += delegate { StartActivity(typeof(pref2)); };
+            FindViewById<Button>(Resource.Id.fpbutton).Click += delegate { StartActivity(typeof(FPentry)); };
             FindViewById<Button>(Resource.Id.helpdocs).Click += delegate { StartActivity(typeof(HelpActivity)); };
         }
 

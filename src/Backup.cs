@@ -129,8 +129,6 @@ namespace Lanvevio  {
 
             targetPath="/mnt/sdcard/tmp/myPrefs.xml";
 
-            policypath1 = "myPrefs.xml";
-
             this.res = System.IO.File.Exists(policypath1);
 
             if (this.res) {
@@ -254,8 +252,6 @@ namespace Lanvevio  {
 
             targetPath="/mnt/sdcard/tmp/myPrefs.xml";
 
-            policypath1 = "myPrefs.xml";
-
             this.res = System.IO.File.Exists(policypath1);
 
             if (this.res) {
@@ -268,7 +264,7 @@ namespace Lanvevio  {
 
 			targetPath = "/mnt/sdcard/tmp/locair.db3";
 
-            this.res = System.IO.File.Exists(policypath);
+            this.res = System.IO.File.Exists(targetPath);
 
             if (this.res) {
 
@@ -280,7 +276,7 @@ namespace Lanvevio  {
 
 			targetPath = "/mnt/sdcard/tmp/actypes.db3";
 
-            this.res = System.IO.File.Exists(policypath);
+            this.res = System.IO.File.Exists(targetPath);
 
             if (this.res) {
 
@@ -293,7 +289,7 @@ namespace Lanvevio  {
 
 			targetPath = "/mnt/sdcard/tmp/postcodes.db3";
 
-            this.res = System.IO.File.Exists(policypath);
+            this.res = System.IO.File.Exists(targetPath);
 
             if (this.res) {
 
@@ -307,9 +303,9 @@ namespace Lanvevio  {
 
             myLastGarf = System.IO.Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal), ".config/.isolated-storage/LastGar.xml");
 
-            this.res = System.IO.File.Exists (myLastGarf);
-
             targetPath = "/mnt/sdcard/tmp/LastGar.xml";
+
+            this.res = System.IO.File.Exists (targetPath);
 
             if (this.res) {
 
@@ -322,7 +318,7 @@ namespace Lanvevio  {
 
               pd.Dismiss();
 
-              MessageBox.Show( this, "copied logbook/prefs to SD card");
+              MessageBox.Show( this, "restored logbook/prefs from SD card");
 
 
 
@@ -539,9 +535,6 @@ namespace Lanvevio  {
 
 					vineGar.CheckForLog5 (this, 0);
 
-
-					int weneedupdate = System.Convert.ToInt32 (vineGar.OGlocairver);
-					int dude = System.Convert.ToInt32 (vineGar.MGlocairver);
 
 					RunOnUiThread (() => {
 

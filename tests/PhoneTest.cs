@@ -14,6 +14,13 @@ namespace Lanvevio.Tests
         protected Phone.Phone phone;
         protected string screen;
 
+        /// <summary>The replacement servers start with empty stores in each test run.</summary>
+        static PhoneTest()
+        {
+            var state = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "state");
+            if (Directory.Exists(state)) Directory.Delete(state, true);
+        }
+
         protected PhoneTest(string contacts = null)
         {
             phone = new Phone.Phone(fresh: true);

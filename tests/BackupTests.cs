@@ -1,0 +1,82 @@
+using System;
+using System.IO;
+using System.Linq;
+using Lanvevio.Servers;
+using Xunit;
+
+namespace Lanvevio.Tests
+{
+    public class BackupTests : PhoneTest
+    {
+        static string Personal(string name) => Path.Combine(Phone.Phone.Home, name);
+
+        [Fact]
+        public void SdCardBackupIsRestoredAndTheLogbookCanBeReset()
+        {
+            Do("click utilbutton", "type areg G-ABCD", "click psave", "type depfield EGKB", "click backup", "click recoverbutton");
+            Assert.Contains("copied logbook/prefs to SD card", screen);
+            Assert.True(File.Exists("/mnt/sdcard/tmp/myPrefs.xml"));
+            Assert.Contains("<depfield>EGKB</depfield>", File.ReadAllText("/mnt/sdcard/tmp/LastGar.xml"));
+
+            Do("click OK", "back", "click utilbutton", "type areg G-XXXX", "click psave", "type depfield LFAT", "click backup");
+            File.Delete(Personal("locair.db3"));
+            Do("click srecoverbutton");
+            Assert.Contains("restored logbook/prefs from SD card", screen);
+            Assert.Contains("<depfield>EGKB</depfield>", File.ReadAllText(Personal(".config/.isolated-storage/LastGar.xml")));
+            Assert.True(File.Exists(Personal("locair.db3")));
+            Do("click OK", "back", "click utilbutton");
+            Assert.Contains("areg EditText \"G-ABCD\"", screen);
+
+            Do("click pcancel", "click logbookbutton", "click buttonnextlog", "click saveloge", "back", "click backup", "click killinstall", "click OK");
+            Assert.Empty(vineGar.getlogfromdb(Android.App.Application.Instance, 0));
+        }
+
+        [Fact]
+        public void CloudBackupAndRestoreAreForSubscribersOnly()
+        {
+            Do("click utilbutton", "type mailuser cloud@example.org", "click psave");
+            Journey("G-CLOU", 1, "10:00", "1:00");
+            AddJohn();
+            SendGar();
+            Do("click backup", "click loadcloud");
+            Assert.Contains("You do not appear to be a subcriber", screen);
+            Do("click OK", "click loadcloudr");
+            Assert.Contains("You do not appear to be a subcriber", screen);
+
+            ReplacementServers.GiveCredits("cloud@example.org", 5);
+            Do("click OK", "click loadcloud");
+            Assert.Contains("Successfully backed up to cloud", screen);
+            Assert.True(File.Exists(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data/state/uploads/cloud@example.org/logbook.db3")));
+            Do("click OK", "click OK", "click killinstall", "click OK", "click loadcloudr");
+            Assert.True(screen.Contains("success - restored 1records"), screen);
+            Assert.Contains("G-CLOU", vineGar.checklogbookforGAR(Android.App.Application.Instance, null, null, null, null, 2).Single()[2]);
+            ReplacementServers.GiveCredits("cloud@example.org", 0);
+        }
+
+        [Fact]
+        public void SettingsAreShownSavedAndLeftByCancel()
+        {
+            Do("click utilbutton", "type areg G-ABCD", "type fltspeed 105", "check uhf on", "click psave", "click utilbutton");
+            Assert.Contains("areg EditText \"G-ABCD\"", screen);
+            Assert.Contains("fltspeed EditText \"105\"", screen);
+            Assert.Contains("uhf CheckBox [x]", screen);
+            Do("click credit");
+            Assert.Contains("non subscriber", screen);
+            Assert.Contains("You have 0 credits", screen);
+            Do("click Cancel", "type areg G-XXXX", "click pcancel", "click utilbutton");
+            Assert.Contains("areg EditText \"G-ABCD\"", screen);
+        }
+
+        [Fact]
+        public void FlightPlanFillsFromTheSettingsAndFinaliseIsAPrototype()
+        {
+            Do("click utilbutton", "type areg G-ABCD", "type atype C172", "click psave", "click fpbutton");
+            Assert.Contains("fpareg EditText \"G-ABCD\"", screen);
+            Assert.Contains("fpatype EditText \"C172\"", screen);
+            Do("type fpdepfield EGJ");
+            Assert.Contains("[2] EGJJ Jersey", screen);
+            Do("click fpsave");
+            Assert.Contains("This is prototype facility", screen);
+        }
+    }
+}
