@@ -25,18 +25,27 @@ namespace Lanvevio {
 			FindViewById<Button>(Resource.Id.wxback2).Click += delegate {
 				Finish();
 			};
-			t1.Text = "loading surface pressure chart";
+			t1.Text = "loading chart";
 			ThreadPool.QueueUserWorkItem(o => {
 				try {
-					WXclass5.getepochsstatic();
-					Bitmap chart = WXclass5.getwindmapbackg(this);
+					string ds = WXclass5.getepochsstatic().ElementAt(0);
+					string title;
+					Bitmap chart = getchart(ds, out title);
 					RunOnUiThread(() => i1.SetImageBitmap(chart));
-					RunOnUiThread(() => t1.Text = "Surface pressure " + WXclass5.epochs.ElementAt(0));
+					RunOnUiThread(() => t1.Text = title);
 				} catch (Exception exr) {
 					RunOnUiThread(() => t1.Text = "Error");
 					RunOnUiThread(() => MessageBox.Show(this, "Server not responding\n" + exr.Message));
 				}
 			});
+		}
+
+		/// <summary>
+		/// The chart this screen shows for forecast time ds, fetched on a pool thread.
+		/// </summary>
+		protected virtual Bitmap getchart(string ds, out string title) {
+			title = "Surface pressure " + ds;
+			return WXclass5.getwindmapbackg(this);
 		}
 	}
 
@@ -44,29 +53,14 @@ namespace Lanvevio {
 	/// Jet stream: the NWX wind chart of the first forecast time at 250 hPa, from WXclass5.getwindmap.
 	/// </summary>
 	[Activity (Label = "jet")]
-	public class wxa : Activity
+	public class wxa : wx
 	{
-		protected override void OnCreate (Bundle bundle) {
-			base.OnCreate (bundle);
-			SetContentView(Resource.Layout.synopsis);
-			RequestedOrientation = Android.Content.PM.ScreenOrientation.Portrait;
-			ImageView i1 = FindViewById<ImageView>(Resource.Id.synopsimage);
-			TextView t1 = FindViewById<TextView>(Resource.Id.titleV);
-			FindViewById<Button>(Resource.Id.wxback2).Click += delegate {
-				Finish();
-			};
-			t1.Text = "loading jet stream chart";
-			ThreadPool.QueueUserWorkItem(o => {
-				string ds = WXclass5.getepochsstatic().ElementAt(0);
-				string rtnstr = WXclass5.getwindmap(ds, "250", false);
-				if (rtnstr == "OK") {
-					RunOnUiThread(() => i1.SetImageBitmap(WXclass5.windmap));
-					RunOnUiThread(() => t1.Text = "Jet stream 250 hPa " + ds);
-				} else {
-					RunOnUiThread(() => t1.Text = "Error");
-					RunOnUiThread(() => MessageBox.Show(this, rtnstr));
-				}
-			});
+		protected override Bitmap getchart(string ds, out string title) {
+			string rtnstr = WXclass5.getwindmap(ds, "250", false);
+			if (rtnstr != "OK")
+				throw new Exception(rtnstr);
+			title = "Jet stream 250 hPa " + ds;
+			return WXclass5.windmap;
 		}
 	}
 

@@ -20,8 +20,6 @@ namespace Android.App
         public string Icon { get; set; }
         public string Theme { get; set; }
         public Android.Content.PM.ScreenOrientation ScreenOrientation { get; set; }
-        public Android.Content.PM.ConfigChanges ConfigurationChanges { get; set; }
-        public Android.Views.SoftInput WindowSoftInputMode { get; set; }
     }
 
     public enum Result { Canceled = 0, Ok = -1, FirstUser = 1 }
@@ -118,9 +116,6 @@ namespace Android.App
             });
         }
 
-        /// <summary>Hands a result to the caller as the system does for a picker that is not an activity of the app.</summary>
-        public static void Deliver(Activity to, int requestCode, Result code, Intent data) =>
-            Post(() => { to.DoResult(requestCode, code, data); });
 
         /// <summary>The phone is switched off: the top activity pauses and every activity stops.</summary>
         public static void Shutdown()
@@ -146,11 +141,7 @@ namespace Android.App
         public string Title { get; set; }
         public Android.Content.PM.ScreenOrientation RequestedOrientation { get; set; }
         public IWindowManager WindowManager { get; } = new WindowManagerImpl();
-        public Window Window { get; } = new Window();
-        public ActionBar ActionBar { get; } = new ActionBar();
         public virtual LayoutInflater LayoutInflater => LayoutInflater.From(this);
-        public Activity Parent => null;
-        public Application Application => Application.Instance;
 
         internal void Init(Intent i, Activity caller, int rc) { Intent = i; Caller = caller; RequestCode = rc; }
         internal void DoCreate() { OnCreate(null); OnStart(); OnResume(); }
@@ -172,7 +163,6 @@ namespace Android.App
         protected virtual void OnActivityResult(int requestCode, Result resultCode, Intent data) { }
         public virtual void OnBackPressed() => Finish();
         public virtual bool OnTouchEvent(MotionEvent e) => false;
-        public virtual bool OnKeyDown(Keycode keyCode, KeyEvent e) { if (keyCode == Keycode.Back) OnBackPressed(); return true; }
         protected virtual Dialog OnCreateDialog(int id) => null;
         protected virtual void OnPrepareDialog(int id, Dialog dialog) { }
 
@@ -193,26 +183,14 @@ namespace Android.App
             OnPrepareDialog(id, d);
             d.Show();
         }
-        public void DismissDialog(int id) { if (managed.TryGetValue(id, out var d)) d.Dismiss(); }
-        public void RemoveDialog(int id) { if (managed.TryGetValue(id, out var d)) { d.Dismiss(); managed.Remove(id); } }
     }
 
-    public class ActionBar { public string Title { get; set; } public void Hide() { } public void Show() { } }
 
     public class Application : ContextWrapper
     {
         public static Application Instance { get; } = new Application();
-        public static Context Context => Instance;
     }
 
-    public class Window
-    {
-        public void AddFlags(WindowManagerFlags f) { }
-        public void ClearFlags(WindowManagerFlags f) { }
-        public void SetSoftInputMode(SoftInput m) { }
-        public void RequestFeature(WindowFeatures f) { }
-        public void SetFlags(WindowManagerFlags a, WindowManagerFlags b) { }
-    }
 
     public class Dialog : Java.Lang.Object, IDialogInterface
     {
@@ -221,8 +199,6 @@ namespace Android.App
         public View View;
         public bool Showing { get; private set; }
         public bool Cancelable = true;
-        public event EventHandler DismissEvent;
-        public event EventHandler CancelEvent;
         public Dialog(Context context) { Context = context; }
         public bool IsShowing => Showing;
         public Activity Owner => Context as Activity ?? ActivityThread.Top;
@@ -237,10 +213,10 @@ namespace Android.App
         public virtual void Dismiss()
         {
             if (!Showing) return;
-            Showing = false; Owner?.Dialogs.Remove(this); DismissEvent?.Invoke(this, EventArgs.Empty);
+            Showing = false; Owner?.Dialogs.Remove(this);
         }
         public void Hide() => Dismiss();
-        public void Cancel() { CancelEvent?.Invoke(this, EventArgs.Empty); Dismiss(); }
+        public void Cancel() => Dismiss();
         public void SetTitle(string t) => TitleText = t;
         public void SetContentView(int layout) => View = LayoutInflater.From(Context).Inflate(layout, null);
         public void SetContentView(View v) => View = v;
@@ -249,22 +225,15 @@ namespace Android.App
         public void SetCancelable(bool c) => Cancelable = c;
         public void SetCanceledOnTouchOutside(bool c) { }
         public LayoutInflater LayoutInflater => LayoutInflater.From(Context);
-        public Window Window { get; } = new Window();
         /// <summary>The back key on a dialog: cancels it where it may be cancelled.</summary>
         public virtual void Back() { if (Cancelable) Cancel(); }
         /// <summary>Buttons by their text, for the phone to press.</summary>
         public virtual IList<(string text, Action press)> Buttons => new List<(string, Action)>();
-        public virtual IList<string> Items => null;
-        public virtual void PressItem(int n) { }
     }
 
     public class AlertDialog : Dialog
     {
         internal readonly List<(string text, int which, EventHandler<DialogClickEventArgs> h)> buttons = new List<(string, int, EventHandler<DialogClickEventArgs>)>();
-        internal string[] items;
-        internal EventHandler<DialogClickEventArgs> itemHandler;
-        internal bool singleChoice;
-        public int CheckedItem = -1;
         public AlertDialog(Context c) : base(c) { }
         public void SetMessage(string m) => MessageText = m;
         public void SetView(View v) => View = v;
@@ -272,17 +241,8 @@ namespace Android.App
         public void SetInverseBackgroundForced(bool b) { }
         public void SetButton(string text, EventHandler<DialogClickEventArgs> h) => SetButton(-1, text, h);
         public void SetButton(int which, string text, EventHandler<DialogClickEventArgs> h) { buttons.RemoveAll(b => b.which == which); buttons.Add((text, which, h)); }
-        public void SetButton2(string text, EventHandler<DialogClickEventArgs> h) => SetButton(-2, text, h);
-        public void SetButton3(string text, EventHandler<DialogClickEventArgs> h) => SetButton(-3, text, h);
         public override IList<(string text, Action press)> Buttons =>
             buttons.Select(b => (b.text, (Action)(() => { b.h?.Invoke(this, new DialogClickEventArgs(b.which)); Dismiss(); }))).ToList();
-        public override IList<string> Items => items;
-        public override void PressItem(int n)
-        {
-            if (singleChoice) { CheckedItem = n; itemHandler?.Invoke(this, new DialogClickEventArgs(n)); return; }
-            itemHandler?.Invoke(this, new DialogClickEventArgs(n)); Dismiss();
-        }
-        public Button GetButton(int which) => null;
 
         public class Builder : Java.Lang.Object
         {
@@ -299,8 +259,6 @@ namespace Android.App
             public Builder SetPositiveButton(string t, EventHandler<DialogClickEventArgs> h) { d.SetButton(-1, t, h); return this; }
             public Builder SetNegativeButton(string t, EventHandler<DialogClickEventArgs> h) { d.SetButton(-2, t, h); return this; }
             public Builder SetNeutralButton(string t, EventHandler<DialogClickEventArgs> h) { d.SetButton(-3, t, h); return this; }
-            public Builder SetItems(string[] items, EventHandler<DialogClickEventArgs> h) { d.items = items; d.itemHandler = h; return this; }
-            public Builder SetSingleChoiceItems(string[] items, int chk, EventHandler<DialogClickEventArgs> h) { d.items = items; d.itemHandler = h; d.singleChoice = true; d.CheckedItem = chk; return this; }
             public AlertDialog Create() => d;
             public AlertDialog Show() { d.Show(); return d; }
         }
@@ -309,19 +267,9 @@ namespace Android.App
     public class ProgressDialog : AlertDialog
     {
         public ProgressDialog(Context c) : base(c) { }
-        public bool Indeterminate { get; set; }
-        public int Progress { get; set; }
-        public int Max { get; set; }
-        public void SetProgressStyle(ProgressDialogStyle s) { }
         public new void SetMessage(string m) { base.SetMessage(m); if (IsShowing) ActivityThread.Message("progress: " + m); }
         protected override void OnShow() => ActivityThread.Message("progress: " + (TitleText != null ? TitleText + " - " : "") + MessageText);
-        public static ProgressDialog Show(Context c, string title, string message, bool indeterminate = true, bool cancelable = false)
-        {
-            var p = new ProgressDialog(c) { TitleText = title, MessageText = message, Cancelable = cancelable };
-            p.Show(); return p;
-        }
     }
-    public enum ProgressDialogStyle { Spinner, Horizontal }
 
     public class DatePickerDialog : AlertDialog
     {
@@ -334,8 +282,6 @@ namespace Android.App
         public DateTime Date;
         public DatePickerDialog(Context c, EventHandler<DateSetEventArgs> callback, int year, int monthOfYear, int dayOfMonth) : base(c)
         { set = callback; Date = new DateTime(year, monthOfYear + 1, dayOfMonth); TitleText = "date picker"; }
-        public void UpdateDate(int year, int monthOfYear, int dayOfMonth) => Date = new DateTime(year, monthOfYear + 1, dayOfMonth);
-        public void UpdateDate(DateTime d) => Date = d;
         /// <summary>The user picks a date and presses Set.</summary>
         public void Answer(DateTime d) { Date = d; Dismiss(); set?.Invoke(this, new DateSetEventArgs(d)); }
     }
@@ -352,7 +298,6 @@ namespace Android.App
         public int Hour, Minute;
         public TimePickerDialog(Context c, EventHandler<TimeSetEventArgs> callback, int hourOfDay, int minute, bool is24HourView) : base(c)
         { set = callback; Hour = hourOfDay; Minute = minute; TitleText = "time picker"; }
-        public void UpdateTime(int h, int m) { Hour = h; Minute = m; }
         public void Answer(int h, int m) { Hour = h; Minute = m; Dismiss(); set?.Invoke(this, new TimeSetEventArgs(h, m)); }
     }
 }

@@ -15,25 +15,12 @@ namespace Android.Content
     public abstract class Context : Java.Lang.Object
     {
         public const string ConnectivityService = "connectivity", InputMethodService = "input_method",
-            LocationService = "location", TelephonyService = "phone", WindowService = "window",
-            NotificationService = "notification", LayoutInflaterService = "layout_inflater",
-            VibratorService = "vibrator", SensorService = "sensor", WifiService = "wifi", AudioService = "audio";
+            LocationService = "location", TelephonyService = "phone";
 
         public Res.AssetManager Assets { get; } = new Res.AssetManager();
         public Res.Resources Resources { get; } = new Res.Resources();
         public ContentResolver ContentResolver { get; } = new ContentResolver();
-        public string PackageName => "com.lanvevio.app";
-        public Context ApplicationContext => Application.Instance;
-        public Context BaseContext => this;
-        public Android.Content.PM.PackageManager PackageManager { get; } = new Android.Content.PM.PackageManager();
-        public Java.IO.File FilesDir => new Java.IO.File(Path.Combine(ActivityThread.PhoneDir, "files"));
-        public Java.IO.File CacheDir => new Java.IO.File(Path.Combine(ActivityThread.PhoneDir, "cache"));
         public Java.IO.File GetFileStreamPath(string name) => new Java.IO.File(Path.Combine(ActivityThread.PhoneDir, "files", name).TrimEnd('/'));
-        public Java.IO.File GetDatabasePath(string name) => new Java.IO.File(Path.Combine(ActivityThread.PhoneDir, "databases", name));
-        public Java.IO.File GetExternalFilesDir(string type) => new Java.IO.File("/mnt/sdcard");
-        public Stream OpenFileOutput(string name, FileCreationMode mode) =>
-            new FileStream(GetFileStreamPath(name).AbsolutePath, mode == FileCreationMode.Append ? FileMode.Append : FileMode.Create);
-        public Stream OpenFileInput(string name) => File.OpenRead(GetFileStreamPath(name).AbsolutePath);
         public string GetString(int resId) => Resources.GetString(resId);
         public ISharedPreferences GetSharedPreferences(string name, FileCreationMode mode) => new SharedPreferences(name);
         public virtual object GetSystemService(string name)
@@ -44,20 +31,17 @@ namespace Android.Content
                 case InputMethodService: return new Android.Views.InputMethods.InputMethodManager();
                 case LocationService: return Android.Locations.LocationManager.Instance;
                 case TelephonyService: return new Android.Telephony.TelephonyManager();
-                case LayoutInflaterService: return Android.Views.LayoutInflater.From(this);
                 default: return null;
             }
         }
         public void StartActivity(Intent intent) => ActivityThread.Launch(this, intent, -1);
         public void StartActivity(Type type) => StartActivity(new Intent(this, type));
-        public void SendBroadcast(Intent i) { }
     }
 
     public class ContextWrapper : Context { }
 
     public class ActivityNotFoundException : Exception { public ActivityNotFoundException(string m) : base(m) { } }
 
-    [Flags] public enum ActivityFlags { NewTask = 0x10000000, ClearTop = 0x4000000, NoHistory = 0x40000000, SingleTop = 0x20000000 }
 
     public class Intent : Java.Lang.Object
     {
@@ -70,34 +54,21 @@ namespace Android.Content
         public Android.Net.Uri Data { get; set; }
         public string Type { get; set; }
         public Bundle Extras { get; private set; } = new Bundle();
-        public ActivityFlags Flags { get; private set; }
         public Intent() { }
         public Intent(string action) { Action = action; }
         public Intent(string action, Android.Net.Uri uri) { Action = action; Data = uri; }
         public Intent(Context c, Type t) { ComponentType = t; }
         public Intent SetType(string t) { Type = t; return this; }
-        public Intent SetAction(string a) { Action = a; return this; }
         public Intent SetData(Android.Net.Uri u) { Data = u; return this; }
-        public Intent SetClass(Context c, Type t) { ComponentType = t; return this; }
-        public Intent SetFlags(ActivityFlags f) { Flags = f; return this; }
-        public Intent AddFlags(ActivityFlags f) { Flags |= f; return this; }
         public Intent PutExtra(string k, string v) { Extras.Put(k, v); return this; }
         public Intent PutExtra(string k, string[] v) { Extras.Put(k, v); return this; }
         public Intent PutExtra(string k, int v) { Extras.Put(k, v); return this; }
-        public Intent PutExtra(string k, bool v) { Extras.Put(k, v); return this; }
-        public Intent PutExtra(string k, double v) { Extras.Put(k, v); return this; }
-        public Intent PutExtra(string k, long v) { Extras.Put(k, v); return this; }
-        public Intent PutExtras(Bundle b) { foreach (var kv in b.Map) Extras.Put(kv.Key, kv.Value); return this; }
         public Intent PutStringArrayListExtra(string k, IList<string> v) { Extras.Put(k, v?.ToList()); return this; }
         public string GetStringExtra(string k) => Extras.GetString(k);
         public string[] GetStringArrayExtra(string k) => Extras.Get(k) as string[];
         public IList<string> GetStringArrayListExtra(string k) => Extras.Get(k) as IList<string>;
         public int GetIntExtra(string k, int def) => Extras.Get(k) is int i ? i : def;
-        public bool GetBooleanExtra(string k, bool def) => Extras.Get(k) is bool b ? b : def;
-        public double GetDoubleExtra(string k, double def) => Extras.Get(k) is double d ? d : def;
-        public bool HasExtra(string k) => Extras.ContainsKey(k);
         public void RemoveExtra(string k) => Extras.Map.Remove(k);
-        public static Intent CreateChooser(Intent target, string title) => target;
         public override string ToString() => "Intent { act=" + Action + (Data != null ? " dat=" + Data : "") + (Type != null ? " typ=" + Type : "") + " }";
     }
 
@@ -112,25 +83,14 @@ namespace Android.Content
     public interface ISharedPreferences
     {
         string GetString(string key, string defValue);
-        int GetInt(string key, int defValue);
         bool GetBoolean(string key, bool defValue);
-        float GetFloat(string key, float defValue);
-        long GetLong(string key, long defValue);
-        bool Contains(string key);
-        IDictionary<string, object> All { get; }
         ISharedPreferencesEditor Edit();
     }
     public interface ISharedPreferencesEditor
     {
         ISharedPreferencesEditor PutString(string key, string value);
-        ISharedPreferencesEditor PutInt(string key, int value);
         ISharedPreferencesEditor PutBoolean(string key, bool value);
-        ISharedPreferencesEditor PutFloat(string key, float value);
-        ISharedPreferencesEditor PutLong(string key, long value);
-        ISharedPreferencesEditor Remove(string key);
-        ISharedPreferencesEditor Clear();
         bool Commit();
-        void Apply();
     }
 
     /// <summary>Preferences in &lt;phone&gt;/shared_prefs/&lt;name&gt;.xml, Android's own file format.</summary>
@@ -148,39 +108,23 @@ namespace Android.Content
                 switch (e.Name.LocalName)
                 {
                     case "string": map[k] = e.Value; break;
-                    case "int": map[k] = int.Parse(v); break;
-                    case "long": map[k] = long.Parse(v); break;
-                    case "float": map[k] = float.Parse(v, System.Globalization.CultureInfo.InvariantCulture); break;
                     case "boolean": map[k] = v == "true"; break;
                 }
             }
         }
         T Get<T>(string k, T d) => map.TryGetValue(k, out var v) ? (T)v : d;
         public string GetString(string k, string d) => Get(k, d);
-        public int GetInt(string k, int d) => Get(k, d);
         public bool GetBoolean(string k, bool d) => Get(k, d);
-        public float GetFloat(string k, float d) => Get(k, d);
-        public long GetLong(string k, long d) => Get(k, d);
-        public bool Contains(string k) => map.ContainsKey(k);
-        public IDictionary<string, object> All => map;
         public ISharedPreferencesEditor Edit() => this;
         ISharedPreferencesEditor Put(string k, object v) { map[k] = v; return this; }
         public ISharedPreferencesEditor PutString(string k, string v) => Put(k, v);
-        public ISharedPreferencesEditor PutInt(string k, int v) => Put(k, v);
         public ISharedPreferencesEditor PutBoolean(string k, bool v) => Put(k, v);
-        public ISharedPreferencesEditor PutFloat(string k, float v) => Put(k, v);
-        public ISharedPreferencesEditor PutLong(string k, long v) => Put(k, v);
-        public ISharedPreferencesEditor Remove(string k) { map.Remove(k); return this; }
-        public ISharedPreferencesEditor Clear() { map.Clear(); return this; }
-        public void Apply() => Commit();
         public bool Commit()
         {
             Directory.CreateDirectory(Path.GetDirectoryName(file));
-            var root = new XElement("map", map.Select(kv =>
-                kv.Value is string s ? new XElement("string", new XAttribute("name", kv.Key), s)
-                : new XElement(kv.Value is int ? "int" : kv.Value is long ? "long" : kv.Value is float ? "float" : "boolean",
-                    new XAttribute("name", kv.Key),
-                    new XAttribute("value", kv.Value is bool b ? (b ? "true" : "false") : Convert.ToString(kv.Value, System.Globalization.CultureInfo.InvariantCulture)))));
+            var root = new XElement("map", map.Select(kv => kv.Value is string s
+                ? new XElement("string", new XAttribute("name", kv.Key), s)
+                : new XElement("boolean", new XAttribute("name", kv.Key), new XAttribute("value", (bool)kv.Value ? "true" : "false"))));
             File.WriteAllText(file, "<?xml version='1.0' encoding='utf-8' standalone='yes' ?>\n" + root);
             return true;
         }
@@ -190,11 +134,4 @@ namespace Android.Content
 namespace Android.Content.PM
 {
     public enum ScreenOrientation { Unspecified = -1, Landscape = 0, Portrait = 1, Sensor = 4, Nosensor = 5 }
-    [Flags] public enum ConfigChanges { Orientation = 128, ScreenSize = 1024, KeyboardHidden = 32, Keyboard = 16 }
-    public enum PackageInfoFlags { Activities = 1, MetaData = 128 }
-    public class PackageInfo { public string VersionName = "1.0"; public int VersionCode = 1; }
-    public class PackageManager
-    {
-        public PackageInfo GetPackageInfo(string name, PackageInfoFlags flags) => new PackageInfo();
-    }
 }

@@ -22,11 +22,9 @@ namespace Android.Webkit
     public class WebView : ViewGroup
     {
         public WebView(Context c) : base(c) { }
-        public WebView(Context c, IAttributeSet a) : base(c) { }
         public string Url { get; private set; }
         /// <summary>The page's HTML as loaded.</summary>
         public string Html { get; private set; }
-        public WebSettings Settings { get; } = new WebSettings();
         public void LoadUrl(string url)
         {
             Url = url;
@@ -38,20 +36,6 @@ namespace Android.Webkit
         }
         public void LoadData(string data, string mime, string encoding) { Url = "data:"; Html = data; }
         public void LoadDataWithBaseURL(string baseUrl, string data, string mime, string encoding, string historyUrl) { Url = baseUrl; Html = data; }
-        public void SetWebViewClient(WebViewClient c) { }
-        public void ClearCache(bool b) { }
-        public void Reload() { if (Url != null && Url != "data:") LoadUrl(Url); }
-        public bool CanGoBack() => false;
-    }
-    public class WebViewClient : Java.Lang.Object { }
-    public class WebSettings
-    {
-        public bool JavaScriptEnabled { get; set; }
-        public bool BuiltInZoomControls { get; set; }
-        public bool LoadWithOverviewMode { get; set; }
-        public bool UseWideViewPort { get; set; }
-        public bool SupportZoom() => true;
-        public void SetSupportZoom(bool b) { }
     }
 }
 
@@ -59,8 +43,7 @@ namespace Android.Locations
 {
     public enum Availability { OutOfService = 0, TemporarilyUnavailable = 1, Available = 2 }
     public enum Accuracy { NoRequirement = 0, Fine = 1, Coarse = 2 }
-    public class Criteria : Java.Lang.Object { public Accuracy Accuracy { get; set; } public Power PowerRequirement { get; set; } }
-    public enum Power { NoRequirement, Low, Medium, High }
+    public class Criteria : Java.Lang.Object { public Accuracy Accuracy { get; set; } }
 
     public class Location : Java.Lang.Object
     {
@@ -69,12 +52,7 @@ namespace Android.Locations
         public double Longitude { get; set; }
         public double Altitude { get; set; }
         public float Speed { get; set; }
-        public float Accuracy { get; set; } = 5;
-        public float Bearing { get; set; }
-        public long Time { get; set; }
         public Location(string provider) { Provider = provider; }
-        public bool HasSpeed => true;
-        public bool HasAltitude => true;
     }
 
     public interface ILocationListener
@@ -91,39 +69,29 @@ namespace Android.Locations
         public const string GpsProvider = "gps", NetworkProvider = "network";
         public static LocationManager Instance { get; } = new LocationManager();
         readonly List<ILocationListener> listeners = new List<ILocationListener>();
-        public static Location Last;
         public static event Action<Location> Fix;
         public string GetBestProvider(Criteria c, bool enabledOnly) => GpsProvider;
-        public bool IsProviderEnabled(string p) => true;
-        public IList<string> GetProviders(bool enabledOnly) => new List<string> { GpsProvider };
         public void RequestLocationUpdates(string provider, long minTime, float minDistance, ILocationListener l) { lock (listeners) if (!listeners.Contains(l)) listeners.Add(l); }
-        public void RemoveUpdates(ILocationListener l) { lock (listeners) listeners.Remove(l); }
-        public Location GetLastKnownLocation(string provider) => Last;
         /// <summary>A new fix from the GPS, delivered on the UI thread.</summary>
         public static void Report(double lat, double lon, double alt, float speed)
         {
-            var loc = new Location(GpsProvider) { Latitude = lat, Longitude = lon, Altitude = alt, Speed = speed, Time = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() };
-            Last = loc;
+            var loc = new Location(GpsProvider) { Latitude = lat, Longitude = lon, Altitude = alt, Speed = speed };
             Fix?.Invoke(loc);
             List<ILocationListener> ls; lock (Instance.listeners) ls = Instance.listeners.ToList();
             foreach (var l in ls) l.OnLocationChanged(loc);
         }
-        public static void Reset() { lock (Instance.listeners) Instance.listeners.Clear(); Last = null; Fix = null; }
+        public static void Reset() { lock (Instance.listeners) Instance.listeners.Clear(); Fix = null; }
     }
 
     public class Address : Java.Lang.Object
     {
         public string CountryCode { get; set; }
-        public string CountryName { get; set; }
-        public double Latitude { get; set; }
-        public double Longitude { get; set; }
     }
 
     /// <summary>Reverse geocoding from the phone's countries.txt: "CC name latmin latmax lonmin lonmax" a line, first match wins.</summary>
     public class Geocoder : Java.Lang.Object
     {
         public Geocoder(Context c) { }
-        public static bool IsPresent => true;
         public IList<Address> GetFromLocation(double lat, double lon, int max)
         {
             var f = Path.Combine(ActivityThread.PhoneDir, "countries.txt");
@@ -134,7 +102,7 @@ namespace Android.Locations
                 if (p.Length < 6 || line.StartsWith("#")) continue;
                 double D(int i) => double.Parse(p[i], System.Globalization.CultureInfo.InvariantCulture);
                 if (lat >= D(2) && lat <= D(3) && lon >= D(4) && lon <= D(5) && r.Count < max)
-                    r.Add(new Address { CountryCode = p[0], CountryName = p[1], Latitude = lat, Longitude = lon });
+                    r.Add(new Address { CountryCode = p[0] });
             }
             if (r.Count == 0) throw new Java.IO.IOException("Service not Available");
             return r;
@@ -161,7 +129,6 @@ namespace Android.Support.V4.App
         public FragmentTransaction BeginTransaction() => new FragmentTransaction(this);
         internal void Enqueue(Action<Activity> a) { pending.Add(a); }
         internal void ExecutePending(Activity a) { var p = pending.ToList(); pending.Clear(); foreach (var x in p) x(a); }
-        public bool ExecutePendingTransactions() { ExecutePending(ActivityThread.Top); return true; }
     }
     public class FragmentTransaction : Java.Lang.Object
     {
@@ -203,7 +170,6 @@ namespace Android.Gms.Maps
         public GoogleMap Map { get; private set; }
         internal MapView View;
         public static SupportMapFragment NewInstance(GoogleMapOptions o) => new SupportMapFragment();
-        public static SupportMapFragment NewInstance() => new SupportMapFragment();
         internal override void Attach() { View = new MapView(Activity); Map = View.Map; }
     }
 
@@ -212,7 +178,6 @@ namespace Android.Gms.Maps
     {
         public GoogleMap Map { get; } = new GoogleMap();
         public MapView(Context c) : base(c) { }
-        public MapView(Context c, IAttributeSet a) : base(c) { }
     }
 
     public class GoogleMap : Java.Lang.Object
@@ -223,30 +188,24 @@ namespace Android.Gms.Maps
         public readonly List<GroundOverlay> Overlays = new List<GroundOverlay>();
         public CameraPosition Camera { get; private set; }
         public bool MyLocationEnabled { get; set; }
-        public int MapType { get; set; } = MapTypeNormal;
         public event EventHandler<MarkerClickEventArgs> MarkerClick;
         public event EventHandler<MapClickEventArgs> MapClick;
-        public event EventHandler<InfoWindowClickEventArgs> InfoWindowClick;
         public Marker AddMarker(MarkerOptions o) { var m = new Marker(o); Markers.Add(m); return m; }
         public Polyline AddPolyline(PolylineOptions o) { var p = new Polyline(o.Points); Polylines.Add(p); return p; }
         public GroundOverlay AddGroundOverlay(GroundOverlayOptions o) { var g = new GroundOverlay(o.Location); Overlays.Add(g); return g; }
         public void Clear() { Markers.Clear(); Polylines.Clear(); Overlays.Clear(); }
         public void MoveCamera(CameraUpdate u) => Camera = u.Position;
-        public void AnimateCamera(CameraUpdate u) => Camera = u.Position;
         /// <summary>The user taps a marker: listeners run; unless one handles it, the info window opens.</summary>
         public void TapMarker(Marker m) => MarkerClick?.Invoke(this, new MarkerClickEventArgs(false, m));
         public void TapMap(LatLng p) => MapClick?.Invoke(this, new MapClickEventArgs(p));
-        public class MarkerClickEventArgs : EventArgs { public bool Handled { get; set; } public Marker P0 { get; } public Marker Marker => P0; public MarkerClickEventArgs(bool h, Marker m) { Handled = h; P0 = m; } }
-        public class MapClickEventArgs : EventArgs { public LatLng P0 { get; } public LatLng Point => P0; public MapClickEventArgs(LatLng p) { P0 = p; } }
-        public class InfoWindowClickEventArgs : EventArgs { public Marker P0 { get; } public InfoWindowClickEventArgs(Marker m) { P0 = m; } }
+        public class MarkerClickEventArgs : EventArgs { public bool Handled { get; set; } public Marker P0 { get; } public MarkerClickEventArgs(bool h, Marker m) { Handled = h; P0 = m; } }
+        public class MapClickEventArgs : EventArgs { public LatLng P0 { get; } public MapClickEventArgs(LatLng p) { P0 = p; } }
     }
 
     public class CameraUpdate : Java.Lang.Object { internal CameraPosition Position; }
     public static class CameraUpdateFactory
     {
         public static CameraUpdate NewCameraPosition(CameraPosition p) => new CameraUpdate { Position = p };
-        public static CameraUpdate NewLatLngZoom(LatLng l, float z) => new CameraUpdate { Position = new CameraPosition(l, z) };
-        public static CameraUpdate NewLatLng(LatLng l) => new CameraUpdate { Position = new CameraPosition(l, 0) };
     }
 }
 
@@ -279,7 +238,6 @@ namespace Android.Gms.Maps.Model
         public MarkerOptions SetPosition(LatLng p) { P = p; return this; }
         public MarkerOptions SetTitle(string t) { T = t; return this; }
         public MarkerOptions SetSnippet(string s) { S = s; return this; }
-        public MarkerOptions InvokeIcon(BitmapDescriptor i) { I = i; return this; }
     }
     public class Marker : Java.Lang.Object
     {
@@ -289,16 +247,11 @@ namespace Android.Gms.Maps.Model
         public BitmapDescriptor Icon { get; private set; }
         internal Marker(MarkerOptions o) { Position = o.P; Title = o.T; Snippet = o.S; Icon = o.I; }
         public void SetIcon(BitmapDescriptor d) => Icon = d;
-        public void ShowInfoWindow() { }
-        public void Remove() { }
     }
     public class PolylineOptions : Java.Lang.Object
     {
         internal readonly List<LatLng> Points = new List<LatLng>();
         public PolylineOptions Add(LatLng p) { Points.Add(p); return this; }
-        public PolylineOptions Add(params LatLng[] p) { Points.AddRange(p); return this; }
-        public PolylineOptions InvokeColor(int c) => this;
-        public PolylineOptions InvokeWidth(float w) => this;
     }
     public class Polyline : Java.Lang.Object { public IList<LatLng> Points { get; } internal Polyline(List<LatLng> p) { Points = p.ToList(); } }
     public class GroundOverlayOptions : Java.Lang.Object
@@ -318,8 +271,6 @@ namespace Android.Gms.Maps.Model
             LatLng t; float z;
             public Builder Target(LatLng l) { t = l; return this; }
             public Builder Zoom(float f) { z = f; return this; }
-            public Builder Bearing(float f) => this;
-            public Builder Tilt(float f) => this;
             public CameraPosition Build() => new CameraPosition(t, z);
         }
     }
@@ -333,9 +284,6 @@ namespace Xamarin.Geolocation
         public double Longitude { get; set; }
         public double Altitude { get; set; }
         public double Speed { get; set; }
-        public double Accuracy { get; set; }
-        public double Heading { get; set; }
-        public DateTimeOffset Timestamp { get; set; }
     }
     public class PositionEventArgs : EventArgs { public Position Position { get; } public PositionEventArgs(Position p) { Position = p; } }
     public enum GeolocationError { PositionUnavailable, Unauthorized }
@@ -349,22 +297,14 @@ namespace Xamarin.Geolocation
         public bool IsListening { get; private set; }
         public bool IsGeolocationAvailable => true;
         public bool IsGeolocationEnabled => true;
-        public bool SupportsHeading => false;
         public event EventHandler<PositionEventArgs> PositionChanged;
         public event EventHandler<PositionErrorEventArgs> PositionError;
         public void StartListening(int minTime, double minDistance) { if (IsListening) return; IsListening = true; Android.Locations.LocationManager.Fix += OnFix; }
         public void StopListening() { if (!IsListening) return; IsListening = false; Android.Locations.LocationManager.Fix -= OnFix; }
         void OnFix(Android.Locations.Location l) => PositionChanged?.Invoke(this, new PositionEventArgs(new Position
         {
-            Latitude = l.Latitude, Longitude = l.Longitude, Altitude = l.Altitude, Speed = l.Speed, Accuracy = l.Accuracy,
-            Timestamp = DateTimeOffset.FromUnixTimeMilliseconds(l.Time)
+            Latitude = l.Latitude, Longitude = l.Longitude, Altitude = l.Altitude, Speed = l.Speed
         }));
-        public Task<Position> GetPositionAsync(int timeout)
-        {
-            var l = Android.Locations.LocationManager.Last;
-            if (l == null) return Task.FromException<Position>(new TimeoutException());
-            return Task.FromResult(new Position { Latitude = l.Latitude, Longitude = l.Longitude, Altitude = l.Altitude, Speed = l.Speed });
-        }
     }
 }
 
@@ -374,7 +314,7 @@ namespace Xamarin.Contacts
     public class Note { public string Contents; }
     public class Contact
     {
-        public string Id, FirstName, MiddleName, LastName, DisplayName;
+        public string FirstName, MiddleName, LastName;
         public IEnumerable<Address> Addresses = new List<Address>();
         public IEnumerable<Note> Notes = new List<Note>();
     }
@@ -385,14 +325,13 @@ namespace Xamarin.Contacts
         public AddressBook(Context c) { ctx = c; }
         public Contact Load(string id)
         {
-            var c = new Contact { Id = id };
+            var c = new Contact();
             var cur = (Android.Database.MatrixCursor)ctx.ContentResolver.Query(Android.Provider.ContactsContract.Data.ContentUri, null, "contact_id = ?", new[] { id }, null);
             string S(string col) => cur.GetString(cur.GetColumnIndex(col));
             var addrs = new List<Address>(); var notes = new List<Note>();
             if (cur.MoveToFirst())
                 do
                 {
-                    c.DisplayName = S("display_name");
                     switch (S("mimetype"))
                     {
                         case "vnd.android.cursor.item/name": c.FirstName = S("data2"); c.MiddleName = S("data5"); c.LastName = S("data3"); break;

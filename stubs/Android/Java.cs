@@ -7,28 +7,7 @@ namespace Java.Lang
 {
     public class Object : IDisposable
     {
-        public IntPtr Handle => IntPtr.Zero;
         public virtual void Dispose() { }
-        public static implicit operator Object(string s) => new String(s);
-        public static explicit operator string(Object o) => o?.ToString();
-        public static implicit operator Object(int i) => new Integer(i);
-        public static explicit operator int(Object o) => ((Integer)o).Value;
-    }
-    public class String : Object
-    {
-        readonly string s;
-        public String(string s) { this.s = s; }
-        public override string ToString() => s;
-        public override bool Equals(object o) => o is String x && x.s == s;
-        public override int GetHashCode() => s?.GetHashCode() ?? 0;
-    }
-    public class Integer : Object
-    {
-        public int Value;
-        public Integer(int v) { Value = v; }
-        public override string ToString() => Value.ToString();
-        public override bool Equals(object o) => o is Integer x && x.Value == Value;
-        public override int GetHashCode() => Value;
     }
     public class Exception : System.Exception { public Exception(string m = null) : base(m) { } }
 }
@@ -40,10 +19,7 @@ namespace Java.IO
         public string AbsolutePath { get; }
         public File(string path) { AbsolutePath = path; }
         public File(string dir, string name) { AbsolutePath = Path.Combine(dir, name); }
-        public string Path2 => AbsolutePath;
         public bool Exists() => System.IO.File.Exists(AbsolutePath) || Directory.Exists(AbsolutePath);
-        public bool Mkdirs() { Directory.CreateDirectory(AbsolutePath); return true; }
-        public bool Delete() { if (System.IO.File.Exists(AbsolutePath)) System.IO.File.Delete(AbsolutePath); return true; }
         public bool CanRead() => Exists();
         public long Length() => System.IO.File.Exists(AbsolutePath) ? new FileInfo(AbsolutePath).Length : 0;
         public string[] List() => Directory.Exists(AbsolutePath) ? Directory.GetFileSystemEntries(AbsolutePath).Select(System.IO.Path.GetFileName).ToArray() : null;

@@ -21,8 +21,6 @@ namespace Android.Content.Res
 
     public class Resources
     {
-        public Android.Util.DisplayMetrics DisplayMetrics { get; } = new Android.Util.DisplayMetrics();
-        public Configuration Configuration { get; } = new Configuration();
         static XElement Value(string kind, int id)
         {
             string name = Android.Runtime.ResourceIdManager.Name(kind, id);
@@ -34,11 +32,8 @@ namespace Android.Content.Res
         }
         public string GetString(int id) => Value("String", id).Value;
         public string[] GetStringArray(int id) => Value("Array", id).Elements("item").Select(e => e.Value).ToArray();
-        public Android.Graphics.Drawables.Drawable GetDrawable(int id) => new Android.Graphics.Drawables.Drawable();
         public class NotFoundException : Exception { public NotFoundException(string m) : base(m) { } }
     }
-    public class Configuration { public Android.Content.Res.Orientation Orientation = Orientation.Portrait; }
-    public enum Orientation { Undefined, Portrait, Landscape }
 }
 
 namespace Android.OS
@@ -48,30 +43,18 @@ namespace Android.OS
         internal readonly Dictionary<string, object> Map = new Dictionary<string, object>();
         public void Put(string k, object v) => Map[k] = v;
         public object Get(string k) => Map.TryGetValue(k, out var v) ? v : null;
-        public bool ContainsKey(string k) => Map.ContainsKey(k);
         public string GetString(string k) => Get(k) as string;
         public void PutString(string k, string v) => Put(k, v);
-        public int GetInt(string k) => Get(k) is int i ? i : 0;
-        public void PutInt(string k, int v) => Put(k, v);
-        public ICollection<string> KeySet() => Map.Keys;
     }
 
     public static class Environment
     {
         public const string MediaMounted = "mounted", MediaMountedReadOnly = "mounted_ro";
         public static string ExternalStorageState => Directory.Exists("/mnt/sdcard") ? MediaMounted : "removed";
-        public static Java.IO.File ExternalStorageDirectory => new Java.IO.File("/mnt/sdcard");
-        public static string DirectoryDownloads = "Download";
     }
 
-    public static class Build
-    {
-        public static string Model = "Phone stand-in", Manufacturer = "stubs", Serial = "0";
-        public static class VERSION { public static BuildVersionCodes SdkInt = BuildVersionCodes.Kitkat; public static string Release = "4.4"; }
-    }
-    public enum BuildVersionCodes { Honeycomb = 11, IceCreamSandwich = 14, JellyBean = 16, Kitkat = 19, Lollipop = 21 }
 
-    public class Message : Java.Lang.Object { public int What; public object Obj; }
+    public class Message : Java.Lang.Object { }
 }
 
 namespace Android.Net
@@ -81,10 +64,8 @@ namespace Android.Net
         readonly string s;
         Uri(string s) { this.s = s; }
         public static Uri Parse(string s) => new Uri(s);
-        public static Uri FromFile(Java.IO.File f) => new Uri("file://" + f.AbsolutePath);
         public static Uri WithAppendedPath(Uri u, string seg) => new Uri(u.s.TrimEnd('/') + "/" + seg);
         public string LastPathSegment => s.TrimEnd('/').Split('/').Last();
-        public string Path => new System.Uri(s).AbsolutePath;
         public override string ToString() => s;
     }
 
@@ -94,20 +75,12 @@ namespace Android.Net
     {
         public bool IsConnected { get; internal set; }
         public bool IsConnectedOrConnecting => IsConnected;
-        public bool IsAvailable => IsConnected;
-        public ConnectivityType Type { get; internal set; }
-        public string TypeName => Type == ConnectivityType.Wifi ? "WIFI" : "MOBILE";
-        public NetworkInfo.State GetState() => IsConnected ? State.Connected : State.Disconnected;
-        public enum State { Connected, Connecting, Disconnected }
     }
 
     public class ConnectivityManager : Java.Lang.Object
     {
         public NetworkInfo GetNetworkInfo(ConnectivityType t) =>
-            new NetworkInfo { Type = t, IsConnected = t == ConnectivityType.Wifi ? ActivityThread.Wifi : ActivityThread.Mobile };
-        public NetworkInfo ActiveNetworkInfo =>
-            ActivityThread.Wifi ? GetNetworkInfo(ConnectivityType.Wifi) : ActivityThread.Mobile ? GetNetworkInfo(ConnectivityType.Mobile) : null;
-        public NetworkInfo[] GetAllNetworkInfo() => new[] { GetNetworkInfo(ConnectivityType.Mobile), GetNetworkInfo(ConnectivityType.Wifi) };
+            new NetworkInfo { IsConnected = t == ConnectivityType.Wifi ? ActivityThread.Wifi : ActivityThread.Mobile };
     }
 }
 
@@ -123,7 +96,6 @@ namespace Android.Database
         int GetColumnIndex(string name);
         bool IsNull(int column);
         string GetString(int column);
-        int GetInt(int column);
         void Close();
     }
 
@@ -141,7 +113,6 @@ namespace Android.Database
         public int GetColumnIndex(string name) => Array.IndexOf(cols, name);
         public bool IsNull(int c) => c < 0 || rows[pos][c] == null || rows[pos][c] is DBNull;
         public string GetString(int c) => IsNull(c) ? null : Convert.ToString(rows[pos][c]);
-        public int GetInt(int c) => IsNull(c) ? 0 : Convert.ToInt32(rows[pos][c]);
         public void Close() { }
     }
 }
@@ -281,6 +252,4 @@ namespace Android.Runtime
             return f == null ? 0 : (int)f.GetValue(null);
         }
     }
-    public class RegisterAttribute : Attribute { public RegisterAttribute(string n) { } }
-    public enum GeneratedEnum { }
 }

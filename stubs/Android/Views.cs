@@ -14,25 +14,15 @@ using Android.Widget;
 namespace Android.Views
 {
     public enum ViewStates { Visible = 0, Invisible = 4, Gone = 8 }
-    public enum GravityFlags { Left = 3, Right = 5, Top = 48, Bottom = 80, Center = 17, CenterHorizontal = 1, CenterVertical = 16, NoGravity = 0 }
-    [Flags] public enum WindowManagerFlags { KeepScreenOn = 128, Fullscreen = 1024 }
-    public enum WindowFeatures { NoTitle = 1 }
-    [Flags] public enum SoftInput { StateHidden = 2, StateAlwaysHidden = 3, AdjustPan = 32, AdjustResize = 16 }
-    public enum Keycode { Back = 4, Enter = 66, Menu = 82 }
     public enum MotionEventActions { Down = 0, Up = 1, Move = 2, Cancel = 3 }
-    public class KeyEvent { public Keycode KeyCode; public KeyEventActions Action; }
-    public enum KeyEventActions { Down, Up }
 
     public class MotionEvent : Java.Lang.Object
     {
         readonly float x, y;
         public MotionEventActions Action { get; }
         public MotionEvent(MotionEventActions a, float x, float y) { Action = a; this.x = x; this.y = y; }
-        public static MotionEvent Obtain(long downTime, long eventTime, MotionEventActions a, float x, float y, int meta) => new MotionEvent(a, x, y);
         public float GetX() => x;
         public float GetY() => y;
-        public float RawX => x;
-        public float RawY => y;
     }
 
     public class GestureDetector : Java.Lang.Object
@@ -78,31 +68,24 @@ namespace Android.Views
         public ViewStates Visibility { get; set; }
         public bool Enabled { get; set; } = true;
         public bool Focusable { get; set; } = true;
-        public bool FocusableInTouchMode { get; set; } = true;
         public bool Clickable { get; set; } = true;
-        public bool LongClickable { get; set; } = true;
         public bool KeepScreenOn { get; set; }
         public bool Selected { get; set; }
         public object Tag { get; set; }
         public ViewGroup Parent { get; internal set; }
         public ViewGroup.LayoutParams LayoutParameters { get; set; }
-        public int BackgroundColor { get; private set; }
         public bool HasFocus => IsFocused;
         public bool IsFocused { get; internal set; }
         public IBinder WindowToken { get; } = new IBinder();
         public IBinder ApplicationWindowToken => WindowToken;
         public int Width => 480;
         public int Height => 60;
-        public int MinimumWidth { get; private set; }
-        public int MinimumHeight { get; private set; }
         public View(Context context) { Context = context; }
-        public View(Context context, IAttributeSet attrs) : this(context) { }
 
         public event EventHandler Click;
         public event EventHandler<LongClickEventArgs> LongClick;
         public event EventHandler<FocusChangeEventArgs> FocusChange;
         public event EventHandler<TouchEventArgs> Touch;
-        public event EventHandler<KeyEventArgs> KeyPress;
 
         public virtual View FindViewById(int id) => Id == id ? this : null;
         public T FindViewById<T>(int id) where T : View => (T)FindViewById(id);
@@ -118,28 +101,19 @@ namespace Android.Views
             return true;
         }
         public void ClearFocus() { if (!IsFocused) return; IsFocused = false; FocusChange?.Invoke(this, new FocusChangeEventArgs(false)); }
-        public bool DispatchTouch(MotionEvent e) { var a = new TouchEventArgs(true, e); Touch?.Invoke(this, a); return a.Handled; }
         public View Root { get { View v = this; while (v.Parent != null) v = v.Parent; return v; } }
         public virtual IEnumerable<View> All() { yield return this; }
-        public void SetBackgroundColor(Android.Graphics.Color c) => BackgroundColor = c.ToArgb();
-        public void SetBackgroundResource(int r) { }
-        public void SetBackgroundDrawable(Android.Graphics.Drawables.Drawable d) { }
+        public void SetBackgroundColor(Android.Graphics.Color c) { }
         public void SetPadding(int l, int t, int r, int b) { }
-        public void SetMinimumWidth(int w) => MinimumWidth = w;
-        public void SetMinimumHeight(int h) => MinimumHeight = h;
+        public void SetMinimumWidth(int w) { }
+        public void SetMinimumHeight(int h) { }
         public void RefreshDrawableState() { }
-        public void Invalidate() { }
-        public void RequestLayout() { }
-        public bool Post(Action a) { ActivityThread.Post(a); return true; }
         public void ScrollTo(int x, int y) { }
         public void ScrollBy(int x, int y) { }
-        public void SetOnClickListener(IOnClickListener l) => Click += (s, e) => l.OnClick(this);
-        public interface IOnClickListener { void OnClick(View v); }
 
         public class LongClickEventArgs : EventArgs { public bool Handled { get; set; } public LongClickEventArgs(bool h) { Handled = h; } }
         public class FocusChangeEventArgs : EventArgs { public bool HasFocus { get; } public FocusChangeEventArgs(bool f) { HasFocus = f; } }
         public class TouchEventArgs : EventArgs { public bool Handled { get; set; } public MotionEvent Event { get; } public TouchEventArgs(bool h, MotionEvent e) { Handled = h; Event = e; } }
-        public class KeyEventArgs : EventArgs { public bool Handled { get; set; } public Keycode KeyCode { get; set; } public KeyEvent Event { get; set; } }
     }
 
     public class IBinder : Java.Lang.Object { }
@@ -148,24 +122,12 @@ namespace Android.Views
     {
         public readonly List<View> Children = new List<View>();
         public ViewGroup(Context c) : base(c) { }
-        public ViewGroup(Context c, IAttributeSet a) : base(c) { }
-        public int ChildCount => Children.Count;
-        public View GetChildAt(int i) => Children[i];
         public void AddView(View v) { Children.Add(v); v.Parent = this; }
-        public void AddView(View v, LayoutParams p) { v.LayoutParameters = p; AddView(v); }
-        public void RemoveView(View v) { Children.Remove(v); v.Parent = null; }
-        public void RemoveAllViews() { foreach (var c in Children) c.Parent = null; Children.Clear(); }
         public override View FindViewById(int id) => Id == id ? this : Children.Select(c => c.FindViewById(id)).FirstOrDefault(v => v != null);
         public override IEnumerable<View> All() => new[] { (View)this }.Concat(Children.SelectMany(c => c.All()));
         public virtual bool OnInterceptTouchEvent(MotionEvent e) => false;
 
-        public class LayoutParams : Java.Lang.Object
-        {
-            public const int MatchParent = -1, FillParent = -1, WrapContent = -2;
-            public int Width, Height;
-            public LayoutParams(int w, int h) { Width = w; Height = h; }
-        }
-        public class MarginLayoutParams : LayoutParams { public MarginLayoutParams(int w, int h) : base(w, h) { } public void SetMargins(int l, int t, int r, int b) { } }
+        public class LayoutParams : Java.Lang.Object { }
     }
 
     public class LayoutInflater : Java.Lang.Object
@@ -197,54 +159,27 @@ namespace Android.Views
         View Build(XElement e)
         {
             string tag = e.Name.LocalName;
-            if (tag == "merge" || tag == "include") tag = "LinearLayout";
-            View v;
-            if (tag == "fragment")
-                v = new FragmentView(ctx, (string)e.Attribute(A + "name"));
-            else
-            {
-                var t = tag.Contains(".")
-                    ? (ActivityThread.AppAssembly.GetType(tag) ?? typeof(View).Assembly.GetType(tag))
-                    : typeof(View).Assembly.GetType("Android.Widget." + tag) ?? typeof(View).Assembly.GetType("Android.Views." + tag)
-                      ?? typeof(View).Assembly.GetType("Android.Webkit." + tag);
-                if (t == null) throw new InflateException("Binary XML file: Error inflating class " + tag);
-                v = t.GetConstructor(new[] { typeof(Context), typeof(IAttributeSet) }) != null
-                    ? (View)Activator.CreateInstance(t, ctx, null)
-                    : (View)Activator.CreateInstance(t, ctx);
-            }
+            var t = tag.Contains(".")
+                ? ActivityThread.AppAssembly.GetType(tag)
+                : typeof(View).Assembly.GetType("Android.Widget." + tag) ?? typeof(View).Assembly.GetType("Android.Webkit." + tag);
+            if (t == null) throw new InflateException("Binary XML file: Error inflating class " + tag);
+            var v = t.GetConstructor(new[] { typeof(Context), typeof(IAttributeSet) }) != null
+                ? (View)Activator.CreateInstance(t, ctx, null)
+                : (View)Activator.CreateInstance(t, ctx);
             var id = (string)e.Attribute(A + "id");
-            if (id != null)
-            {
-                var n = id.Substring(id.IndexOf('/') + 1);
-                v.Id = id.StartsWith("@android:") ? Android.Resource.Id.Named(n) : ResourceIdManager.Id("Id", n);
-            }
-            var vis = (string)e.Attribute(A + "visibility");
-            if (vis == "invisible") v.Visibility = ViewStates.Invisible;
-            if (vis == "gone") v.Visibility = ViewStates.Gone;
-            if ((string)e.Attribute(A + "enabled") == "false") v.Enabled = false;
+            if (id != null) v.Id = ResourceIdManager.Id("Id", id.Substring(id.IndexOf('/') + 1));
             if (v is TextView tv)
             {
-                var text = (string)e.Attribute(A + "text");
-                if (text != null) tv.Text = text.StartsWith("@string/") ? ctx.Resources.GetString(ResourceIdManager.Id("String", text.Substring(8))) : text;
+                tv.Text = (string)e.Attribute(A + "text");
                 tv.Hint = (string)e.Attribute(A + "hint");
             }
-            if (v is CompoundButton cb && (string)e.Attribute(A + "checked") == "true") cb.Checked = true;
             if (v is ViewGroup g) foreach (var c in e.Elements()) g.AddView(Build(c));
             return v;
         }
     }
 
-    /// <summary>A &lt;fragment&gt; element of a layout: the map fragment of Play services is the one the app uses.</summary>
-    public class FragmentView : ViewGroup
-    {
-        public string ClassName { get; }
-        public FragmentView(Context c, string cls) : base(c) { ClassName = cls; }
-    }
-
     public class InflateException : Exception { public InflateException(string m) : base(m) { } }
 
-    public interface IMenu { IMenuItem Add(string title); IMenuItem Add(int group, int id, int order, string title); }
-    public interface IMenuItem { int ItemId { get; } string TitleFormatted { get; } }
 }
 
 namespace Android.Views.InputMethods
@@ -256,7 +191,6 @@ namespace Android.Views.InputMethods
     {
         public bool HideSoftInputFromWindow(IBinder token, HideSoftInputFlags f) => true;
         public bool ShowSoftInput(View v, ShowFlags f) => true;
-        public void ToggleSoftInput(ShowFlags a, HideSoftInputFlags b) { }
         public void ShowSoftInputFromInputMethod(IBinder token, ShowFlags f) { }
     }
 }
@@ -270,16 +204,7 @@ namespace Android.Util
     public class DisplayMetrics : Java.Lang.Object
     {
         public int WidthPixels = 480, HeightPixels = 800;
-        public float Density = 1f, ScaledDensity = 1f;
-        public DisplayMetricsDensity DensityDpi = DisplayMetricsDensity.Medium;
-    }
-    public enum DisplayMetricsDensity { Low = 120, Medium = 160, High = 240, Xhigh = 320 }
-    public static class Log
-    {
-        public static int Debug(string tag, string msg) => 0;
-        public static int Info(string tag, string msg) => 0;
-        public static int Error(string tag, string msg) => 0;
-        public static int Warn(string tag, string msg) => 0;
+        public float Density = 1f;
     }
 }
 
@@ -290,16 +215,12 @@ namespace Android
     {
         public static class Layout
         {
-            public const int SimpleListItem1 = 17367043, SimpleSpinnerItem = 17367048, SimpleSpinnerDropDownItem = 17367049,
-                SimpleDropDownItem1Line = 17367050, SelectDialogItem = 17367057, SimpleListItemSingleChoice = 17367055;
+            public const int SimpleListItem1 = 17367043;
             internal static string Builtin(int r) => r >= 17367040 && r < 17367100 ? "builtin" : null;
         }
         public static class Id
         {
             public const int Text1 = 16908308, List = 16908298;
-            internal static int Named(string n) => n == "text1" ? Text1 : n == "list" ? List : 0;
         }
-        public static class Drawable { public const int IcDialogAlert = 17301543, IcDialogInfo = 17301659; }
-        public static class Style { public const int ThemeBlackNoTitleBar = 16973830; }
     }
 }

@@ -148,8 +148,7 @@ namespace Lanvevio.Phone
                 case "select": ((Spinner)Find(arg)).SetSelection(int.Parse(rest)); break;
                 case "item":
                     int n = int.Parse(rest);
-                    if (arg == "dialog") dialog.PressItem(n);
-                    else if (Find(arg) is AutoCompleteTextView ac) ac.PickItem(n);
+                    if (Find(arg) is AutoCompleteTextView ac) ac.PickItem(n);
                     else ((AdapterView)Find(arg)).PerformItemClick(n);
                     break;
                 case "date":
@@ -161,7 +160,7 @@ namespace Lanvevio.Phone
                     break;
                 case "back":
                     if (dialog != null) dialog.Back();
-                    else top?.OnKeyDown(Keycode.Back, new KeyEvent { KeyCode = Keycode.Back });
+                    else top?.OnBackPressed();
                     break;
                 case "home": top?.Home(); break;
                 case "wait": Thread.Sleep((int)(double.Parse(arg ?? "1", CultureInfo.InvariantCulture) * 1000)); break;

@@ -34,9 +34,6 @@ namespace Lanvevio.Phone
                 if (d is TimePickerDialog tp) sb.AppendLine("  time " + tp.Hour.ToString("D2") + ":" + tp.Minute.ToString("D2"));
                 if (d.MessageText != null) sb.AppendLine("  " + d.MessageText.Replace("\n", "\n  "));
                 if (d.View != null) Tree(sb, d.View, "  ");
-                var items = d.Items;
-                for (int i = 0; i < (items?.Count ?? 0); i++)
-                    sb.AppendLine("  [" + i + "] " + items[i] + (d is AlertDialog a && a.CheckedItem == i ? " (checked)" : ""));
                 if (d.Buttons.Count > 0) sb.AppendLine("  " + string.Join(" ", d.Buttons.Select(b => "[" + b.text + "]")));
             }
             List<string> msgs;
