@@ -65,17 +65,6 @@ namespace Lanvevio.Servers
             }
         }
 
-        /// <summary>Stops every listener this process started; Start may then be called again.</summary>
-        public static void Stop()
-        {
-            lock (Gate)
-            {
-                foreach (var l in Listeners) { try { l.Close(); } catch (Exception) { } }
-                Listeners.Clear();
-                started = false;
-            }
-        }
-
         /// <summary>Sets the account's credit balance. Only a test's own in-process call can do this:
         /// no request, setting or file gives credits.</summary>
         public static void GiveCredits(string username, int credits) => AccountService.SetCredits(username, credits);
