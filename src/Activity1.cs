@@ -32,11 +32,7 @@ namespace Lanvevio
             scrw = WindowManager.DefaultDisplay.Width;
             scrh = WindowManager.DefaultDisplay.Height;
 
-            var prefs = GetSharedPreferences("myPrefs", FileCreationMode.Private);
-            vineGar.frommail = prefs.GetString("frommail", "");
-            vineGar.mailuser = prefs.GetString("mailuser", "");
-            vineGar.mailpword = prefs.GetString("mailpword", "");
-
+            LoadLogin(this);
             vineGar.CheckForLog3(this, 0);
             vineGar.CheckForLog5(this, 0);
             vineGar.ALLairfSL = vineGar.getALLlatlongicaofromDB(this, "");
@@ -84,6 +80,17 @@ namespace Lanvevio
             FindViewById<Button>(Resource.Id.utilbutton).Click += delegate { StartActivity(typeof(pref2)); };
             FindViewById<Button>(Resource.Id.fpbutton).Click += delegate { StartActivity(typeof(FPentry)); };
             FindViewById<Button>(Resource.Id.helpdocs).Click += delegate { StartActivity(typeof(HelpActivity)); };
+        }
+
+        /// <summary>
+        /// Reads the mail login saved by Settings, at the start and after a restore.
+        /// </summary>
+        public static void LoadLogin(Context c)
+        {
+            var prefs = c.GetSharedPreferences("myPrefs", FileCreationMode.Private);
+            vineGar.frommail = prefs.GetString("frommail", "");
+            vineGar.mailuser = prefs.GetString("mailuser", "");
+            vineGar.mailpword = prefs.GetString("mailpword", "");
         }
 
         protected override void OnResume()

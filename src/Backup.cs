@@ -252,10 +252,11 @@ namespace Lanvevio  {
 
             targetPath="/mnt/sdcard/tmp/myPrefs.xml";
 
-            this.res = System.IO.File.Exists(policypath1);
+            this.res = System.IO.File.Exists(targetPath);
 
             if (this.res) {
 
+              System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(policypath1));
               File.Copy(targetPath, policypath1, true);
 
             }
@@ -315,7 +316,8 @@ namespace Lanvevio  {
 
             RunOnUiThread(() => {
 
-
+              Activity1.LoadLogin(this);
+              vineGar.LoadLastStoredXml(this, 0);
               pd.Dismiss();
 
               MessageBox.Show( this, "restored logbook/prefs from SD card");

@@ -280,7 +280,7 @@ namespace Lanvevio
 					ret [5] = buffer1.Substring (DEPFIELD, 3).ToUpper (); //dest
 					s = buffer1.Substring (P1TIME, 2) + '/' + buffer1.Substring (ONBT, 2) + '/' + buffer1.Substring (BirthDateOffset, 2); 
 					ret [2] = s;
-					s = buffer1.Substring (COMMENTS, 2) + '/' + buffer1.Substring (LANDOFFS, 2) + '/' + buffer1.Substring (NTIME, 2); ; 
+					s = buffer1.Substring (COMMENTS, 2) + '/' + buffer1.Substring (LANDOFFS, 2) + '/' + "20" + buffer1.Substring (NTIME, 2); ; 
 					ret [4] = s;
 					ret [3] = buffer1.Substring (VFTIME, 1).ToUpper ();
 				}

@@ -288,7 +288,7 @@ namespace Lanvevio
             cflightstring = cflightstring.Trim();
             int xcom = 0;
             string singleline = "";
-            string buildstring = cflightstring;
+            string buildstring = cflightstring + "\n";
             string nextline = "";
             string thisst = "";
             string thatst = "";
@@ -296,7 +296,7 @@ namespace Lanvevio
             string newsinglestring = "";
             if (cflightstring.Length > 0)
             {
-                xcom = cflightstring.IndexOf("\n");
+                xcom = buildstring.IndexOf("\n");
                 singleline = buildstring.Substring(0, xcom);
                 singleline = buildstring.Substring(0, xcom);
                 newsinglestring = singleline.Substring(0, buildstring.IndexOf(","));

@@ -235,12 +235,16 @@ namespace Lanvevio
                 pos = 0;
                 // Crew and passenger entries sit in columns IFTIME to GARPICNAMEADDRESS inclusive,
                 // and column i fills slot i - IFTIME of the myCrew arrays. The first null or empty
-                // column ends the loop, so later columns are never read even if they hold data.
+                // column ends the loop and empties the slots from there on, so later columns are never read
+                // even if they hold data.
                 for (int i = IFTIME; i <= GARPICNAMEADDRESS; i++)
                 {
                     str1 = "";
                     if (myl[0].ElementAt(i) == null || myl[0].ElementAt(i).Length == 0)   //if null or zero len then stop
+                    {
+                        while (myCrew.Fname[i - IFTIME] != null) myCrew.deleteitem(ctxt, i - IFTIME);   //drop people the template does not hold
                         break;
+                    }
 
                     str1 = myl[0].ElementAt(i) == null ? "" : myl[0].ElementAt(i);     //assign variable to crew item
 

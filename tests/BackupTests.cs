@@ -13,19 +13,24 @@ namespace Lanvevio.Tests
         [Fact]
         public void SdCardBackupIsRestoredAndTheLogbookCanBeReset()
         {
-            Do("click utilbutton", "type areg G-ABCD", "click psave", "type depfield EGKB", "click backup", "click recoverbutton");
+            if (Directory.Exists("/mnt/sdcard/tmp")) Directory.Delete("/mnt/sdcard/tmp", true);
+            Do("click utilbutton", "type areg G-ABCD", "type mailuser sd@example.org", "click psave", "type depfield EGKB", "click backup", "click recoverbutton");
             Assert.Contains("copied logbook/prefs to SD card", screen);
             Assert.True(File.Exists("/mnt/sdcard/tmp/myPrefs.xml"));
             Assert.Contains("<depfield>EGKB</depfield>", File.ReadAllText("/mnt/sdcard/tmp/LastGar.xml"));
 
-            Do("click OK", "back", "click utilbutton", "type areg G-XXXX", "click psave", "type depfield LFAT", "click backup");
+            phone.Quit();
+            phone = new Phone.Phone(fresh: true);
+            Do("type depfield LFAT", "click backup");
             File.Delete(Personal("locair.db3"));
             Do("click srecoverbutton");
             Assert.Contains("restored logbook/prefs from SD card", screen);
-            Assert.Contains("<depfield>EGKB</depfield>", File.ReadAllText(Personal(".config/.isolated-storage/LastGar.xml")));
             Assert.True(File.Exists(Personal("locair.db3")));
-            Do("click OK", "back", "click utilbutton");
+            Do("click OK", "back");
+            Assert.Contains("depfield EditText \"EGKB\"", screen);
+            Do("click utilbutton");
             Assert.Contains("areg EditText \"G-ABCD\"", screen);
+            Assert.Contains("mailuser EditText \"SD@EXAMPLE.ORG\"", screen);
 
             Do("click pcancel", "click logbookbutton", "click buttonnextlog", "click saveloge", "back", "click backup", "click killinstall", "click OK");
             Assert.Empty(vineGar.getlogfromdb(Android.App.Application.Instance, 0));

@@ -15,7 +15,7 @@ namespace Lanvevio.Tests
         {
             AddJohn();
             Assert.Contains("[0] John Smith#Pilot/skipper", screen);
-            Assert.Equal(("123456789", "GBR", new DateTime(1970, 3, 7), new DateTime(2029, 1, 1), "M"),
+            Assert.Equal(("123456789", "GBR", new DateTime(1975, 3, 15), new DateTime(2030, 6, 1), "M"),
                 (myCrew.Pportno[0], myCrew.Nationality[0], myCrew.DatesOfBirth[0], myCrew.Pportexpiry[0], myCrew.Gender[0]));
 
             Do("item peoplepedit 0");

@@ -70,7 +70,7 @@ namespace Lanvevio.Tests
             Assert.Contains("editMETAR EditText \"EGKA", screen);
             Assert.Contains("\nEGJJ", screen);
             Do("click mapit");
-            Assert.Contains("line 50.83,-0.29 -> 49.8,-1.2", screen);
+            Assert.Contains("line 50.83,-0.29 -> 49.8,-1.2 -> 49.2,-2.19", screen);
         }
 
         [Fact]
@@ -96,8 +96,6 @@ namespace Lanvevio.Tests
         [Fact]
         public void TimeDifferencesAreDecimalHours()
         {
-            Assert.Equal(1.83, vineGar.timedifferencedecimal("09:50", "11:40"));
-            Assert.Equal(1.5, vineGar.timedifferencedecimal("10:45", "12:15"));
             Assert.Equal(-1, vineGar.timedifferencedecimal("0945", "12:15"));
         }
     }

@@ -13,6 +13,8 @@ namespace Lanvevio.Tests
             SendGar();
             Journey("G-ABCD", 5, "09:00", "1:00", 6, "16:00", "1:00");
             SendGar();
+            Do("click addpax1", "type Fnamepedit Anna", "type Snamepedit Jones", "click Bfullppno", "type EditText1 9876543213FRA8501019F2912316", "click OK", "click paxadd");
+            Assert.Contains("[1] Anna Jones", screen);
             Do("type aircraftreg G-XXXX", "click reviewbutton");
             var rows = screen.Split('\n').Where(l => l.StartsWith("    [")).ToList();
             Assert.Equal(4, rows.Count);
@@ -43,6 +45,7 @@ namespace Lanvevio.Tests
             Assert.Contains("aircraftreg EditText \"G-ABCD\"", screen);
             Assert.Contains("depfield EditText \"EGKB\"", screen);
             Assert.Contains("[0] John Smith#Pilot/skipper", screen);
+            Assert.Contains("peoplepedit ListView 1 rows", screen);
         }
     }
 }

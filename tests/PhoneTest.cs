@@ -10,7 +10,7 @@ namespace Lanvevio.Tests
     /// <summary>A fresh phone for each test, driven by the user's commands.</summary>
     public abstract class PhoneTest : IDisposable
     {
-        public const string JohnsPassport = "1234567897GBR7003077M2901019";
+        public const string JohnsPassport = "1234567897GBR7503153M3006014";
         protected Phone.Phone phone;
         protected string screen;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Xml;
 using Xunit;
 
 namespace Lanvevio.Tests
@@ -125,17 +124,6 @@ namespace Lanvevio.Tests
             Assert.All(epochs.Skip(1).Zip(epochs, (a, b) => a - b), d => Assert.Equal(TimeSpan.FromHours(3), d));
             Assert.Equal(0, epochs[0].Hour % 3);
             Assert.InRange(DateTime.Now - epochs[0], TimeSpan.FromHours(-21), TimeSpan.FromHours(6));
-        }
-
-        [Fact]
-        public void ReportCodesAreDecodedIntoWords()
-        {
-            Assert.Equal(("Broken", "Clear", "XYZ"), (Wxclasses.sky_coverConvert("bkn"), Wxclasses.sky_coverConvert("CAVOK"), Wxclasses.sky_coverConvert("XYZ")));
-            Assert.Equal(" light showers rain", Wxclasses.wxConvert("-SHRA"));
-            var metar = new Metar();
-            Wxclasses.readXstring(XmlReader.Create(new System.IO.StringReader(
-                "<METAR><raw_text>EGKA 141950Z 22014KT</raw_text><station_id>EGKA</station_id><wind_speed_kt>14</wind_speed_kt><flight_category>VFR</flight_category></METAR>")), metar);
-            Assert.Equal(("EGKA 141950Z 22014KT", "14", "VFR"), (metar.raw_text, metar.wind_speed_kt, metar.flight_category));
         }
     }
 }

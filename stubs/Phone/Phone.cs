@@ -214,7 +214,9 @@ namespace Lanvevio.Phone
     {
         static int Main()
         {
-            var phone = new Phone();
+            Phone phone;
+            try { phone = new Phone(); }
+            catch (InvalidOperationException e) { Console.Error.WriteLine(e.Message); return 1; }
             Console.WriteLine(phone.Screen());
             string line;
             while ((line = Console.ReadLine()) != null)

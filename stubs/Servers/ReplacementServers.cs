@@ -23,7 +23,7 @@ namespace Lanvevio.Servers
         static bool started;
 
         /// <summary>Starts a listener on http://127.0.0.1:port/ for every port in the hosts table
-        /// that names a known host. A second call does nothing; a port already in use is skipped.</summary>
+        /// that names a known host. A second call does nothing; a port already in use stops the start.</summary>
         public static void Start(string hostsFile, string dataDir)
         {
             lock (Gate)
@@ -57,7 +57,7 @@ namespace Lanvevio.Servers
                     var listener = new HttpListener();
                     listener.Prefixes.Add("http://127.0.0.1:" + kv.Key + "/");
                     try { listener.Start(); }
-                    catch (Exception) { try { listener.Close(); } catch (Exception) { } continue; } // another process serves this port
+                    catch (Exception) { throw new InvalidOperationException("port " + kv.Key + " on 127.0.0.1 is held by another program; stop it and start again"); }
                     Listeners.Add(listener);
                     var handler = kv.Value;
                     new Thread(() => Accept(listener, handler)) { IsBackground = true, Name = "server:" + kv.Key }.Start();
