@@ -235,8 +235,8 @@ namespace Lanvevio
                 pos = 0;
                 // Crew and passenger entries sit in columns IFTIME to GARPICNAMEADDRESS inclusive,
                 // and column i fills slot i - IFTIME of the myCrew arrays. The first null or empty
-                // column ends the loop and empties the slots from there on, so later columns are never read
-                // even if they hold data.
+                // column ends the loop and empties the slots from there on, so later columns are
+                // never read even if they hold data.
                 for (int i = IFTIME; i <= GARPICNAMEADDRESS; i++)
                 {
                     str1 = "";

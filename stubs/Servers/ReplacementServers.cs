@@ -51,17 +51,23 @@ namespace Lanvevio.Servers
                     if (t.Length >= 2 && int.TryParse(t[1], out int port) && services.TryGetValue(t[0], out var h) && !byPort.ContainsKey(port))
                         byPort[port] = h;
                 }
-                started = true;
                 foreach (var kv in byPort)
                 {
                     var listener = new HttpListener();
                     listener.Prefixes.Add("http://127.0.0.1:" + kv.Key + "/");
                     try { listener.Start(); }
-                    catch (Exception) { throw new InvalidOperationException("port " + kv.Key + " on 127.0.0.1 is held by another program; stop it and start again"); }
+                    catch (Exception)
+                    {
+                        // nothing stays up, so the next start checks every port again
+                        foreach (var l in Listeners) l.Close();
+                        Listeners.Clear();
+                        throw new InvalidOperationException("port " + kv.Key + " on 127.0.0.1 is held by another program; stop it and start again");
+                    }
                     Listeners.Add(listener);
                     var handler = kv.Value;
                     new Thread(() => Accept(listener, handler)) { IsBackground = true, Name = "server:" + kv.Key }.Start();
                 }
+                started = true;
             }
         }
 
