@@ -421,7 +421,7 @@ namespace Lanvevio
 					OGauthenticated2 = 2;
 				}
 			}
-			catch (SystemException se)
+			catch (Exception se)
 			{
 				var ss = se.Message;
 				OGauthenticated = "false";
@@ -693,6 +693,7 @@ namespace Lanvevio
 					response.Content.CopyToAsync(file)
 						.ContinueWith(readTask =>
 						{
+							file.Close();
 							if (readTask.IsCompleted)
 							{
 								var fi = new FileInfo(tmpfile);
@@ -715,14 +716,17 @@ namespace Lanvevio
 
 									else if (fi.Length != Convert.ToInt64(fs))
 										Reet = Reet + "Bad/Error:datafile may be corrupt\nLength does not validate - recheck carefully\nFile could be corrupted by interrupted connection\nAs last resort delete all databases and reconstruct\nIn this case data will be lost\n\n" + error;
+									else
+									{
+										System.IO.File.Copy(tmpfile, localfilename, true);
+										Reet = "OK";
+									}
 								}
-								System.IO.File.Copy(tmpfile, localfilename, true);
-								Reet = "OK";
 							}
-						});
+						}).Wait();
 
 				}
-				catch (WebException ex)
+				catch (Exception ex)
 				{
 					var r = ex.Message;
 
@@ -791,7 +795,7 @@ namespace Lanvevio
 
 
 				}
-				catch (WebException ex)
+				catch (Exception ex)
 				{
 					var r = ex.Message;
 

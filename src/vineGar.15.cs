@@ -164,10 +164,10 @@ namespace Lanvevio
             {
                 var x = ex.Message;
                 sq = null;
+                return -1;
             }
 
-            // Returns the number of input rows, not rows written, and is the same whether or not
-            // the insert threw.
+            // Returns the number of rows written, or -1 when the clear, insert or commit threw.
             return dlist.Count();
         }
         public static string ConvertDatestring2univ(string dstr)

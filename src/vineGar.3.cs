@@ -54,7 +54,7 @@ namespace Lanvevio
             dbarray[KML, 1] = "";
 
             // moddate is stamped in UTC on every new row.
-            dbarray[MODDATE, 1] = DateTime.UtcNow.ToString("yyyy-MM-dd hh:mm:ss");
+            dbarray[MODDATE, 1] = DateTime.UtcNow.ToString("yyyy-MM-dd HH:mm:ss");
             string Pbarray = "";
             string tmpzip = "";
             // This runs before the branch on direction, ahead of either set of fields being read.
@@ -357,7 +357,7 @@ namespace Lanvevio
                         found++;
                     }
                 }
-                catch (Android.Database.SQLException ex) {Toast.MakeText(cntxt, "error \n"+ex.Message, ToastLength.Long).Show();}
+                catch (Exception ex) {Toast.MakeText(cntxt, "error \n"+ex.Message, ToastLength.Long).Show();}
                 conn.Close();
                 }
             return _finalList;
@@ -411,8 +411,8 @@ namespace Lanvevio
                         _finalList[2] = _rett;
                     }
                     catch (Exception) {conn.Close(); }
-                    // Unlike the count above, this query uses fixed offsets with no subin shift.
-                    hubcapSelect = "Select SUM(p1time) as Key from logbooktable  where Length(depfield)>0 and Length(destfield)>0 and Substr(depdate,6,2)==@mm and Substr(depdate,1,4)==@yyyy";
+                    // The same subin-shifted offsets as the count above.
+                    hubcapSelect = "Select SUM(p1time) as Key from logbooktable  where Length(depfield)>0 and Length(destfield)>0 and Substr(depdate," + (subin + 6) + ",2)==@mm and Substr(depdate," + (subin + 1) + ",4)==@yyyy";
                     cmc.CommandText = hubcapSelect;
                     try
                     {
@@ -481,7 +481,7 @@ namespace Lanvevio
                     }
                     objDr.Close();
                 }
-                catch (Android.Database.SQLException ex){ Toast.MakeText(cntxt, "error \n"+ex.Message, ToastLength.Long).Show(); }
+                catch (Exception ex){ Toast.MakeText(cntxt, "error \n"+ex.Message, ToastLength.Long).Show(); }
                 conn.Close();
             }
 
@@ -507,7 +507,7 @@ namespace Lanvevio
                 {
                     if (cmc.ExecuteNonQuery() > 0) { c = "OK"; }
                 }
-                catch (Android.Database.SQLException ex) { Toast.MakeText(cntxt, "error\n"+ex.Message, ToastLength.Long).Show(); }
+                catch (SqliteException ex) { Toast.MakeText(cntxt, "error\n"+ex.Message, ToastLength.Long).Show(); }
                 conn.Close();
                 int sentit = 0;
                 if (c == "OK")
@@ -564,13 +564,13 @@ namespace Lanvevio
                     // This removes the trailing comma before moddate is appended. If no field has
                     // a value, the leftover "set " text is cut instead.
                     sqlString = sqlString.Substring(0, sqlString.Length - 1); //remove extraneous comma after data select.
-                    string extraparams = ", moddate='" + DateTime.UtcNow.ToString("yyyy-MM-dd hh:mm:ss") + "'";
+                    string extraparams = ", moddate='" + DateTime.UtcNow.ToString("yyyy-MM-dd HH:mm:ss") + "'";
                     sqlString = sqlString + extraparams + "  WHERE Key==CAST(@rowid AS INTEGER)";
                     cmc.Parameters.AddWithValue("@rowid", RowId);
                     cmc.CommandText = sqlString;
                     if (cmc.ExecuteNonQuery() > 0) { c = "OK"; }
                 }
-                catch (Android.Database.SQLException ex) { Toast.MakeText(cntxt,"error\n"+ ex.Message, ToastLength.Long).Show(); }
+                catch (SqliteException ex) { Toast.MakeText(cntxt,"error\n"+ ex.Message, ToastLength.Long).Show(); }
                 conn.Close();
                 int sentit = 0;
                 if (c == "OK")
@@ -628,13 +628,13 @@ namespace Lanvevio
                                 sqlString = sqlString + dbfields[i, 0] + "= " + updatevalueparam(cmc, "@p" + i, dbfields[i, 1]) + ","; }
                         }
                     }
-                    string extraparams = ", moddate='" + DateTime.UtcNow.ToString("yyyy-MM-dd hh:mm:ss") + "'";
+                    string extraparams = ", moddate='" + DateTime.UtcNow.ToString("yyyy-MM-dd HH:mm:ss") + "'";
                     cmc.CommandText = sqlString.Substring(0, sqlString.Length - 1) +extraparams+ "  WHERE Key==CAST(@rowid AS INTEGER)";
                     cmc.Parameters.AddWithValue("@rowid", RowId);
                     if (cmc.ExecuteNonQuery() > 0) { c = "OK"; }
                     
                 }
-                catch (Android.Database.SQLException ex) { Android.Widget.Toast.MakeText(cntxt, "error\n"+ex.Message, ToastLength.Long).Show(); }
+                catch (SqliteException ex) { Android.Widget.Toast.MakeText(cntxt, "error\n"+ex.Message, ToastLength.Long).Show(); }
                 conn.Close();
                 int sentit = 0;
                 if (!doamend && c == "OK")
@@ -685,12 +685,12 @@ namespace Lanvevio
                                 sqlString = sqlString + dbfields[i, 0] + "= " + updatevalueparam(cmc, "@p" + i, dbfields[i, 1]) + ","; }
                         }
                     }
-                    string extraparams = ", moddate='" + DateTime.UtcNow.ToString("yyyy-MM-dd hh:mm:ss") + "'";
+                    string extraparams = ", moddate='" + DateTime.UtcNow.ToString("yyyy-MM-dd HH:mm:ss") + "'";
                     cmc.CommandText = sqlString.Substring(0, sqlString.Length - 1) +extraparams+ "  WHERE Key==CAST(@rowid AS INTEGER)";
                     cmc.Parameters.AddWithValue("@rowid", RowId);
                     if (cmc.ExecuteNonQuery() > 0) { c = "OK"; }
                 }
-                catch (Android.Database.SQLException ex) { Android.Widget.Toast.MakeText(cntxt, "error\n" +ex.Message, ToastLength.Long).Show(); }
+                catch (SqliteException ex) { Android.Widget.Toast.MakeText(cntxt, "error\n" +ex.Message, ToastLength.Long).Show(); }
                 conn.Close();
                 int sentit = 0;
                 if (c == "OK")

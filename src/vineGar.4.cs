@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Dynamic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using AA = Android.Content.PM;
@@ -69,7 +70,7 @@ namespace Lanvevio
                         Itemdata.Add(reader["kml"].ToString());
                     }
                 }
-                catch (SQLException ex)
+                catch (SqliteException ex)
                 {
                     Android.Widget.Toast.MakeText(cntxt, "error \n" + ex.Message, Android.Widget.ToastLength.Long).Show();
                 }
@@ -105,6 +106,7 @@ namespace Lanvevio
                 lcmd.Parameters.AddWithValue("@icao", mystring);
                 string slat = "";
                 string slong = "";
+                toberet = "";
                 try
                 {
                     reader = lcmd.ExecuteReader();
@@ -146,9 +148,7 @@ namespace Lanvevio
                 {
                     Android.Widget.Toast.MakeText(cntxt, "could not get lat/long\n" + ex.Message, Android.Widget.ToastLength.Long).Show();
                 }
-                // toberet is declared outside the loop and is not reset for each code. A code with
-                // no matching row therefore gets the previous code's coordinates, or just "code_"
-                // if it is the first.
+                // toberet is reset for each code, so a code with no matching row gets just "code_".
                 airfieldsGBR.Add(mystring + "_" + toberet);
             }
             return airfieldsGBR;
@@ -191,7 +191,7 @@ namespace Lanvevio
                         gpsloc = slat + "#" + slong;
                         toberet = icao;
                         airfieldsGBR.Add(toberet);
-                        SunAzimuth tsun1 = new SunAzimuth(Convert.ToDouble(slat), Convert.ToDouble(slong), 0, DateTime.Now);
+                        SunAzimuth tsun1 = new SunAzimuth(Convert.ToDouble(slat, CultureInfo.InvariantCulture), Convert.ToDouble(slong, CultureInfo.InvariantCulture), 0, DateTime.Now);
                         // Padding to six characters guarantees the Substring(0, 6) below cannot
                         // throw on short values such as "51.5".
                         slat = slat.PadRight(6, '0');
@@ -212,9 +212,8 @@ namespace Lanvevio
             catch (Exception)
             {
                 Android.Widget.Toast.MakeText(cntxt, "could not get airfield datafields\n", Android.Widget.ToastLength.Long).Show();
-                // If ExecuteReader itself threw, reader is still null here, and this Close throws
-                // NullReferenceException out of the method.
-                reader.Close();
+                // If ExecuteReader itself threw, reader is still null here and there is nothing to close.
+                reader?.Close();
             }
             SqliteDataReader reader1 = null;
             try
@@ -383,9 +382,8 @@ namespace Lanvevio
                 toGBRCommand.Parameters.AddWithValue("@country" + i, "%" + filt[i] + "%");
             }
             // Removes the trailing " OR " (four characters) left by the loop. An empty filt list
-            // leaves filts as a single space, so the call asks for a substring of length -3 and
-            // throws before the query is built.
-            filts = filts.Substring(0, filts.Length - 4);
+            // has no OR chain, so its condition is false and no airfield is listed.
+            filts = filt.Count > 0 ? filts.Substring(0, filts.Length - 4) : "0";
             // The country conditions are bracketed so the OR chain stays inside the AND with the
             // ZZZ exclusion. Without the brackets, rows from any listed country after the first
             // would bypass that exclusion.
@@ -451,15 +449,15 @@ namespace Lanvevio
             string sqlq = "";
             string icao = "";
             string place = "";
-            // t1 is created once, outside the loop. Every country adds the same list instance to
-            // ret1, so each entry ends up holding the airfields of all countries that were
-            // processed. Entries shorter than three characters are skipped.
+            // Each country gets a new t1, so each entry holds that country's airfields only.
+            // Entries shorter than three characters are skipped.
             List<string> t1 = new List<string>();
             var aReader = default(SqliteDataReader);
             foreach (var elem1 in data1)
             {
                 if (elem1.Length >= 3)
                 {
+                    t1 = new List<string>();
                     sqlq = "select icao as airficao,airfield,country  from airftable   where country = @country  order by icao";
                     aCommand.CommandText = sqlq;
                     aCommand.Parameters.Clear();
@@ -620,8 +618,8 @@ namespace Lanvevio
                         double la = 0; double lo = 0;
                         // Any coordinate that is not a plain decimal number, such as one that
                         // lat2decimal would convert, leaves the LatLng at 0,0 instead of throwing.
-                        if (Double.TryParse(lat1, out la) && Double.TryParse(long1, out lo))
-                        { gazdat = new LatLng(Convert.ToDouble(lat1), Convert.ToDouble(long1)); }
+                        if (Double.TryParse(lat1, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out la) && Double.TryParse(long1, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out lo))
+                        { gazdat = new LatLng(Convert.ToDouble(lat1, CultureInfo.InvariantCulture), Convert.ToDouble(long1, CultureInfo.InvariantCulture)); }
                         airfieldsGBR.Add(new airfo(icao, place, gazdat, country));
                     }
                 }
@@ -675,8 +673,8 @@ namespace Lanvevio
                 else { long1 = "0"; }
                 LatLng gazdat = new LatLng(0, 0);
                 double la = 0; double lo = 0;
-                if (Double.TryParse(lat1, out la) && Double.TryParse(long1, out lo))
-                { gazdat = new LatLng(Convert.ToDouble(lat1), Convert.ToDouble(long1)); }
+                if (Double.TryParse(lat1, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out la) && Double.TryParse(long1, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out lo))
+                { gazdat = new LatLng(Convert.ToDouble(lat1, CultureInfo.InvariantCulture), Convert.ToDouble(long1, CultureInfo.InvariantCulture)); }
                 airfieldsGBR.Add(new airfo(icao, place, gazdat, country));
             }
 

@@ -157,7 +157,7 @@ namespace Lanvevio
 
                 slqdrd.Close();
             }
-            catch (SQLException)
+            catch (SqliteException)
             {
                 Toast.MakeText(cntxt, "could not get list of countries \n", ToastLength.Long).Show();
 
@@ -518,7 +518,7 @@ namespace Lanvevio
                                 {
                                     // Convert.ToDateTime parses in the current culture. A stored
                                     // value that parses badly throws FormatException, which the
-                                    // SQLException handler does not catch.
+                                    // SqliteException handler does not catch.
                                     DateTime mydate = Convert.ToDateTime(retro);
                                     retro = mydate.ToString("dd,MMM yyyy");
                                 }
@@ -796,7 +796,7 @@ namespace Lanvevio
                     // are skipped.
                     slqdrd.Close();
                 }
-                catch (SQLException e)
+                catch (SqliteException e)
                 {
 
 

@@ -43,6 +43,7 @@ namespace Lanvevio
                     thisversion = hhreader["user_version"].ToString();
                 }
                 hhreader.Close();
+                dbconn.Close();
                 MGlocairver = thisversion;
                 if (System.Convert.ToDouble(newversion) > System.Convert.ToDouble(thisversion))
                 {
@@ -84,7 +85,7 @@ namespace Lanvevio
                     actypesver = xacver["user_version"].ToString();
                 }
             }
-            catch (Android.Database.SQLException e) { string y = e.Message; }
+            catch (SqliteException e) { string y = e.Message; }
             ac.Close();
             MGactypesver = actypesver;
         }

@@ -15,6 +15,21 @@ namespace Lanvevio.Tests
             var rows = vineGar.checklogbookforGAR(Android.App.Application.Instance, null, null, null, null, 2);
             Assert.Equal(new[] { "in", "out" }, rows.Select(r => r[5]));
             Assert.All(rows, r => Assert.Contains(r[3].Split('|')[1].Trim(), sent));
+            using (var db = vineGar.SQLITEconnectionJ(vineGar.getlogpath()))
+                Assert.InRange(System.DateTime.Parse((string)vineGar.SQLITEcreatecommandJ(db, "select min(moddate) from logbooktable").ExecuteScalar()),
+                    System.DateTime.UtcNow.AddMinutes(-5), System.DateTime.UtcNow);
+        }
+
+        [Fact]
+        public void ALogbookErrorIsShownAndValidationGoesOn()
+        {
+            Journey("G-ABCD", 1, "10:00", "1:00");
+            AddJohn();
+            using (var db = vineGar.SQLITEconnectionJ(vineGar.getlogpath()))
+                vineGar.SQLITEcreatecommandJ(db, "drop table logbooktable").ExecuteNonQuery();
+            Do("click validatebutton");
+            Assert.Contains("no such table: logbooktable", screen);
+            Assert.Contains("Ready to submit", screen);
         }
 
         [Fact]

@@ -64,7 +64,11 @@ namespace Lanvevio.Tests
             var row = vineGar.getlogitemfromdb(Android.App.Application.Instance, "1");
             Assert.Equal(("PA28", "landed long", f[61, 1]), (row[2], row[25], row[27]));
             using (var db = vineGar.SQLITEconnectionJ(vineGar.getlogpath()))
+            {
                 Assert.Equal("U-77", vineGar.SQLITEcreatecommandJ(db, "select UID from logbooktable where Key=1").ExecuteScalar());
+                Assert.InRange(DateTime.Parse((string)vineGar.SQLITEcreatecommandJ(db, "select moddate from logbooktable where Key=1").ExecuteScalar()),
+                    DateTime.UtcNow.AddMinutes(-5), DateTime.UtcNow);
+            }
 
             Do("item listViewlog 0", "click getWX");
             Assert.Contains("editMETAR EditText \"EGKA", screen);
@@ -94,9 +98,30 @@ namespace Lanvevio.Tests
         }
 
         [Fact]
+        public void ADatabaseErrorIsShownAndTheScreensStayUsable()
+        {
+            Do("click logbookbutton");
+            NewEntry(DateTime.Today);
+            using (var db = vineGar.SQLITEconnectionJ(vineGar.getlogpath()))
+                vineGar.SQLITEcreatecommandJ(db, "drop table logbooktable").ExecuteNonQuery();
+            Do("item listViewlog 0");
+            Assert.StartsWith("== logentry", screen);
+            Assert.Contains("no such table: logbooktable", screen);
+            Do("back", "back", "click logbookbutton");
+            Assert.Contains("no such table: logbooktable", screen);
+            Assert.Contains("logcountmonth TextView \"0\"", screen);
+        }
+
+        [Fact]
         public void TimeDifferencesAreDecimalHours()
         {
             Assert.Equal(-1, vineGar.timedifferencedecimal("0945", "12:15"));
+        }
+
+        [Fact]
+        public void ATrackOfOnePointKeepsIt()
+        {
+            Assert.Equal(new[] { "49.8,-1.2,900" }, vineGar.getlistfromKML("<kml><coordinates>-1.2,49.8,900</coordinates></kml>"));
         }
     }
 }

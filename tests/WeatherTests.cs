@@ -86,6 +86,11 @@ namespace Lanvevio.Tests
             Do("click PART1but2", "click Select from list", "select spinner2 3", "select spinner3 1", "select spinner4 4", "click OK");
             Assert.Equal(("EGKK", "EGJB"), (vineGar.originicao, vineGar.destinationicao));
             Assert.Contains("PART1progress TextView \"OK\"", screen);
+
+            using (var db = vineGar.SQLITEconnectionJ(vineGar.getlocairpath()))
+                vineGar.SQLITEcreatecommandJ(db, "drop table airftable").ExecuteNonQuery();
+            Do("click PART1but2", "click Select from list");
+            Assert.Contains("toast: could not get list of countries", screen);
         }
 
         [Fact]
