@@ -53,6 +53,12 @@ namespace Lanvevio.Tests
             Assert.Contains("Jersey Tower > 119.455", screen);
             Assert.Contains("EGJJ 1", screen);
             Assert.Contains("NOTAMN", screen);
+
+            using (var db = vineGar.SQLITEconnectionJ(vineGar.getlocairpath()))
+                vineGar.SQLITEcreatecommandJ(db, "drop table airftable").ExecuteNonQuery();
+            Do("item myairfField1 2");
+            Assert.Contains("toast: could not get airfield datafields", screen);
+            Assert.Contains("Jersey Tower > 119.455", screen);
         }
 
         [Fact]
