@@ -209,11 +209,11 @@ namespace Lanvevio
                     int num3 = myCrew.Fname.Length;
                     for (int index = 0; index < num3; index++)
                     {
-                        // The first unflagged or unnamed entry ends the scan, so anyone listed
-                        // after a gap is never considered as captain.
+                        // An entry not flagged for this leg, or unnamed, is skipped; the entries
+                        // after it are still considered as captain.
                         if ((hasarrival && !myCrew.CheckedIns[index]) || ((!hasarrival && !myCrew.Out[index]) || ((myCrew.Fname[index] == null) || ((myCrew.Sname[index] == null) || (myCrew.Sname[index].ToString().Trim().Length == 0)))))
                         {
-                            break;
+                            continue;
                         }
                         // Names are taken only when the given name has at least 2 characters and
                         // the surname at least 3, the same limits the person loop uses at 237.
@@ -266,12 +266,17 @@ namespace Lanvevio
                             myCrew.CheckedIns[num4] = true;
                             myCrew.Out[num4] = true;
                         }
-                        // The first entry that is null, not flagged for this leg, or has too short
-                        // a name stops the whole list. Entries after it are left out of the
-                        // manifest.
-                        if ((myCrew.Fname[num4] == null) || (myCrew.Sname[num4] == null) || (((isinbound == 0) || ((isinbound == 2) && (num == 1))) && !myCrew.CheckedIns[num4]) || (((isinbound == 1) || ((isinbound == 2) && (num == 0))) && !myCrew.Out[num4]) || ((myCrew.Fname[num4].ToString().Trim().Length <= 1) || (myCrew.Sname[num4].ToString().Trim().Length <= 2)))
+                        // The first empty entry ends the list. An entry not flagged for this leg,
+                        // or with too short a name, is skipped and the entries after it still go
+                        // into the manifest.
+                        if ((myCrew.Fname[num4] == null) || (myCrew.Sname[num4] == null))
                         {
                             break;
+                        }
+                        if ((((isinbound == 0) || ((isinbound == 2) && (num == 1))) && !myCrew.CheckedIns[num4]) || (((isinbound == 1) || ((isinbound == 2) && (num == 0))) && !myCrew.Out[num4]) || ((myCrew.Fname[num4].ToString().Trim().Length <= 1) || (myCrew.Sname[num4].ToString().Trim().Length <= 2)))
+                        {
+                            num4++;
+                            continue;
                         }
                         XElement element17 = new XElement("Person", new object[] { "" });
                         if (myCrew.UniqueIds[num4] == null)
@@ -340,15 +345,11 @@ namespace Lanvevio
                                 }
                             }
                         }
-                        // This overrides the values set above. IsCrew is "false" only for the
-                        // exact text PASSENGER, so "PAX" and unknown roles are reported as crew.
-                        if (myCrew.iscrew[num4].ToUpper() == "PASSENGER")
+                        // PASSENGER and PAX leave str3 empty above, so they are set to "false"
+                        // here; every other role keeps the value set above.
+                        if ((myCrew.iscrew[num4].ToUpper() == "PASSENGER") || (myCrew.iscrew[num4].ToUpper() == "PAX"))
                         {
                             str3 = "false";
-                        }
-                        else
-                        {
-                            str3 = "true";
                         }
                         element17.Add(new XElement("IsCrew", str3));
                         if (myCrew.Nationality[num4] == null)
@@ -394,16 +395,15 @@ namespace Lanvevio
                         element17.Add(element4);
                         if (myCrew.Gender[num4] == null)
                         {
-                            myCrew.Gender[num4] = "Indeterminate";
+                            str = "Indeterminate";
                         }
                         else
                         {
-                            // Any value other than "F", including "Female" left from an earlier
-                            // call, becomes "Male". A second call for the same list therefore
-                            // turns women into "Male".
-                            myCrew.Gender[num4] = (myCrew.Gender[num4] == "F") ? "Female" : "Male";
+                            // "F" is written as "Female" and any other value as "Male". myCrew
+                            // keeps its own value, so a second pass or call reads it unchanged.
+                            str = (myCrew.Gender[num4] == "F") ? "Female" : "Male";
                         }
-                        element17.Add(new XElement("Gender", myCrew.Gender[num4].ToString()));
+                        element17.Add(new XElement("Gender", str));
                         str = myCrew.DatesOfBirth[num4].ToString("yyyy-MM-dd");
                         element17.Add(new XElement("DateOfbirth", str));
                         if (str9.Length > 0)
@@ -574,9 +574,9 @@ namespace Lanvevio
                     }
                     int secondssincemidnight = getsecondssincemidnight();
                     // Concatenates the two numbers as text rather than adding them. For example,
-                    // 3600 seconds and 251 give "3600251". Two manifests built within the same
-                    // second for the same aircraft get the same number.
-                    str2 = secondssincemidnight.ToString() + num6.ToString();
+                    // 3600 seconds and 251 give "3600251". The second document of isinbound 2
+                    // counts one second on, so the two legs' manifests get different numbers.
+                    str2 = (secondssincemidnight + num).ToString() + num6.ToString();
                     // GarId keeps only the number of the last document built.
                     GarId = str2;
                     element.Add(new XElement("ManifestNo", str2));
@@ -612,9 +612,9 @@ namespace Lanvevio
                 }
                 catch (Exception exception1)
                 {
-                    // On failure a toast is shown and the loop carries on. The partly built or
-                    // empty document is still serialized below. If the very first pass fails
-                    // before line 40, document is null and ToString throws.
+                    // On failure a toast is shown and the loop carries on. The content is added
+                    // to the document only as the last step of the try, so a failed pass
+                    // serializes to an empty string below, never to a partly built manifest.
                     Toast.MakeText(ctxt, "error wrting xml \n" + exception1.Message, ToastLength.Long).Show();
                 }
                 // checked is used, but num never exceeds 2, so this cannot overflow.

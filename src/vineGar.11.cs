@@ -226,14 +226,14 @@ namespace Lanvevio{
                                 crew2[crewmem].CheckedIn = true;
                                 crew2[crewmem].Out = true;
                             }
-                            // For arrival, scanning stops at the first entry not checked in. For
-                            // departure, it stops at the first entry not marked out. Entries after
-                            // that point are not looked at.
+                            // For arrival, an entry not checked in is skipped. For departure, an
+                            // entry not marked out is skipped. The entries after it are still
+                            // looked at.
                             if (directionAD_SC == 0 || (directionAD_SC == 2 && i == 1)){
-                                if (!crew2[crewmem].CheckedIn) break;
+                                if (!crew2[crewmem].CheckedIn) { crewmem = crewmem + 1; continue; }
                             }
                             if (directionAD_SC == 1 || (directionAD_SC == 2 && i == 0)){
-                                if (!crew2[crewmem].Out) break;
+                                if (!crew2[crewmem].Out) { crewmem = crewmem + 1; continue; }
                             }
                         }
                         catch (Exception ex) {_ = ex.Message; }
@@ -254,7 +254,7 @@ namespace Lanvevio{
                                     vesselRouteFrom = crew2[crewmem].Sname.ToString().Trim();
                                     personGivenName = crew2[crewmem].Fname.ToString().Trim();
                                     break;
-                                case "PiC":
+                                case "PIC":
                                     vesselRouteFrom = crew2[crewmem].Sname.ToString().Trim();
                                     personGivenName = crew2[crewmem].Fname.ToString().Trim();
                                     break;
@@ -280,10 +280,14 @@ namespace Lanvevio{
                     for (int crewind = 0; crewind < crew2.Count(); crewind++){
                         
                         qs = ""; //empty if no captain declared
-                        // The same length rule as the first scan applies. The first person who
-                        // fails it stops the list, and everyone after that person is left out of
-                        // the report.
-                        if (crew2[crewind].Fname == null || crew2[crewind].Sname == null || crew2[crewind].Fname.ToString().Trim().Length <= 1 || crew2[crewind].Sname.ToString().Trim().Length <= 2) break;
+                        // The same length rule as the first scan applies. A person who fails it
+                        // is left out of the report; the people after that person are still
+                        // written.
+                        if (crew2[crewind].Fname == null || crew2[crewind].Sname == null || crew2[crewind].Fname.ToString().Trim().Length <= 1 || crew2[crewind].Sname.ToString().Trim().Length <= 2) continue;
+                        // A person not on this leg is left out, by the direction test of the first
+                        // scan (which has marked a person flagged for neither leg as on both).
+                        if ((directionAD_SC == 0 || (directionAD_SC == 2 && i == 1)) && !crew2[crewind].CheckedIn) continue;
+                        if ((directionAD_SC == 1 || (directionAD_SC == 2 && i == 0)) && !crew2[crewind].Out) continue;
                         XElement Person = new XElement("Person", "");
                         // A missing id is filled from UID2 plus the list position, e.g. position 3
                         // appends "3".
@@ -305,7 +309,7 @@ namespace Lanvevio{
                                 vesselRouteFrom = crew2[crewind].Sname.ToString().Trim();
                                 personGivenName = crew2[crewind].Fname.ToString().Trim();
                                 break;
-                            case "PiC":
+                            case "PIC":
                                 qs = "commander";
                                 hiscrew = "true";
                                 vesselRouteFrom = crew2[crewind].Sname.ToString().Trim();
@@ -332,11 +336,9 @@ namespace Lanvevio{
                                 }
                                 break;
                         }
-                        // The IsCrew value written is decided here, not by the switch above. Only
-                        // the exact role "PASSENGER" (any case) gives false, and every other role
-                        // gives true.
-                        if (crew2[crewind].iscrew.ToUpper() == "PASSENGER") hiscrew = "false";
-                        else hiscrew = "true";
+                        // The switch above leaves PASSENGER and PAX empty, so they are set to
+                        // false here; every other role keeps the value the switch gave.
+                        if (crew2[crewind].iscrew.ToUpper() == "PASSENGER" || crew2[crewind].iscrew.ToUpper() == "PAX") hiscrew = "false";
 
                         Person.Add(new XElement("IsCrew", hiscrew));
 

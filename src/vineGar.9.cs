@@ -100,10 +100,9 @@ namespace Lanvevio
                     // A null first name or surname also ends the crew list rather than skipping
                     // the entry.
                     if (myCrew.Fname[i] == null || myCrew.Sname[i] == null) break;
-                    // Stops the whole loop, not just this entry: the first person with a first
-                    // name of 1 character or less, or a surname of 2 characters or less, ends the
-                    // crew list, so nobody after that index is written.
-                    if ((myCrew.Fname[i].ToString()).Trim().Length <= 1 || (myCrew.Sname[i].ToString()).Trim().Length <= 2) break;
+                    // A person with a first name of 1 character or less, or a surname of 2
+                    // characters or less, is skipped; the people after them are still written.
+                    if ((myCrew.Fname[i].ToString()).Trim().Length <= 1 || (myCrew.Sname[i].ToString()).Trim().Length <= 2) continue;
 
                     XElement xCrew = new XElement("crew", "");
 
