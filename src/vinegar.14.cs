@@ -98,9 +98,10 @@ namespace Lanvevio
 							try
 							{
 								DateTime dtx;
-								// "u" only formats the value and does not convert it to UTC. For
-								// example, 5 Mar 2014 14:30 becomes "2014-03-05 14:30:00Z".
-								if (DateTime.TryParse(datestr, out dtx))
+								// A time with a UTC marker or offset is brought to UTC; one without
+								// is kept as it is. "u" then formats it, e.g. 5 Mar 2014 14:30
+								// becomes "2014-03-05 14:30:00Z".
+								if (DateTime.TryParse(datestr, enGB, DateTimeStyles.AdjustToUniversal, out dtx))
 									datestr = dtx.ToString("u");
 								else
 									datestr = "";
@@ -120,7 +121,7 @@ namespace Lanvevio
 						try
 						{
 							DateTime dtx;
-							if (DateTime.TryParse(datestr, out dtx))
+							if (DateTime.TryParse(datestr, enGB, DateTimeStyles.AdjustToUniversal, out dtx))
 								datestr = dtx.ToString("u");
 							else
 								datestr = "";
@@ -222,7 +223,7 @@ namespace Lanvevio
 							// being parsed.
 							if (datestr1.Trim().Length > 0)
 							{
-								if (DateTime.TryParse(datestr1, out dtx))
+								if (DateTime.TryParse(datestr1, enGB, DateTimeStyles.AdjustToUniversal, out dtx))
 								{
 									datestr1 = dtx.ToString("u");
 								}
@@ -237,7 +238,7 @@ namespace Lanvevio
 
 							if (datestr1.Trim().Length > 0)
 							{
-								if (DateTime.TryParse(datestr1, out dtx))
+								if (DateTime.TryParse(datestr1, enGB, DateTimeStyles.AdjustToUniversal, out dtx))
 								{
 									datestr1 = dtx.ToString("u");
 								}
@@ -250,15 +251,15 @@ namespace Lanvevio
 							logdict2["gardestdate"] = datestr1;
 							logdict2["gardesttime"] = datestr1;
 							logdict2["garete"] = (element.Element("LegOut").Element("garleg_ete").Value) ?? "";
-							// The manifest is packed again into logdict2, with its own slot
-							// counter starting at 0.
+							// The manifest is packed again into logdict2, for the people whose
+							// garpax_out is "true", with its own slot counter starting at 0.
 							if (element.Descendants("Manifest").Count() > 0)
 							{
 								int j = 0;
 								string pxstr;
 								foreach (XElement pax in element.Descendants("Manifest"))
 								{
-									if (((object)pax.Element("GarPax").Element("garpax_in").Value).ToString().ToLower() == "true")
+									if (((object)pax.Element("GarPax").Element("garpax_out").Value).ToString().ToLower() == "true")
 									{
 										pxstr = (pax.Element("GarPax").Element("Pax").Element("pax_firstnames").Value) ?? "";
 										pxstr = pxstr + "#" + (pax.Element("GarPax").Element("Pax").Element("pax_familyname").Value) ?? "";
@@ -340,7 +341,7 @@ namespace Lanvevio
 						// departure.
 						try
 						{
-							if (DateTime.TryParse(datestr, out dtx))
+							if (DateTime.TryParse(datestr, enGB, DateTimeStyles.AdjustToUniversal, out dtx))
 							{
 								datestr = dtx.ToString("u");
 							}
@@ -357,7 +358,7 @@ namespace Lanvevio
 
 						try
 						{
-							if (DateTime.TryParse(datestr, out dtx))
+							if (DateTime.TryParse(datestr, enGB, DateTimeStyles.AdjustToUniversal, out dtx))
 							{
 								datestr = dtx.ToString("u");
 							}
@@ -378,7 +379,7 @@ namespace Lanvevio
 							string pxstr;
 							foreach (XElement pax in element.Descendants("Manifest"))
 							{
-								if (((object)pax.Element("GarPax").Element("garpax_in").Value).ToString().ToLower() == "true")
+								if (((object)pax.Element("GarPax").Element("garpax_out").Value).ToString().ToLower() == "true")
 								{
 									pxstr = (pax.Element("GarPax").Element("Pax").Element("pax_firstnames").Value) ?? "";
 									pxstr = pxstr + "#" + (pax.Element("GarPax").Element("Pax").Element("pax_familyname").Value) ?? "";

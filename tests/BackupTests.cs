@@ -59,6 +59,31 @@ namespace Lanvevio.Tests
         }
 
         [Fact]
+        public void CloudRestoreGivesEachOutboundLegItsOwnPeople()
+        {
+            Do("click utilbutton", "type mailuser legs@example.org", "click psave");
+            Journey("G-LEGS", 1, "10:00", "1:00", 2, "14:00", "1:10");
+            AddJohn();
+            Do("click addpax1", "type Fnamepedit Anna", "type Snamepedit Jones", "click Bfullppno", "type EditText1 9876543213FRA8501019F2912316",
+               "click OK", "check outCB on", "check inCB off", "click paxadd");
+            SendGar();
+            Journey("G-LEGS", 5, "09:00", "1:00");
+            SendGar();
+            ReplacementServers.GiveCredits("legs@example.org", 5);
+            Do("click backup", "click killinstall", "click OK", "click loadcloudr");
+            Assert.True(screen.Contains("success - restored 3records"), screen);
+            Do("click OK", "back");
+            // Newest first: [0] the outbound-only GAR, [1] and [2] the inbound and outbound legs of the other.
+            foreach (var (row, people) in new[] { (0, 2), (1, 1), (2, 2) })
+            {
+                Do("click reviewbutton", "item listView21 " + row, "click button4");
+                Assert.Contains("peoplepedit ListView " + people + " rows", screen);
+            }
+            Assert.Contains("Anna Jones", screen);
+            ReplacementServers.GiveCredits("legs@example.org", 0);
+        }
+
+        [Fact]
         public void SettingsAreShownSavedAndLeftByCancel()
         {
             Do("click utilbutton", "type areg G-ABCD", "type fltspeed 105", "check uhf on", "click psave", "click utilbutton");

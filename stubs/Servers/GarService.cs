@@ -118,10 +118,10 @@ namespace Lanvevio.Servers
         static string Day(string s) =>
             DateTime.TryParseExact(s, new[] { "yyyy-M-d", "yyyy-MM-dd" }, CultureInfo.InvariantCulture, DateTimeStyles.None, out var t) ? t.ToString("yyyy-MM-dd") : s;
 
-        /// <summary>One person of the GAR, in the Manifest/GarPax/Pax shape readlogbook reads.</summary>
+        /// <summary>One person of the GAR, in the Manifest/GarPax/Pax shape readlogbook reads; garpax_in and garpax_out say which of the GAR's legs they are on.</summary>
         static XElement Manifest(XElement c, IEnumerable<string> legs) => new XElement("Manifest", new XElement("GarPax",
-            new XElement("garpax_in", "true"),
-            new XElement("garpax_legs", string.Join(" ", legs)),
+            new XElement("garpax_in", legs.Contains("IN") ? "true" : "false"),
+            new XElement("garpax_out", legs.Contains("OUT") ? "true" : "false"),
             new XElement("Pax",
                 new XElement("pax_firstnames", V(c, "fname")),
                 new XElement("pax_familyname", V(c, "sname")),
