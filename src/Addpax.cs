@@ -229,7 +229,7 @@ namespace Lanvevio
                     // keyboard is showing.
                     if (kb.Length == 10)
                     {
-                        fullP.InputType = Android.Text.InputTypes.TextFlagNoSuggestions;
+                        fullP.InputType = Android.Text.InputTypes.ClassText | Android.Text.InputTypes.TextFlagNoSuggestions;
                     }
                     if (kb.Length == 13)
                     {
@@ -237,7 +237,7 @@ namespace Lanvevio
                     }
                     if (kb.Length == 20)
                     {
-                        fullP.InputType = Android.Text.InputTypes.TextFlagNoSuggestions;
+                        fullP.InputType = Android.Text.InputTypes.ClassText | Android.Text.InputTypes.TextFlagNoSuggestions;
                     }
                     if (kb.Length == 21)
                     {
@@ -375,11 +375,11 @@ namespace Lanvevio
         public void bclicksave()
         {
 
-            int crewserialplusone = 0; // counts where we are in list
+            int crewserialplusone = myCrew.MaxCrew; // counts where we are in list
             bool editmode = false;//checking to see if we are editing existing or adding new
             int l;
             // Finds the first empty slot among the twenty, marked by a null first name. If every
-            // slot is filled, the loop ends without a break and the index stays 0.
+            // slot is filled, the loop ends without a break and the index stays at twenty.
             for (l = 0; l < 20; l++)//this loop decides if adding as new or running in edit mode
             {
                 if (myCrew.Fname[l] == null) { crewserialplusone = l; break; }
@@ -387,12 +387,13 @@ namespace Lanvevio
             // Editing overrides the free-slot search. vineGar.CrewSelected of -1 means a new
             // entry; any other value is the slot being edited.
             if (vineGar.CrewSelected != -1) { crewserialplusone = vineGar.CrewSelected; editmode = true; }
-            // Slot index 19 or higher is refused here. loadcrew makes the same check, so the two
-            // limits must change together.
-            if (crewserialplusone >= 19)
+            // With no free slot a new person is refused here and nothing is saved. loadcrew makes
+            // the same check, so the two limits must change together.
+            if (crewserialplusone >= myCrew.MaxCrew)
             {
                 Toast.MakeText(this, "cannot add more than 20 pax/crew in this version", ToastLength.Short).Show();
                 Finish();
+                return;
             }
             // The placeholder texts count as empty. Both names must hold something other than
             // whitespace before anything is written.
@@ -414,10 +415,11 @@ namespace Lanvevio
                 myCrew.Fullpportno.SetValue(fullppnopedit.Text, crewserialplusone);
 
                 DateTime ddd = new DateTime();
-                // DateTime.TryParse uses the current culture, unlike the explicit formats the
-                // focus handlers check. A date that is not parsed leaves the stored value and its
-                // validation column unchanged.
-                if (DateTime.TryParse(dobpedit.Text, out ddd))
+                // Dates are read day-first, as the pickers, loadcrew and the passport line write
+                // them, whatever the phone's culture. A date that is not parsed leaves the stored
+                // value and its validation column unchanged.
+                string[] dayfirst = { "d/M/yyyy", "d/M/yy", "d-M-yyyy", "d-M-yy", "d M yyyy", "d M yy" };
+                if (DateTime.TryParseExact(dobpedit.Text, dayfirst, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.AllowWhiteSpaces, out ddd))
                 {
                     myCrew.DatesOfBirth.SetValue(ddd, crewserialplusone);
                     // Each thiscrewvalidates column gets a fixed marker only when its field was
@@ -431,7 +433,7 @@ namespace Lanvevio
                     myCrew.Pportno.SetValue(ppnopedit.Text, crewserialplusone);
                     myCrew.thiscrewvalidates[crewserialplusone, 0] = 3;
                 }
-                if (DateTime.TryParse(pportexpirypedit.Text, out ddd))
+                if (DateTime.TryParseExact(pportexpirypedit.Text, dayfirst, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.AllowWhiteSpaces, out ddd))
                 {
                     myCrew.Pportexpiry.SetValue(ddd, crewserialplusone);
                     myCrew.thiscrewvalidates[crewserialplusone, 4] = 31;
@@ -559,8 +561,9 @@ namespace Lanvevio
             {
                 if (myCrew.Fname[l] == null) { crewcount = l; break; }
             }
-            // Same twenty-slot limit as bclicksave. It is checked before the fields are loaded.
-            if (crewcount >= 19) { MessageBox.Show(this, "You cannot add more than 20 pax/crew in this version"); Finish(); }
+            // Same twenty-slot limit as bclicksave. It is checked before the fields are loaded; a
+            // stored person holds a slot, so opening one for editing is not refused.
+            if (crewcount >= myCrew.MaxCrew) { MessageBox.Show(this, "You cannot add more than 20 pax/crew in this version"); Finish(); }
             fnamepedit.Text = myCrew.Fname[sno];
             snamepedit.Text = myCrew.Sname[sno];
             fullppnopedit.Text = myCrew.Fullpportno[sno];

@@ -114,7 +114,7 @@ namespace Lanvevio
             pob = FindViewById<EditText>(Resource.Id.fppob);
 
             //get SharedPreferences
-            myPrefs = GetSharedPreferences("myPrefs", FileCreationMode.WorldReadable);
+            myPrefs = GetSharedPreferences("myPrefs", FileCreationMode.Private);
 
             // set the values read from SharedPreferences
             areg.Text = myPrefs.GetString("aircraftreg", " ");

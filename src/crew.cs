@@ -69,7 +69,7 @@ namespace Lanvevio
 		public const int MaxCrew=20;
 		/// <summary>
 		/// Removes slot n by shifting each later filled slot down one, then blanking the last one
-		/// moved. thiscrewvalidates is not shifted, so its rows stay tied to the old indices.
+		/// moved. thiscrewvalidates rows move with their people and the blanked row is cleared.
 		/// </summary>
 		public static void deleteitem(Context c, int n)
 		{
@@ -101,6 +101,7 @@ namespace Lanvevio
 					Out[n] = Out[n + 1];
 					Fullpportno[n] = Fullpportno[n + 1];
 					iscrew[n] = iscrew[n + 1];
+					for (int k = 0; k < 6; k++) thiscrewvalidates[n, k] = thiscrewvalidates[n + 1, k];
 					n = n + 1;
 				}
 				UniqueIds[n] = null;
@@ -126,6 +127,7 @@ namespace Lanvevio
 				Out[n] = false;
 				Fullpportno[n] = null;
 				iscrew[n] = null;
+				for (int k = 0; k < 6; k++) thiscrewvalidates[n, k] = 0;
 				
 			}
 			catch (Exception ee)
@@ -135,7 +137,7 @@ namespace Lanvevio
 		}
 
 		/// <summary>
-		/// Clears all 20 slots, except that thiscrewvalidates keeps its old flags.
+		/// Clears all 20 slots and their thiscrewvalidates flags.
 		/// </summary>
 		public static void zeromycrew(Context c)
 		{
@@ -164,6 +166,7 @@ namespace Lanvevio
 				Out[i] = false;
 				Fullpportno[i] = null;
 				iscrew[i] = null;
+				for (int k = 0; k < 6; k++) thiscrewvalidates[i, k] = 0;
 		}
 			}
 		catch (Exception ee)
@@ -196,8 +199,9 @@ namespace Lanvevio
 		}
 
 		/// <summary>
-		/// Only ever sets flags and never clears them, so a field emptied after an earlier pass
-		/// keeps its old marker. erf stays 0 in every case. An xn outside 0..19 shows a toast.
+		/// Sets each flag when its check passes and clears it when it fails, so a field emptied
+		/// after an earlier pass loses its marker. erf stays 0 in every case. An xn outside 0..19
+		/// shows a toast.
 		/// </summary>
 		public static int validatethiscrew(int xn, Context cntxt)
 		{
@@ -206,21 +210,33 @@ namespace Lanvevio
 					{
 				if ((Address1[xn] != null) && (Address1[xn].Length != 0))
 					thiscrewvalidates[xn, 1] = 7;
+				else
+					thiscrewvalidates[xn, 1] = 0;
 
 				if ((Postcode[xn] != null) && (Postcode[xn].Length != 0))
 					thiscrewvalidates[xn, 2] = 11;
+				else
+					thiscrewvalidates[xn, 2] = 0;
 
 				if ((Nationality[xn] != null) && (Nationality[xn].Length != 0))
 					thiscrewvalidates[xn, 5] = 43;
+				else
+					thiscrewvalidates[xn, 5] = 0;
 
 				if ((Pportno[xn] != null) && (Pportno[xn].Length != 0))
 					thiscrewvalidates[xn, 0] = 3;
+				else
+					thiscrewvalidates[xn, 0] = 0;
 
 				if ((Pportexpiry[xn]) > DateTime.Now)
 					thiscrewvalidates[xn, 4] = 31;
+				else
+					thiscrewvalidates[xn, 4] = 0;
 
 				if ((DatesOfBirth[xn]) < DateTime.Now)
 					thiscrewvalidates[xn, 3] = 17;
+				else
+					thiscrewvalidates[xn, 3] = 0;
 
 					}
 					catch (Exception ee)

@@ -555,8 +555,8 @@ namespace Lanvevio
                 }
                 else
                 {
-                    // The parsed date is compared with the current date and time.
-                    if (DateTime.Compare(DateTime.Now, parsedDateTime) > 0)
+                    // The parsed date is compared with today's date, so today's journey passes.
+                    if (DateTime.Compare(DateTime.Today, parsedDateTime) > 0)
                     {
                        returnmessg = "\n out jny date is in past";
                     }
@@ -604,7 +604,7 @@ namespace Lanvevio
                 }
                 else
                 {
-                    if (DateTime.Compare(DateTime.Now, parsedDateTime4) > 0)
+                    if (DateTime.Compare(DateTime.Today, parsedDateTime4) > 0)
                     {
                         if (dirchk == 0 || dirchk == 2)
                         {

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Xunit;
 
 namespace Lanvevio.Tests
@@ -26,6 +27,47 @@ namespace Lanvevio.Tests
 
             Do("click addpax1", "type Fnamepedit Jane", "click paxadd");
             Assert.Contains("You cannot save - you have not entered valid names", screen);
+        }
+
+        [Fact]
+        public void TwentyPeopleFitAndATwentyFirstIsRefused()
+        {
+            for (int i = 0; i < 19; i++)
+                Do("click addpax1", "type Fnamepedit P" + i, "type Snamepedit Smith", "click paxadd");
+            Do("item peoplepedit 18");
+            Assert.Contains("Fnamepedit EditText \"P18\"", screen);
+            Do("click paxadd", "click addpax1", "type Fnamepedit Jane", "type Snamepedit Doe", "click paxadd");
+            Assert.DoesNotContain("cannot add more than 20", screen);
+            Assert.Contains("[19] Jane Doe", screen);
+
+            Do("click addpax1", "type Fnamepedit Joe", "type Snamepedit Bloggs", "click paxadd");
+            Assert.Contains("cannot add more than 20 pax/crew in this version", screen);
+            Assert.DoesNotContain("error", screen);
+            Assert.Contains("[0] P0 Smith", screen);
+            Assert.Equal(20, vineGar.Crewnumber);
+        }
+
+        [Fact]
+        public void PeopleDroppedByATemplateOrARestoreTakeTheirCheckFlagsAlong()
+        {
+            Journey("G-ABCD", 1, "10:00", "1:00");
+            AddJohn();
+            SendGar();
+            Do("click backup", "click recoverbutton", "click OK", "back");
+            Action addAnna = () => Do("click addpax1", "type Fnamepedit Anna", "type Snamepedit Jones", "click Bfullppno",
+                "type EditText1 9876543213FRA8501019F2912316", "click OK", "click paxadd");
+            Func<bool> slot1Clear = () => Enumerable.Range(0, 6).All(k => myCrew.thiscrewvalidates[1, k] == 0);
+
+            addAnna();
+            Assert.False(slot1Clear());
+            Do("click reviewbutton", "item listView21 0", "click button4");
+            Assert.Contains("peoplepedit ListView 1 rows", screen);
+            Assert.True(slot1Clear());
+
+            addAnna();
+            Do("click backup", "click srecoverbutton", "click OK", "back");
+            Assert.Contains("peoplepedit ListView 1 rows", screen);
+            Assert.True(slot1Clear());
         }
 
         [Fact]

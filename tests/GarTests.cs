@@ -18,13 +18,19 @@ namespace Lanvevio.Tests
         }
 
         [Fact]
-        public void ErrorsListThePastDateAndTheMissingCrew()
+        public void ErrorsListThePastDateButNotTodayAndTheMissingCrew()
         {
             Journey("G-ABCD", -1, "10:00", "1:00");
             Do("click validatebutton");
             Assert.Contains("-- dialog: Errors --", screen);
             Assert.Contains("out jny date is in past", screen);
             Assert.Contains("no crew or pax declared - invalid", screen);
+
+            Do("click Go Back");
+            Journey("G-ABCD", 0, "23:00", "0:30", 0, "23:40", "0:10");
+            Do("click validatebutton");
+            Assert.Contains("no crew or pax declared - invalid", screen);
+            Assert.DoesNotContain("jny date is in past", screen);
         }
 
         [Fact]

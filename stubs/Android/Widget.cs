@@ -301,7 +301,7 @@ namespace Android.Widget
 
 namespace Android.Text
 {
-    [Flags] public enum InputTypes { ClassPhone = 3, TextFlagNoSuggestions = 524288 }
+    [Flags] public enum InputTypes { ClassText = 1, ClassPhone = 3, TextFlagNoSuggestions = 524288 }
     public class Editable : Java.Lang.Object
     {
         readonly string s;
