@@ -104,6 +104,7 @@ namespace Lanvevio  {
           pd.Show();
 
           ThreadPool.QueueUserWorkItem (o => {
+           try {
             String policypath = System.IO.Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal), "logbook.db3");
 
 			String targetPath = "/mnt/sdcard/tmp/logbook.db3";
@@ -200,7 +201,9 @@ namespace Lanvevio  {
 
 
             });
-
+           } catch (System.Exception ex) {
+            RunOnUiThread(() => { pd.Dismiss(); MessageBox.Show(this, "could not copy logbook/prefs to SD card\n" + ex.Message); });
+           }
 
 
 
@@ -228,6 +231,7 @@ namespace Lanvevio  {
           pd.Show();
 
           ThreadPool.QueueUserWorkItem (o => {
+           try {
 
             String policypath = System.IO.Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal), "logbook.db3");
 
@@ -325,7 +329,9 @@ namespace Lanvevio  {
 
 
             });
-
+           } catch (System.Exception ex) {
+            RunOnUiThread(() => { pd.Dismiss(); MessageBox.Show(this, "could not restore logbook/prefs from SD card\n" + ex.Message); });
+           }
 
 
 
@@ -351,6 +357,7 @@ namespace Lanvevio  {
           pd.Show();
 
           ThreadPool.QueueUserWorkItem (o => {
+           try {
 
             String mss = ""; // message to display on the completion popup
 
@@ -437,7 +444,9 @@ namespace Lanvevio  {
 
 
             });
-
+           } catch (System.Exception ex) {
+            RunOnUiThread(() => { pd.Dismiss(); MessageBox.Show(this, "could not back up to cloud\n" + ex.Message); });
+           }
 
 
           });

@@ -4,6 +4,7 @@ using System.IO;
 using System.Threading;
 using System.Timers;
 using System.Text;
+using System.Globalization;
 
 using Android.App;
 using Android.Content;
@@ -146,7 +147,7 @@ namespace Lanvevio
             base.OnCreate(bundle);
             RequestedOrientation = ScreenOrientation.Portrait;
             // Preferences are read by name. The auto-log save reads this same store again.
-            myPrefs = GetSharedPreferences("myPrefs", FileCreationMode.WorldReadable);
+            myPrefs = GetSharedPreferences("myPrefs", FileCreationMode.Private);
             imm = (InputMethodManager) GetSystemService(Context.InputMethodService);
             SetContentView(Resource.Layout.logbooklist);
             loglist = FindViewById<ListView>(Resource.Id.listViewlog);
@@ -225,7 +226,7 @@ namespace Lanvevio
                 }
                 autopd.SetInverseBackgroundForced(true);
                 autopd.SetCanceledOnTouchOutside(false);
-                // Abandoning stops the timers but leaves the geolocator listening.
+                // Abandoning stops the timers and the geolocator; the next run starts it again.
                 autopd.SetButton("Abandon autolog", (s, arg) =>
                 {
                     autopd.Dismiss();
@@ -233,6 +234,7 @@ namespace Lanvevio
                     taxying = false;
                     PollTimer.Stop();
                     ElapsedTimer.Stop();
+                    geolocator.StopListening();
                     pb1.Visibility = ViewStates.Invisible;
                     pb1.SetBackgroundColor(Color.RoyalBlue);
                 });
@@ -266,7 +268,7 @@ namespace Lanvevio
                     ElapsedTimer.Elapsed += (sender, e) =>
                     {
                         tmpstr = "";
-                        tmpstr = Longitude.ToString() + "," + Latitude.ToString() + "," + alt.ToString();
+                        tmpstr = Longitude.ToString(CultureInfo.InvariantCulture) + "," + Latitude.ToString(CultureInfo.InvariantCulture) + "," + alt.ToString(CultureInfo.InvariantCulture);
                         kml3 = kml3 + tmpstr + "\n";
                     };
 
@@ -277,7 +279,7 @@ namespace Lanvevio
                         // transition sets a phase. The ffNdone counters keep each phase's work to
                         // a single run.
                         PhaseCode = -1;
-                        autopd.SetTitle("Speed = " + myspeed.ToString("N1"));
+                        RunOnUiThread(() => autopd.SetTitle("Speed = " + myspeed.ToString("N1")));
                         elapsed = e.SignalTime.Subtract(start);
                         // Holds the total elapsed time in seconds, not minutes. Example: 1 h 2 min
                         // 3 s gives 3600 + 120 + 3 = 3723.
@@ -319,7 +321,7 @@ namespace Lanvevio
                             PhaseCode = 4;
                         }
                         // System.Timers callbacks run on pool threads, so every view and dialog
-                        // change in the cases below is marshalled through RunOnUiThread.
+                        // change, above and in the cases below, is marshalled through RunOnUiThread.
                         switch (PhaseCode)
                         {
                             case 1:
@@ -377,7 +379,9 @@ namespace Lanvevio
                                     {
                                         // Saving happens here, inside the UI-thread callback, so
                                         // the shared dbfields array is filled and inserted without
-                                        // other UI handlers running in between.
+                                        // other UI handlers running in between. It is cleared first,
+                                        // so nothing from an earlier entry is saved with the flight.
+                                        resetdbfields();
                                         autopd.Dismiss();
                                         onblock = e.SignalTime;
                                         MessageBox.Show(this, "flight complete \n" + e.SignalTime.ToShortTimeString() + "\nSpeed " + myspeed.ToString("##.##") + "\nDepdate " + Ddepdate.ToShortDateString() + "\noffB " + offblock.ToShortTimeString() + "\nDeptime " + Ddeptime.ToShortTimeString() + "\nDesttime " + Ddesttime.ToShortTimeString() + "\nOnblock " + onblock.ToShortTimeString());
@@ -386,10 +390,10 @@ namespace Lanvevio
                                         PollTimer.Stop();
                                         ElapsedTimer.Stop();
                                         geolocator.StopListening();
-                                        myPrefs = GetSharedPreferences("myPrefs", FileCreationMode.WorldReadable);
+                                        myPrefs = GetSharedPreferences("myPrefs", FileCreationMode.Private);
                                         // Block time is worked out from HH:mm strings only. The
                                         // date part of offblock and onblock plays no part in it.
-                                        flighttime = vineGar.timedifferencedecimal(offblock.ToString("HH:mm"), onblock.ToString("HH:mm")).ToString();
+                                        flighttime = vineGar.timedifferencedecimal(offblock.ToString("HH:mm"), onblock.ToString("HH:mm")).ToString(CultureInfo.InvariantCulture);
                                         dbfields[PIC, 1] = myPrefs.GetString("apic", " ");
                                         dbfields[AREG, 1] = myPrefs.GetString("aircraftreg", " ");
                                         dbfields[ATYPE, 1] = myPrefs.GetString("aircrafttype", " ");
@@ -404,7 +408,7 @@ namespace Lanvevio
                                         dbfields[OFBT, 1] = offblock.ToString("HH:mm");
                                         dbfields[ONBT, 1] = onblock.ToString("HH:mm");
                                         dbfields[FTIME, 1] = flighttime;
-                                        dbfields[P1TIME, 1] = vineGar.timedifferencedecimal(offblock.ToString("HH:mm"), onblock.ToString("HH:mm")).ToString();
+                                        dbfields[P1TIME, 1] = vineGar.timedifferencedecimal(offblock.ToString("HH:mm"), onblock.ToString("HH:mm")).ToString(CultureInfo.InvariantCulture);
                                         dbfields[WXDETAIL, 1] = WXclass5.getmetar(depfield) + "\n" + WXclass5.getmetar(destfield);
                                         // Closes the KML document by putting the header, the
                                         // sampled coordinates and the footer together. kml3 is not
@@ -487,6 +491,15 @@ namespace Lanvevio
                 ThreadPool.QueueUserWorkItem(o => filladapter(Sconnection, displayperiod));
         }
 
+        /// <summary>
+        /// Leaving the page ends auto log's listening, as Abandon does.
+        /// </summary>
+        protected override void OnDestroy()
+        {
+            base.OnDestroy();
+            geolocator.StopListening();
+        }
+
         void OnListeningError(object sender, PositionErrorEventArgs e)
         {
             this.RunOnUiThread(() =>
@@ -526,6 +539,7 @@ namespace Lanvevio
 
         void donewlogentry()
         {
+            resetdbfields();
             logeditinprog = 1;
             ally = new AlertDialog.Builder(this);
             ally.SetTitle("Edit your log book entry");
@@ -535,8 +549,7 @@ namespace Lanvevio
             ally.SetPositiveButton("OK", logentryClickHandler2);
             ally.SetNegativeButton("Cancel", (s, arg) => { logeditinprog = 0; ally.Dispose(); });
             logdepdate = view.FindViewById<EditText>(Resource.Id.etdepdate);
-            // Dates are handled as dd/MM/yyyy text. The Convert.ToDateTime calls later parse this
-            // text with the current culture.
+            // Dates are handled as dd/MM/yyyy text, and parsed later in that exact form.
             logdepdate.Text = DateTime.Now.ToString("dd/MM/yyyy");
             logdepdate.Tag = 1;
             deptime = view.FindViewById<EditText>(Resource.Id.edeptime);
@@ -600,7 +613,8 @@ namespace Lanvevio
             deptime.FocusChange += delegate
             {
                 // Off-block is taken as 10 minutes before departure. Example: departure 09:30
-                // gives off-block 09:20.
+                // gives off-block 09:20. An empty box has nothing to work from.
+                if (deptime.Text.Length == 0) return;
                 offbt.Text = Convert.ToDateTime(deptime.Text).AddMinutes(-10).ToString("HH:mm");
                 ftime.Text = vineGar.timedifferencedecimal(offbt.Text, onbt.Text).ToString();
                 calcp1time();
@@ -614,7 +628,8 @@ namespace Lanvevio
             desttime.FocusChange += delegate
             {
                 // On-block is taken as 10 minutes after arrival. Example: arrival 10:45 gives
-                // on-block 10:55.
+                // on-block 10:55. An empty box has nothing to work from.
+                if (desttime.Text.Length == 0) return;
                 onbt.Text = Convert.ToDateTime(desttime.Text).AddMinutes(10).ToString("HH:mm");
                 ftime.Text = vineGar.timedifferencedecimal(offbt.Text, onbt.Text).ToString();
                 dbfields[DESTTIME, 1] = desttime.Text;
@@ -648,9 +663,9 @@ namespace Lanvevio
             };
             logdepdate.Click += delegate
                                     {
-                                        curryy = Convert.ToDateTime(logdepdate.Text).Year;
-                                        currmm = Convert.ToDateTime(logdepdate.Text).Month;
-                                        currdd = Convert.ToDateTime(logdepdate.Text).Day;
+                                        curryy = DateTime.ParseExact(logdepdate.Text, "dd/MM/yyyy", CultureInfo.CurrentCulture).Year;
+                                        currmm = DateTime.ParseExact(logdepdate.Text, "dd/MM/yyyy", CultureInfo.CurrentCulture).Month;
+                                        currdd = DateTime.ParseExact(logdepdate.Text, "dd/MM/yyyy", CultureInfo.CurrentCulture).Day;
                                         ShowDialog(1);
                                     };
 
@@ -768,13 +783,13 @@ namespace Lanvevio
         {
             // Turns the entered texts into sortable "u" strings before the insert. Text that
             // cannot be parsed throws here, before anything is saved.
-            dbfields[DEPDATE, 1] = Convert.ToDateTime(logdepdate.Text).ToString("u");
+            dbfields[DEPDATE, 1] = DateTime.ParseExact(logdepdate.Text, "dd/MM/yyyy", CultureInfo.CurrentCulture).ToString("u");
             dbfields[DEPTIME, 1] = Convert.ToDateTime(deptime.Text).ToString("u");
             dbfields[DESTTIME, 1] = Convert.ToDateTime(desttime.Text).ToString("u");
             vineGar.insertitemdb(this, dbfields);
             logeditinprog = 0;
             ally.Dispose();
-            TimeSpan ddd = DateTime.Now.Subtract(Convert.ToDateTime(logdepdate.Text));
+            TimeSpan ddd = DateTime.Now.Subtract(DateTime.ParseExact(logdepdate.Text, "dd/MM/yyyy", CultureInfo.CurrentCulture));
             displayperiod = Convert.ToInt16(Math.Ceiling(Convert.ToDecimal(ddd.Days / GARSENTTIME))) * -1;
             Toast.MakeText(this, "log entry saved", ToastLength.Short).Show();
         }
@@ -796,7 +811,7 @@ namespace Lanvevio
 
         void logeditClickHandler(object sender, DialogClickEventArgs args)
         {
-            dbfields[DEPDATE, 1] = Convert.ToDateTime(logdepdate.Text).ToString("u");
+            dbfields[DEPDATE, 1] = DateTime.ParseExact(logdepdate.Text, "dd/MM/yyyy", CultureInfo.CurrentCulture).ToString("u");
             dbfields[DEPTIME, 1] = Convert.ToDateTime(deptime.Text).ToString("u");
             dbfields[DESTTIME, 1] = Convert.ToDateTime(desttime.Text).ToString("u");
             vineGar.updatedb(this, currRowID, dbfields);

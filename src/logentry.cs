@@ -15,6 +15,7 @@ using Android.Net;
 using Android.Locations;
 using Android.Database;
 using Java.Lang;
+using System.Globalization;
 
 
 namespace Lanvevio
@@ -165,7 +166,7 @@ namespace Lanvevio
         protected override void OnCreate(Bundle bundle)
         {
             base.OnCreate(bundle);
-            myPrefs = GetSharedPreferences("myPrefs", FileCreationMode.WorldReadable);
+            myPrefs = GetSharedPreferences("myPrefs", FileCreationMode.Private);
             // Create your application here
 
             SetContentView(Resource.Layout.logentry);
@@ -426,7 +427,8 @@ namespace Lanvevio
             deptime.FocusChange += (a, c) =>
             {
                 // Leaving the departure box moves off-blocks to 10 minutes earlier, recomputes
-                // flight time, and resplits command time.
+                // flight time, and resplits command time. An empty box has nothing to work from.
+                if (deptime.Text.Length == 0) return;
                 offbt.Text = Convert.ToDateTime(deptime.Text).AddMinutes(-10).ToString("HH:mm");
                 ftime.Text = vineGar.timedifferencedecimal(offbt.Text, onbt.Text).ToString();
                 calcp1time();
@@ -439,7 +441,8 @@ namespace Lanvevio
             desttime.FocusChange += (a, c) =>
             {
                 // Leaving the arrival box sets on-blocks to 10 minutes later, using the same rule
-                // as the arrival picker.
+                // as the arrival picker. An empty box has nothing to work from.
+                if (desttime.Text.Length == 0) return;
                 onbt.Text = Convert.ToDateTime(desttime.Text).AddMinutes(10).ToString("HH:mm");
                 ftime.Text = vineGar.timedifferencedecimal(offbt.Text, onbt.Text).ToString();
                 dbfields[DESTTIME, 1] = desttime.Text;
@@ -475,9 +478,9 @@ namespace Lanvevio
             // The picker opens on the date currently shown in the box, not on today's date.
             logdepdate.Touch += (a, c) =>
             {
-                curryy = Convert.ToDateTime(logdepdate.Text).Year;
-                currmm = Convert.ToDateTime(logdepdate.Text).Month;
-                currdd = Convert.ToDateTime(logdepdate.Text).Day;
+                curryy = DateTime.ParseExact(logdepdate.Text, "dd/MM/yyyy", CultureInfo.CurrentCulture).Year;
+                currmm = DateTime.ParseExact(logdepdate.Text, "dd/MM/yyyy", CultureInfo.CurrentCulture).Month;
+                currdd = DateTime.ParseExact(logdepdate.Text, "dd/MM/yyyy", CultureInfo.CurrentCulture).Day;
                 ShowDialog((int)logdepdate.Tag);
             };
             deptime.Touch += (a, c) =>
@@ -500,9 +503,9 @@ namespace Lanvevio
             };
             logdepdate.Click += (a, c) =>
             {
-                curryy = Convert.ToDateTime(logdepdate.Text).Year;
-                currmm = Convert.ToDateTime(logdepdate.Text).Month;
-                currdd = Convert.ToDateTime(logdepdate.Text).Day;
+                curryy = DateTime.ParseExact(logdepdate.Text, "dd/MM/yyyy", CultureInfo.CurrentCulture).Year;
+                currmm = DateTime.ParseExact(logdepdate.Text, "dd/MM/yyyy", CultureInfo.CurrentCulture).Month;
+                currdd = DateTime.ParseExact(logdepdate.Text, "dd/MM/yyyy", CultureInfo.CurrentCulture).Day;
                 ShowDialog((int)logdepdate.Tag);
             };
 
@@ -593,7 +596,7 @@ namespace Lanvevio
             dbfields[AREG, 1] = areg.Text ;
             dbfields[ATYPE, 1] = atype.Text;
             // The "u" format gives a sortable universal form, for example "2014-03-13 09:05:00Z".
-            dbfields[DEPDATE, 1] = Convert.ToDateTime(logdepdate.Text).ToString("u");
+            dbfields[DEPDATE, 1] = DateTime.ParseExact(logdepdate.Text, "dd/MM/yyyy", CultureInfo.CurrentCulture).ToString("u");
 
             //pre v6
             dbfields[DEPTIME, 1] = Convert.ToDateTime(deptime.Text).ToString("u");

@@ -37,6 +37,25 @@ namespace Lanvevio.Tests
         }
 
         [Fact]
+        public void SdCardRestoreWithoutABackupAndBackupWithoutTheCardSaySo()
+        {
+            if (Directory.Exists("/mnt/sdcard/tmp")) Directory.Delete("/mnt/sdcard/tmp", true);
+            Do("click backup", "click srecoverbutton");
+            Assert.Contains("could not restore logbook/prefs from SD card", screen);
+            // The card's folder cannot be made where a file holds its name, as on a card that is not there.
+            Directory.Delete("/mnt/sdcard/tmp", true);
+            File.WriteAllText("/mnt/sdcard/tmp", "");
+            try
+            {
+                Do("click OK", "click recoverbutton");
+                Assert.Contains("could not copy logbook/prefs to SD card", screen);
+                Do("click OK", "click loadcloud");
+                Assert.Contains("could not back up to cloud", screen);
+            }
+            finally { File.Delete("/mnt/sdcard/tmp"); }
+        }
+
+        [Fact]
         public void CloudBackupAndRestoreAreForSubscribersOnly()
         {
             Do("click utilbutton", "type mailuser cloud@example.org", "click psave");

@@ -43,7 +43,8 @@ namespace Lanvevio.Tests
             Assert.Contains("| EGKB LFAT | 10:00  | 11:30 | 1.83", screen);
             Assert.Equal("0.73", vineGar.getlogitemfromdb(Android.App.Application.Instance, "1")[18]);
 
-            Do("click buttonnextlog", "click saveloge");
+            // Emptied time boxes leave their focus without harm.
+            Do("click buttonnextlog", "type deptime ", "blur deptime", "type desttime ", "blur desttime", "type deptime 00:00", "type desttime 00:00", "click saveloge");
             var second = vineGar.getlogitemfromdb(Android.App.Application.Instance, "2");
             Assert.Equal(("", ""), (second[10], second[25]));
         }
@@ -79,7 +80,9 @@ namespace Lanvevio.Tests
             Do("click logbookbutton", "click exit1");
             for (int i = 0; i < 7; i++) Do("gps 51.4706 -0.4619 25 0", "wait 3.1");
             Assert.DoesNotContain("taxying", screen);
-            Do("click Abandon autolog", "click exit1");
+            Do("click Abandon autolog", "gps 10 20 30 0");
+            Assert.Equal(51.4706, ((logB)Android.App.ActivityThread.Top).Latitude);
+            Do("click exit1");
             foreach (var fix in new[] { "51.3308 0.0325 180 0", "51.331 0.033 180 6", "51.332 0.034 190 40", "51.0 0.8 900 50", "50.9 1.2 800 45",
                                         "50.5175 1.6206 10 2", "50.5175 1.6206 10 2", "50.5175 1.6206 10 0", "50.5175 1.6206 10 0" })
                 Do("gps " + fix, "wait 3.1");
