@@ -89,7 +89,7 @@ namespace Lanvevio
 				iview11a.SetImageBitmap(WXclass5.xsectionmap);
 				iview11a.RefreshDrawableState();
 			}
-			if(e2.GetX() - e1.GetX() > SWIPE_MIN_DISTANCE || e1.GetY() - e2.GetY() > SWIPE_MIN_DISTANCE) 
+			if(e2.GetX() - e1.GetX() > SWIPE_MIN_DISTANCE || e2.GetY() - e1.GetY() > SWIPE_MIN_DISTANCE) 
 			{
 				float x=(e2.GetX() - e1.GetX())*1f/50f;
 				float y=(e2.GetY() - e1.GetY())*1f/50f;

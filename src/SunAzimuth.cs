@@ -202,8 +202,8 @@ public class SunAzimuth
 			- 1.25*this.eccentearthorbit*this.eccentearthorbit*System.Math.Sin(2*DegreeToRadian(this.geomeanamonsun)));
 		
 		// True solar time in minutes: 4 minutes per degree of longitude, minus 60 per time-zone
-		// hour.
-		this.truesolartime =  Convert.ToDouble(	this.minsaftermidnight + this.egofminstimeA +(4*this.longitude - 60*this.timezone)%1440);
+		// hour, the sum taken modulo one day.
+		this.truesolartime =  Convert.ToDouble((this.minsaftermidnight + this.egofminstimeA +4*this.longitude - 60*this.timezone)%1440);
 		
 		// 90.833 degrees is the zenith at sunrise and sunset, allowing for refraction and the
 		// sun's radius.
@@ -258,7 +258,7 @@ public class SunAzimuth
 		
 		// Divided by 3600 to turn arc seconds into degrees, so the corrected elevation is rarely
 		// more than a fraction of a degree above the raw one.
-		this.SolarElevanglecorrectedrefract = this.SolarElevangle + this.atmosrefract;
+		this.SolarElevanglecorrectedrefract = this.SolarElevangle + this.atmosrefract/3600;
 		
 		// solar azimuth angle
 		if(this.hourangle >0)

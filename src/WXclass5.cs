@@ -46,7 +46,7 @@ namespace Lanvevio
             if (nh == 2) { nh = 23; }
             if (nh == 1) { nh = 22; }
             if (nh == 0) { nh = 21; }
-            if (nh >= 3) { nh = nh - 3; }   // adjust to leave at least 3hrs data with humidity
+            if (System.DateTime.Now.Hour >= 3) { nh = nh - 3; }   // adjust to leave at least 3hrs data with humidity
            
             string old = "12";
 
@@ -101,6 +101,8 @@ namespace Lanvevio
             // This parses a local date plus the bucket hour. Convert.ToDateTime follows the device
             // culture, so the "yyyy-M-d HH:mm:ss" text has to be something that culture accepts.
             DateTime d = Convert.ToDateTime(syear.ToString() + "-" + smonth.ToString() + "-" + sday.ToString() + " " + old + ":00:00");
+            // Before 04:00 the bucket hour lies in the previous evening, so it takes yesterday's date.
+            if (System.DateTime.Now.Hour < 4) d = d.AddDays(-1);
 
 
 
@@ -899,7 +901,8 @@ namespace Lanvevio
                 // we have a good filename to check
                 // extract the chart alt and chart date
                 string alt = filename.Substring(ii - 3, 3);
-                string date = filename.Substring(ii + 1, 19);
+                // Saved names have ':' and ' ' replaced by '_', so the date is compared in that form.
+                string date = filename.Substring(ii + 1, 19).Replace(":", "_").Replace(" ", "_");
                 string cdate = "";
                 string ctime = "";
                 if (pnglist == null) return -1;
@@ -977,6 +980,7 @@ namespace Lanvevio
             {
 
                 returny = getwindmap(ds, altsel.ToString(), false);
+                if (returny != "OK") return returny;
 
                 // The saved name uses altsel rather than nowalt. ':' and ' ' are replaced with '_'
                 // because the name must be valid on the filesystem.
@@ -1016,7 +1020,8 @@ namespace Lanvevio
             }
 
                
-            // Callers get either the path of a newly saved map or an empty string.
+            // Callers get the path of a newly saved map, an empty string, or getwindmap's error
+            // text when the fetch failed (nothing is saved then).
             return fileName12;
         }
         public static void saveBMP(Android.Content.Context cntxt, string filename)

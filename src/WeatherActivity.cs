@@ -22,6 +22,7 @@ namespace Lanvevio
 		private	string errstr = "";
 		int value1=-1;
 		private LocationManager _locMgr;
+		Xamarin.Geolocation.Geolocator locator;
 		DisplayMetrics mm;
 		public string bestProvider;
 		public WebView webView;
@@ -49,7 +50,7 @@ mm = new Android.Util.DisplayMetrics();
 this.progressDialog=new ProgressDialog(this);
 this.progressDialog.Hide();
 			_locMgr = GetSystemService(Context.LocationService) as LocationManager;
-var locator=new Xamarin.Geolocation.Geolocator(this);
+locator=new Xamarin.Geolocation.Geolocator(this);
 locator.StartListening(1000,1);
 			InputMethodManager inputMethodManager = GetSystemService(Context.InputMethodService) as InputMethodManager;
 ProgressDialog progressDialog=new ProgressDialog(this);
@@ -150,7 +151,8 @@ progressDialog.Show();
 				imm2.HideSoftInputFromWindow(v.WindowToken, 0);
 			};
 Airfsel.EditorAction+= (object sender, TextView.EditorActionEventArgs e) => {
-				if (e.ActionId == Android.Views.InputMethods.ImeAction.Done)
+				// Done acts on a full four-letter code and waits for more text before it.
+				if (e.ActionId == Android.Views.InputMethods.ImeAction.Done && Airfsel.Text.Length >= 4)
 				{
 					this.progressDialog.SetTitle("fetching data");
 					this.progressDialog.SetMessage("checking nearest  airfield data");
@@ -444,6 +446,12 @@ Airfsel.EditorAction+= (object sender, TextView.EditorActionEventArgs e) => {
 				});
 			};
 
+		}
+		protected override void OnDestroy()
+		{
+			// Location listening started in OnCreate ends with the screen.
+			locator.StopListening();
+			base.OnDestroy();
 		}
 		public double distVincenty2(double lat1, double lon1, double lat2, double lon2) {
 			List<double> outs = new List<double>();

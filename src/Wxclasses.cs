@@ -78,7 +78,8 @@ namespace Lanvevio
             if (mystr.Contains("IC")) resstr = resstr + " ice crystals";
             if (mystr.Contains("PL")) resstr = resstr + " ice pellets";
             if (mystr.Contains("RA")) resstr = resstr + " rain";
-            if (mystr.Contains("SG")) resstr = resstr + " snow grains";
+            // "TS" is taken out first, so "TSGR" and "TSGS" do not read as "SG".
+            if (mystr.Replace("TS", "").Contains("SG")) resstr = resstr + " snow grains";
             if (mystr.Contains("SN")) resstr = resstr + " snow";
             if (mystr.Contains("UP")) resstr = resstr + " unknown precip";
 
@@ -95,7 +96,7 @@ namespace Lanvevio
             if (mystr.Contains("FC")) resstr = resstr + " funnel cloud";
             if (mystr.Contains("PO")) resstr = resstr + " developed swirls";
             if (mystr.Contains("SQ")) resstr = resstr + " squalls";
-            if (mystr.Contains("SS")) resstr = resstr + " sandstorm";
+            if (mystr.Replace("TS", "").Contains("SS")) resstr = resstr + " sandstorm";
             // "NSW" also contains "SN" and "SW", so it produces " snow no sig weather" as well.
             if (mystr.Contains("NSW")) resstr = resstr + " no sig weather";
 
@@ -137,8 +138,8 @@ namespace Lanvevio
             myMetar.latitude = "";
             myMetar.longitude = "";
             myMetar.elevation = "";
-            // Counts sky_condition elements so their attributes land in slots 1 to 3; a fourth or
-            // later layer is read but not stored.
+            // Counts each report's sky_condition elements so their attributes land in slots 1 to
+            // 3; a fourth or later layer is read but not stored.
             skycount = 0;
             do
             {
@@ -152,6 +153,15 @@ namespace Lanvevio
                     case XmlNodeType.Element:
 
                         fieldname = reader.Name;
+                        // A new report starts its cloud layers afresh, so they come from the same
+                        // report as the other fields.
+                        if (fieldname == "METAR")
+                        {
+                            skycount = 0;
+                            myMetar.sky_condition1 = myMetar.sky_condition2 = myMetar.sky_condition3 = "";
+                            myMetar.sky_cover1 = myMetar.sky_cover2 = myMetar.sky_cover3 = "";
+                            myMetar.cloudbase1 = myMetar.cloudbase2 = myMetar.cloudbase3 = "";
+                        }
                         if (fieldname == "sky_condition")
                         {
                             skycount = skycount + 1;

@@ -181,9 +181,10 @@ namespace Lanvevio
 
 
 
-            // OnResume runs after OnCreate and on every return to the activity. _map is
-            // dereferenced without a null check; the handlers are taken off before they are added
-            // again, so one tap fires each handler once.
+            // OnResume runs after OnCreate and on every return to the activity. While the map is
+            // not yet available nothing is set up; a later resume does it. The handlers are taken
+            // off before they are added again, so one tap fires each handler once.
+            if (_map == null) return;
             _map.MyLocationEnabled = true;
 
             _map.MarkerClick -= MapOnMarkerClick;
@@ -199,6 +200,7 @@ namespace Lanvevio
 
         void AddAllAirfToMap(string ccode)
         {
+            if (_map == null) return;
             ProgressBar.Visibility = ViewStates.Visible;
             // The whole map is cleared on each redraw, which also drops the polyline and the
             // ground overlay added elsewhere.
@@ -378,7 +380,7 @@ private void mapclick(object sender,GoogleMap.MapClickEventArgs mapclickargs)
             
             IEnumerable<Metar> ra = null;
             // In all-airfields mode no report or forecast is fetched, ra stays null and the whole
-            // weather block including notices is skipped; only the gazetteer header text is set.
+            // weather block including notices is skipped; only the gazetteer is shown.
             if (airfstatus == 0)
             {
                 dat = WXclass5.gettaf3(ii1);
@@ -517,9 +519,6 @@ private void mapclick(object sender,GoogleMap.MapClickEventArgs mapclickargs)
                     radmod7 = radmod7.Replace("~20", mt1.cloudbase1??"");
                     radmod7 = radmod7.Replace("l21", "Cloudbase feet");
                     radmod7 = radmod7.Replace("~21", mt1.cloudbase2??"");
-                    // wv20 is loaded only when a report exists, so without one the gazetteer page
-                    // filled above is never shown.
-                    wv20.LoadData(radmod7, "text/html; charset=UTF-8", null);
                     }
                     // The forecast and notices are loaded whenever reports mode is on, even when
                     // this airfield has no report.
@@ -528,6 +527,8 @@ private void mapclick(object sender,GoogleMap.MapClickEventArgs mapclickargs)
                     wv25.LoadData(notam78, "text/html; charset=UTF-8", null);
                 
             }
+            // The gazetteer page is shown with or without a report.
+            wv20.LoadData(radmod7, "text/html; charset=UTF-8", null);
             
 
            

@@ -241,6 +241,7 @@ namespace Lanvevio {
 			};
 
 			b2.Click += delegate {
+				int was = sp1.SelectedItemPosition;
 				sp1.SetSelection(ids);
 				ids = sp1.SelectedItemPosition;
 				if (ids >= 0)
@@ -258,7 +259,8 @@ namespace Lanvevio {
 					}
 					t1.Text = WXclass5.altsel.ToString();
 					CurrentWindBitmap = null;
-					count = 0;
+					// Only a change of selection fires ItemSelected; only that event is skipped.
+					if (ids != was) count = 0;
 
 					ds = WXclass5.epochs.ElementAt(ids);
 					t1.Text = conntype;
@@ -283,6 +285,7 @@ namespace Lanvevio {
 			};
 
 			b1.Click += delegate {
+				int was = sp1.SelectedItemPosition;
 				sp1.SetSelection(ids);
 				ids = sp1.SelectedItemPosition;
 				if (ids >= 0)
@@ -300,7 +303,8 @@ namespace Lanvevio {
 					}
 					t1.Text = WXclass5.altsel.ToString();
 					CurrentWindBitmap = null;
-					count = 0;
+					// Only a change of selection fires ItemSelected; only that event is skipped.
+					if (ids != was) count = 0;
 
 					ds = WXclass5.epochs.ElementAt(ids);
 
@@ -330,7 +334,7 @@ namespace Lanvevio {
 				ids = sp1.SelectedItemPosition;
 				// Earlier forecast time: stays at index 0 rather than wrapping.
 				if (ids == 0)temp1=0;else {temp1=ids-1;}
-				count=0;
+				if (temp1 != ids) count=0;
 				sp1.SetSelection(temp1);
 				ds = WXclass5.epochs.ElementAt(temp1);
 				t1.Text = conntype;
@@ -604,10 +608,9 @@ namespace Lanvevio {
 					
 		    }
 				
-				// The second test reuses the upward-drag condition, so one upward drag can satisfy
-				// both blocks in the same event.
+				// The second test takes a drag to the right or downward.
 				if ((e2.GetX() - e1.GetX() > SWIPE_MIN_DISTANCE) ||
-				    (e1.GetY() - e2.GetY() > SWIPE_MIN_DISTANCE))
+				    (e2.GetY() - e1.GetY() > SWIPE_MIN_DISTANCE))
 				{
 					
 			        x1=(float)(e2.GetX() - e1.GetX())*(1)/50; 

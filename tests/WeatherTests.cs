@@ -34,7 +34,11 @@ namespace Lanvevio.Tests
         [Fact]
         public void MetarAndTafForPickedAirfieldsAndForTheGarRoute()
         {
-            Do("type depfield EGKB", "type destfield LFAT", "click wxbutton", "click fbriefroutebutton", "click button4", "type myairfField1 EGK");
+            Do("type depfield EGKB", "type destfield LFAT", "click wxbutton", "click fbriefroutebutton", "click button4", "type myairfField1 EG", "done myairfField1");
+            Assert.StartsWith("== WeatherActivity", screen);
+            Do("type myairfField1 EGKB", "done myairfField1");
+            Assert.Contains("EGKB - Biggin Hill", screen);
+            Do("click button4", "type myairfField1 EGK");
             Assert.Contains("suggestions: [0] EGKA Shoreham | [1] EGKB Biggin Hill", screen);
             Do("item myairfField1 0");
             Assert.Contains("EGKA - Shoreham", screen);
@@ -58,13 +62,14 @@ namespace Lanvevio.Tests
         [Fact]
         public void ChartsFetchOnEachChangeAndComeFromTheCacheOnASecondVisit()
         {
-            Do("click wxbutton", "click flightbriefradarroutebutton", "select spinner1 2");
+            // A pick after a button that leaves the time as it was fetches too.
+            Do("click wxbutton", "click flightbriefradarroutebutton", "click btnMvup", "select spinner1 2");
             Assert.Contains("tv1 TextView \"3000ft\"", screen);
-            Do("click btnUp");
+            Do("click btnUp", "select spinner1 3");
             Assert.Contains("tv1 TextView \"5000ft\"", screen);
             Do("click btnMvdown");
-            Assert.Contains("spinner1 Spinner selected [3]", screen);
-            Assert.Equal(3, System.IO.Directory.GetFiles(vineGar.getlogpath().Replace("logbook.db3", ""), "wmap*.png").Length);
+            Assert.Contains("spinner1 Spinner selected [4]", screen);
+            Assert.Equal(5, System.IO.Directory.GetFiles(vineGar.getlogpath().Replace("logbook.db3", ""), "wmap*.png").Length);
 
             Do("net wifi off", "net mobile off", "click btnMvup");
             Assert.Contains("tv1 TextView \"5000ft\"", screen);
@@ -106,6 +111,7 @@ namespace Lanvevio.Tests
             Do("home", "marker Dinard");
             Assert.Single(screen.Split('\n'), l => l == "-- dialog: Airfield Gazetteer --");
             Assert.Contains("Dinard", screen);
+            Assert.Contains("Dinard Pleurtuit", screen);
         }
 
         [Fact]
@@ -123,7 +129,7 @@ namespace Lanvevio.Tests
             Assert.Equal(36, epochs.Count);
             Assert.All(epochs.Skip(1).Zip(epochs, (a, b) => a - b), d => Assert.Equal(TimeSpan.FromHours(3), d));
             Assert.Equal(0, epochs[0].Hour % 3);
-            Assert.InRange(DateTime.Now - epochs[0], TimeSpan.FromHours(-21), TimeSpan.FromHours(6));
+            Assert.InRange(DateTime.Now - epochs[0], TimeSpan.FromHours(3), TimeSpan.FromHours(7));
         }
     }
 }
