@@ -110,7 +110,6 @@ namespace Lanvevio.Tests
             Assert.Contains("marker \"Paris Le Bourget\" LFPB green", screen);
             Do("home", "marker Dinard");
             Assert.Single(screen.Split('\n'), l => l == "-- dialog: Airfield Gazetteer --");
-            Assert.Contains("Dinard", screen);
             Assert.Contains("Dinard Pleurtuit", screen);
         }
 
