@@ -301,12 +301,12 @@ namespace Lanvevio
                     dRETDATE = myDParse(newstr);
                     if (dRETDATE.Year.ToString() != "1001")
                     {
+                        // The "u" format is "yyyy-MM-dd HH:mm:ssZ". This takes the stored time of
+                        // day, the eight characters from position 11, before depdate is replaced
+                        // and joins it to the new date, so the date and the time of day end up in
+                        // one value. depdate and deptime then hold the same DateTime.
+                        s = depdate.ToString("u").Substring(11, 8);
                         depdate = dRETDATE;
-                        // The "u" format is "yyyy-MM-dd HH:mm:ssZ". This takes eight characters
-                        // starting at DEPTIME and joins them to the new date, so the date and the
-                        // time of day end up in one value. depdate and deptime then hold the same
-                        // DateTime.
-                        s = depdate.ToString("u").Substring(DEPTIME, 8);
                         deptime = System.Convert.ToDateTime(depdate.ToString("u").Substring(0, 10) + " " + s);
                         depdate = deptime;
                     }
@@ -349,8 +349,8 @@ namespace Lanvevio
                     dRETDATE = myDParse(newstr);
                     if (dRETDATE.Year.ToString() != "1001")
                     {
+                        s = indepdate.ToString("u").Substring(11, 8);
                         indepdate = dRETDATE;
-                        s = indepdate.ToString("u").Substring(DEPTIME, 8);
                         // Mirrors depdate: the new inbound departure date keeps the previously
                         // stored time of day, and indeptime is set equal to it.
                         indepdate = System.Convert.ToDateTime(indepdate.ToString("u").Substring(0, 10) + " " + s);
@@ -381,7 +381,7 @@ namespace Lanvevio
                 case "indestdate":
                     // Keeps the time of day taken from indepdate and moves it onto the new arrival
                     // date. indestdate itself gets midnight of that date.
-                    s = indepdate.ToString("u").Substring(DEPTIME, 8);
+                    s = indepdate.ToString("u").Substring(11, 8);
                     indesttime= System.Convert.ToDateTime(newstr + " " + s);
                     indestdate = System.Convert.ToDateTime(newstr);
                     break;

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Security;
 using System.Xml.Linq;
 using Android.Telephony;
 using System.Collections.Generic;
@@ -102,6 +103,8 @@ namespace Lanvevio
             try
             {
                 //if xdoc empty then have to use try catch
+                // An empty or missing flag reads as false, and an empty or missing date as now,
+                // the value of a cleared slot.
                 var data2 = from query in xt2.Descendants("crew")
                             select new
                             {
@@ -111,19 +114,19 @@ namespace Lanvevio
                                 sname = (string)query.Element("sname"),
                                 gender = (string)query.Element("gender"),
                                 pportno = (string)query.Element("pportno"),
-                                isid = (bool)query.Element("isid"),
+                                isid = !string.IsNullOrEmpty((string)query.Element("isid")) && (bool)query.Element("isid"),
                                 issuing = (string)query.Element("issuing"),
-                                dob = (DateTime)query.Element("dob"),
+                                dob = string.IsNullOrEmpty((string)query.Element("dob")) ? DateTime.Now : (DateTime)query.Element("dob"),
                                 nationality = (string)query.Element("nationality"),
-                                pportexpiry = (DateTime)query.Element("pportexpiry"),
+                                pportexpiry = string.IsNullOrEmpty((string)query.Element("pportexpiry")) ? DateTime.Now : (DateTime)query.Element("pportexpiry"),
                                 address1 = (string)query.Element("address1"),
                                 address2 = (string)query.Element("address2"),
                                 town = (string)query.Element("town"),
                                 county = (string)query.Element("county"),
                                 postcode = (string)query.Element("postcode"),
                                 country = (string)query.Element("country"),
-                                inn = (bool)query.Element("in"),
-                                outt = (bool)query.Element("out"),
+                                inn = !string.IsNullOrEmpty((string)query.Element("in")) && (bool)query.Element("in"),
+                                outt = !string.IsNullOrEmpty((string)query.Element("out")) && (bool)query.Element("out"),
                                 fullpportno = (string)query.Element("fullpportno"),
                                 iscrew = (string)query.Element("iscrew")
                             };
@@ -134,8 +137,8 @@ namespace Lanvevio
                 myCrew.zeromycrew(cntxt);
 
                 // Rows go into fixed slots from index 0 in document order. More crew entries than
-                // the arrays hold throws inside the try, so the extra rows are dropped without
-                // notice.
+                // the arrays hold throws inside the try, and the catch shows that the extra rows
+                // were dropped.
                 foreach (var d1 in data2.ToList())
                 {
                     myCrew.UniqueIds[i3] = d1.ui;
@@ -162,7 +165,10 @@ namespace Lanvevio
                     i3 += 1;
                 }
             }
-            catch (Exception e) { }
+            catch (Exception e)
+            {
+                Android.Widget.Toast.MakeText(cntxt, "error in reading crew list" + "\n" + e.Message, Android.Widget.ToastLength.Long).Show();
+            }
 
             // Runs even when the crew parse failed, so the crew count matches whatever rows were
             // stored before the exception.
@@ -206,10 +212,10 @@ namespace Lanvevio
             // fraction. Example: "5130" + "1234" gives 30.1234 / 60 = 0.502057, so "51301234"
             // becomes 51.50206.
             double d1 = (Convert.ToDouble(s2 + "." + s3)) / 60.0;
-            // The result is padded with zeros and then cut to exactly 7 characters, so
-            // whole-degree results still fill the width, e.g. 51 becomes "51" + "0000" then
-            // "510000".
-            return (((Convert.ToDouble(a) + d1).ToString("G7") + "0000").Substring(0, 7));
+            // The result is written with six decimals and then cut to exactly 7 characters, so
+            // whole-degree results still fill the width, e.g. 51 becomes "51.000000" then
+            // "51.0000".
+            return ((Convert.ToDouble(a) + d1).ToString("F6").Substring(0, 7));
         }
 
         /// <summary>
@@ -248,20 +254,20 @@ namespace Lanvevio
             double d2 = Convert.ToDouble(s1) + d1;
             string s4 = "";
 
-            // Degree values below 10 keep their leading zeros so the string width stays fixed.
-            // This branch takes 6 characters of the default ToString, so a value with a shorter
-            // text form, such as the 1.5 above, throws here.
+            // Degree values below 100 keep their leading zeros so the string width stays fixed.
+            // Every branch writes six decimals and cuts to 8 characters, so a value with a short
+            // text form, such as the 1.5 above ("001.5000") or a whole degree, fills the width.
             if (s1.Substring(0, 2) == "00")
             {
-                s4 = "00" + d2.ToString().Substring(0, 6);
+                s4 = ("00" + d2.ToString("F6")).Substring(0, 8);
             }
             else if (s1.Substring(0, 1) == "0")
             {
-                s4 = ("0" + d2.ToString("G7") + "000").Substring(0, 8);
+                s4 = ("0" + d2.ToString("F6")).Substring(0, 8);
             }
             else
             {
-                s4 = (d2.ToString("G8") + "000").Substring(0, 8);
+                s4 = d2.ToString("F6").Substring(0, 8);
             }
             //add back W sign, or a space to make line up with latitude
             if (b1)
@@ -281,9 +287,9 @@ namespace Lanvevio
 
 
         /// <summary>
-        /// Builds the report XML by joining strings from the first record only (myl[0]). Values are
-        /// not escaped, so a field holding "&lt;" or "&amp;" produces invalid XML. UID and JNYno
-        /// are always written as fixed placeholder values.
+        /// Builds the report XML by joining strings from the first record only (myl[0]). Text
+        /// values are escaped, so a field holding "&lt;" or "&amp;" reads back as written. UID and
+        /// JNYno are always written as fixed placeholder values.
         /// </summary>
         public static string mylisttoxdocstring(Android.Content.Context ctxt, List<List<string>> myl)
         {
@@ -297,9 +303,9 @@ namespace Lanvevio
             {
                 s1 += "<depdate>" + myl[0].ElementAt(DESTTIME) + "</depdate>";
                 s1 += "<deptime>" + myl[0].ElementAt(ONBT) + "</deptime>";
-                s1 += "<depfield>" + myl[0].ElementAt(DEPTIME) + "</depfield>";
+                s1 += "<depfield>" + SecurityElement.Escape(myl[0].ElementAt(DEPTIME)) + "</depfield>";
                 s1 += "<depcounty></depcounty>";
-                s1 += "<destfield>" + myl[0].ElementAt(BirthDateOffset) + "</destfield>";
+                s1 += "<destfield>" + SecurityElement.Escape(myl[0].ElementAt(BirthDateOffset)) + "</destfield>";
                 s1 += "<desttime>" + myl[0].ElementAt(P1TIME) + "</desttime>";
                 s1 += "<destdate>" + myl[0].ElementAt(FTIME) + "</destdate>";
                 s1 += "<destcounty></destcounty>";
@@ -326,28 +332,25 @@ namespace Lanvevio
                 s1 += "<destcounty></destcounty>";
                 s1 += "<indepdate>" + myl[0].ElementAt(DESTTIME) + "</indepdate>";
                 s1 += "<indeptime>" + myl[0].ElementAt(ONBT) + "</indeptime>";
-                s1 += "<indepfield>" + myl[0].ElementAt(DEPTIME) + "</indepfield>";
+                s1 += "<indepfield>" + SecurityElement.Escape(myl[0].ElementAt(DEPTIME)) + "</indepfield>";
                 s1 += "<indepcounty></indepcounty>";
-                s1 += "<indestfield>" + myl[0].ElementAt(BirthDateOffset) + "</indestfield>";
+                s1 += "<indestfield>" + SecurityElement.Escape(myl[0].ElementAt(BirthDateOffset)) + "</indestfield>";
                 s1 += "<indesttime>" + myl[0].ElementAt(P1TIME) + "</indesttime>";
                 s1 += "<indestdate>" + myl[0].ElementAt(FTIME) + "</indestdate>";
                 s1 += "<indestcounty></indestcounty>";
                 s1 += "<inete>" + myl[0].ElementAt(PUTTIME) + "</inete>";
                 s1 += "<outete></outete>";
             }
-            s1 += "<aircraftreg>" + myl[0].ElementAt(1) + "</aircraftreg>";
-            s1 += "<aircrafttype>" + myl[0].ElementAt(2) + "</aircrafttype>";
-            s1 += "<aircraftbase>" + myl[0].ElementAt(3) + "</aircraftbase>";
+            s1 += "<aircraftreg>" + SecurityElement.Escape(myl[0].ElementAt(1)) + "</aircraftreg>";
+            s1 += "<aircrafttype>" + SecurityElement.Escape(myl[0].ElementAt(2)) + "</aircrafttype>";
+            s1 += "<aircraftbase>" + SecurityElement.Escape(myl[0].ElementAt(3)) + "</aircraftbase>";
             s1 += "<aircraftfreecirc>" + myl[0].ElementAt(6) + "</aircraftfreecirc>";
-            s1 += "<owneropname>" + myl[0].ElementAt(4) + "</owneropname>";
-            s1 += "<owneroptel>" + myl[0].ElementAt(5) + "</owneroptel>";
+            s1 += "<owneropname>" + SecurityElement.Escape(myl[0].ElementAt(4)) + "</owneropname>";
+            s1 += "<owneroptel>" + SecurityElement.Escape(myl[0].ElementAt(5)) + "</owneroptel>";
 
             string a1 = "";
             string s2 = "";
             int i3 = 0;
-            // Only one crew element is opened, so every person's fields are appended inside the
-            // same crew element. When read back, the loader's query sees one crew entry.
-            s1 += "<crew><Ui>99990</Ui><JNYno>9999</JNYno>";
             // Each person is stored as one "#"-separated string in consecutive slots starting at
             // IFTIME. The loop stops at the first null or empty slot or after VFTIME + 1 slots.
             for (int i1 = 0; i1 <= VFTIME; i1++)
@@ -356,13 +359,16 @@ namespace Lanvevio
                 s2 = "";
                 if (myl[0].ElementAt(i1 + IFTIME) == null || myl[0].ElementAt(i1 + IFTIME).Length == 0)
                     break;
-                a1 = myl[0].ElementAt(i1 + IFTIME);
-               
-                
+                a1 = SecurityElement.Escape(myl[0].ElementAt(i1 + IFTIME));
+                // Each person gets a crew element of their own, as the loader reads one person
+                // per element.
+                s1 += "<crew><Ui>99990</Ui><JNYno>9999</JNYno>";
+
                 i3 = 0;
                 i3 = a1.IndexOf("#");
-                // The checks test for 0, so an empty field stops or skips that element. A missing
-                // "#" gives -1, and Substring(0, -1) throws.
+                // The checks test for 0, so an empty field stops the chain or, for an optional
+                // field, writes an empty element. A missing "#" gives -1, and Substring(0, -1)
+                // throws.
                 if (i3 != 0)
                 {
                     s2 = a1.Substring(0, i3);
@@ -388,18 +394,16 @@ namespace Lanvevio
                                 s1 += "<gender>" + s2.Substring(0, 1) + "</gender>";
                                 a1 = a1.Substring(i3 + 1);
                                 i3 = a1.IndexOf("#");
-                                // Optional fields write an empty element when they are empty, but
-                                // the separator is not consumed, so the next IndexOf finds the
-                                // same "#" at 0. Every later optional field then comes out empty,
-                                // and the next required field stops the chain.
+                                // Optional fields write an empty element when they are empty, and
+                                // their separator is consumed either way.
                                 if (i3 == 0)
                                     s1 += "<isid></isid>";
                                 else
                                 {
                                     s2 = a1.Substring(0, i3);
                                     s1 += "<isid>" + s2 + "</isid>";
-                                    a1 = a1.Substring(i3 + 1);
                                 }
+                                a1 = a1.Substring(i3 + 1);
                                 i3 = a1.IndexOf("#");
                                 if (i3 != 0)
                                 {
@@ -419,8 +423,8 @@ namespace Lanvevio
                                         if (s2.Length > 9)
                                             s2 = System.Convert.ToDateTime(s2).ToString("yyyy-MM-dd");
                                         s1 += "<dob>" + s2 + "</dob>";
-                                        a1 = a1.Substring(i3 + 1);
                                     }
+                                    a1 = a1.Substring(i3 + 1);
                                     i3 = a1.IndexOf("#");
                                     if (i3 != 0)
                                     {
@@ -436,8 +440,8 @@ namespace Lanvevio
                                             if (s2.Length > 9)
                                                 s2 = System.Convert.ToDateTime(s2).ToString("yyyy-MM-dd");
                                             s1 += "<pportexpiry>" + s2 + "</pportexpiry>";
-                                            a1 = a1.Substring(i3 + 1);
                                         }
+                                        a1 = a1.Substring(i3 + 1);
                                         i3 = a1.IndexOf("#");
                                         if (i3 != 0)
                                         {
@@ -451,8 +455,8 @@ namespace Lanvevio
                                             {
                                                 s2 = a1.Substring(0, i3);
                                                 s1 += "<address2>" + s2 + "</address2>";
-                                                a1 = a1.Substring(i3 + 1);
                                             }
+                                            a1 = a1.Substring(i3 + 1);
                                             i3 = a1.IndexOf("#");
                                             if (i3 == 0)
                                                 s1 += "<town></town>";
@@ -460,8 +464,8 @@ namespace Lanvevio
                                             {
                                                 s2 = a1.Substring(0, i3);
                                                 s1 += "<town>" + s2 + "</town>";
-                                                a1 = a1.Substring(i3 + 1);
                                             }
+                                            a1 = a1.Substring(i3 + 1);
                                             i3 = a1.IndexOf("#");
                                             if (i3 == 0)
                                                 s1 += "<county></county>";
@@ -469,8 +473,8 @@ namespace Lanvevio
                                             {
                                                 s2 = a1.Substring(0, i3);
                                                 s1 += "<county>" + s2 + "</county>";
-                                                a1 = a1.Substring(i3 + 1);
                                             }
+                                            a1 = a1.Substring(i3 + 1);
                                             i3 = a1.IndexOf("#");
                                             if (i3 == 0)
                                                 s1 += "<postcode></postcode>";
@@ -478,8 +482,8 @@ namespace Lanvevio
                                             {
                                                 s2 = a1.Substring(0, i3);
                                                 s1 += "<postcode>" + s2 + "</postcode>";
-                                                a1 = a1.Substring(i3 + 1);
                                             }
+                                            a1 = a1.Substring(i3 + 1);
                                             i3 = a1.IndexOf("#");
                                             if (i3 == 0)
                                                 s1 += "<country></country>";
@@ -487,20 +491,9 @@ namespace Lanvevio
                                             {
                                                 s2 = a1.Substring(0, i3);
                                                 s1 += "<country>" + s2 + "</country>";
-                                                a1 = a1.Substring(i3 + 1);
                                             }
-                                            // The order here is out then in, the reverse of the
-                                            // element order the loader reads. Element lookup is by
-                                            // name, so the order does not change what is read.
-                                            i3 = a1.IndexOf("#");
-                                            if (i3 == 0)
-                                                s1 += "<out></out>";
-                                            else
-                                            {
-                                                s2 = a1.Substring(0, i3);
-                                                s1 += "<out>" + s2 + "</out>";
-                                                a1 = a1.Substring(i3 + 1);
-                                            }
+                                            a1 = a1.Substring(i3 + 1);
+                                            // The check-in (in) flag comes before the out flag.
                                             i3 = a1.IndexOf("#");
                                             if (i3 == 0)
                                                 s1 += "<in></in>";
@@ -508,19 +501,28 @@ namespace Lanvevio
                                             {
                                                 s2 = a1.Substring(0, i3);
                                                 s1 += "<in>" + s2 + "</in>";
-                                                a1 = a1.Substring(i3 + 1);
                                             }
+                                            a1 = a1.Substring(i3 + 1);
+                                            i3 = a1.IndexOf("#");
+                                            if (i3 == 0)
+                                                s1 += "<out></out>";
+                                            else
+                                            {
+                                                s2 = a1.Substring(0, i3);
+                                                s1 += "<out>" + s2 + "</out>";
+                                            }
+                                            a1 = a1.Substring(i3 + 1);
                                             i3 = a1.IndexOf("#");
                                             if (i3 == 0)
                                                 s1 += "<fullpportno></fullpportno>";
                                             else
                                             {
-                                                // The last field still needs a trailing "#". The
-                                                // remainder is not consumed because nothing follows
-                                                // it.
                                                 s2 = a1.Substring(0, i3);
                                                 s1 += "<fullpportno>" + s2 + "</fullpportno>";
                                             }
+                                            a1 = a1.Substring(i3 + 1);
+                                            // iscrew is the last field and has no "#" after it.
+                                            s1 += "<iscrew>" + a1 + "</iscrew>";
                                         }
                                     }
                                 }
@@ -528,10 +530,10 @@ namespace Lanvevio
                         }
                     }
                 }
-
+                s1 += "</crew>";
             }
             // The originator block is written with single-space placeholder values.
-            s1 += "</crew><originator><imei> </imei><ipaddress> </ipaddress><aoparegname> </aoparegname><aoparegaddress> </aoparegaddress><aoparegemail> </aoparegemail><receiptemail> </receiptemail><receiptmobileno> </receiptmobileno></originator></JNY>";
+            s1 += "<originator><imei> </imei><ipaddress> </ipaddress><aoparegname> </aoparegname><aoparegaddress> </aoparegaddress><aoparegemail> </aoparegemail><receiptemail> </receiptemail><receiptmobileno> </receiptmobileno></originator></JNY>";
 
             return s1;
         }

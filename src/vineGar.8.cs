@@ -454,20 +454,20 @@ namespace Lanvevio
 
             tmpu = tmpu + method;
 
-            // The lookup is always by reference, and Ref is appended to the query as given.
-            string strret = myWebClient.GetStringAsync(tmpu + "?leg=" + Leg + "&locateby=REFERENCE&ref=" + Ref).Result;
+            string strret = "";
             System.Collections.Generic.Dictionary<string, string> myJSONAsDictionary = null;
 
             try
             {
-                // Only a WebException from parsing is turned into the three-item failure list.
-                // Other exceptions reach the caller.
+                // The lookup is always by reference, and Ref is appended to the query as given.
+                // A failed request or reply is turned into the three-item failure list.
+                strret = myWebClient.GetStringAsync(tmpu + "?leg=" + Leg + "&locateby=REFERENCE&ref=" + Ref).Result;
                 myJSONAsDictionary = ParseJSON(strret);
             }
-            catch (System.Net.WebException e)
+            catch (Exception e)
             {
                 retret.Add("Bad#FAILED");
-                retret.Add(e.Message);
+                retret.Add(e.GetBaseException().Message);
                 retret.Add(strret);
                 return retret;
             }
@@ -537,11 +537,12 @@ namespace Lanvevio
 
 
 
-            string strret = myWebClient.DownloadString(tmpu + "?leg=" + Leg + "&locateby=REFERENCE&ref=" + Ref);
+            string strret = "";
             System.Collections.Generic.Dictionary<string, string> myJSONAsDictionary = null;
 
             try
             {
+                strret = myWebClient.DownloadString(tmpu + "?leg=" + Leg + "&locateby=REFERENCE&ref=" + Ref);
                 myJSONAsDictionary = ParseJSON(strret);
             }
             catch (System.Net.WebException e)
@@ -595,14 +596,15 @@ namespace Lanvevio
 
             tmpu = tmpu + "?source=" + Activity1.appsource;
 
-            // UploadString blocks until the server answers.
-            string xret = myWebClient.UploadString(tmpu, xmlstr);
+            string xret = "";
             System.Collections.Generic.Dictionary<string, string> myJSONAsDictionary = null;
 
             try
             {
-                // If the reply cannot be parsed, the result is a single item, "Bad#" followed by
-                // the exception message.
+                // UploadString blocks until the server answers. If the send fails or the reply
+                // cannot be parsed, the result is a single item, "Bad#" followed by the exception
+                // message.
+                xret = myWebClient.UploadString(tmpu, xmlstr);
                 myJSONAsDictionary = ParseJSON(xret);
             }
             catch (Exception e)

@@ -158,7 +158,7 @@ namespace Lanvevio
         public static bool ConfigBak(Context cntxt)
         {
             bool ret=false;
-            var prefs = cntxt.GetSharedPreferences("myPrefs", FileCreationMode.WorldReadable);
+            var prefs = cntxt.GetSharedPreferences("myPrefs", FileCreationMode.Private);
             string rootpath = "";
             string pit = "";
             rootpath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal);
@@ -179,10 +179,9 @@ namespace Lanvevio
             {
                 if (destfield == null || destfield.Length == 0)
                     destfield = "       ";
-                // destfield was padded to seven spaces just above, so Substring(0, 2) on it cannot
-                // throw. indepfield gets no such padding, so a null or one-character inbound
-                // departure throws here and lands in the catch.
-                if (destfield.Contains("IRL") && destfield.Contains("EI") || (indepfield.Contains("IRL") && indepfield.Contains("EI") || (destfield.Substring(0, 2) == "EI" || indepfield.Substring(0, 2) == "EI")))
+                // destfield was padded to seven spaces just above. The "EI" prefix test reads an
+                // empty or one-character field, such as an unset inbound departure, as no match.
+                if (destfield.Contains("IRL") && destfield.Contains("EI") || (indepfield.Contains("IRL") && indepfield.Contains("EI") || (destfield.StartsWith("EI") || indepfield.StartsWith("EI"))))
                     ccheck1 = "EI";
                 else
                     ccheck1 = "";
@@ -626,9 +625,9 @@ namespace Lanvevio
                 myToXmlWriter.WriteString(p);
                 myToXmlWriter.WriteEndElement();
 
-                // destdate, indepdate, indeptime and indesttime are kept only when their year
-                // equals the current year. indestdate below is always written.
-                if (destdate.Year == DateTime.Now.Year)
+                // destdate, indepdate, indeptime and indesttime are kept, like depdate, only when
+                // their year is not before the current year. indestdate below is always written.
+                if (destdate.Year >= DateTime.Now.Year)
                     p = destdate.ToString("yyyy-MM-dd HH:mm:ss");
                 else
                     p = "";
@@ -641,7 +640,7 @@ namespace Lanvevio
                 myToXmlWriter.WriteEndElement();
 
                 myToXmlWriter.WriteStartElement("indepdate");
-                if (indepdate.Year ==DateTime.Now.Year )
+                if (indepdate.Year >= DateTime.Now.Year )
                     p = indepdate.ToString("yyyy-MM-dd HH:mm:ss");
                 else
                     p = "";
@@ -649,7 +648,7 @@ namespace Lanvevio
                 myToXmlWriter.WriteEndElement(); ;
 
                 myToXmlWriter.WriteStartElement("indeptime");
-                if (indeptime.Year == DateTime.Now.Year)
+                if (indeptime.Year >= DateTime.Now.Year)
                     p =indeptime.ToString("yyyy-MM-dd HH:mm:ss");
                 else
                     p = "";
@@ -666,7 +665,7 @@ namespace Lanvevio
                 myToXmlWriter.WriteString(indestfield.ToString());
                 myToXmlWriter.WriteEndElement();
                 myToXmlWriter.WriteStartElement("indesttime");
-                if (indesttime.Year == DateTime.Now.Year)
+                if (indesttime.Year >= DateTime.Now.Year)
                     p =indesttime.ToString("yyyy-MM-dd HH:mm:ss");
                 else
                     p = "";

@@ -65,6 +65,10 @@ namespace Lanvevio.Tests
             Assert.Contains("Connection warning", screen);
             Do("click btnGARsubmit");
             Assert.DoesNotContain("Submission", screen);
+            var app = Android.App.Application.Instance;
+            Assert.StartsWith("Bad#", vineGar.doGARsend(app, "<x/>", "u", "p")[0]);
+            Assert.Equal("Bad#FAILED", vineGar.doGARcancel(app, "u", "p", "OUT", "REFERENCE", "UKBF-GAR-X")[0]);
+            Assert.Equal("Bad#FAILED", vineGar.doGARcancela(app, "u", "p", "OUT", "REFERENCE", "UKBF-GAR-X", false)[0]);
         }
     }
 }

@@ -34,5 +34,24 @@ namespace Lanvevio.Tests
             Assert.Contains("owneroptel EditText \"01234 567890\"", screen);
             Assert.Equal(day.AddHours(22), vineGar.deptime);
         }
+
+        [Fact]
+        public void DateEditsKeepTheTimeOfDayAndALegInTheNextYearComesBackAfterARestart()
+        {
+            int nextYear = (new DateTime(DateTime.Today.Year + 1, 1, 2) - DateTime.Today).Days;
+            Journey("G-ABCD", 3, "14:30", "1:00", 4, "15:45", "2.25");
+            Do("click helpdocs", "back");
+            Assert.Equal(DateTime.Today.AddDays(4).AddHours(18), vineGar.indesttime);
+            Do("type depdate " + Day(5), "type deptime 25:00", "type indepdate " + Day(nextYear), "type indeptime 25:00", "click helpdocs", "back");
+            Assert.Contains("deptime EditText \"14:30\"", screen);
+            Assert.Contains("indeptime EditText \"15:45\"", screen);
+            Assert.Equal(DateTime.Today.AddDays(5).AddHours(14.5), vineGar.deptime);
+
+            phone.Quit();
+            phone = new Phone.Phone();
+            screen = phone.Screen();
+            Assert.Contains("indepdate EditText \"" + Day(nextYear) + "\"", screen);
+            Assert.Contains("indeptime EditText \"15:45\"", screen);
+        }
     }
 }
