@@ -190,8 +190,8 @@ namespace Lanvevio.Phone
 
         static GoogleMap Map() => ActivityThread.Top.ContentView.All().OfType<MapView>().First().Map;
 
-        /// <summary>A view of the open dialog or else of the top activity, by its id name, by its type
-        /// where it has no id, or, for a button, by its text.</summary>
+        /// <summary>A view that the user can see on the open dialog or else on the top activity, by its id
+        /// name, by its type where it has no id, or, for a button, by its text.</summary>
         static View Find(string name, bool byText = false)
         {
             var top = ActivityThread.Top;
@@ -199,12 +199,15 @@ namespace Lanvevio.Phone
             var d = top?.Dialogs.LastOrDefault();
             if (d?.View != null) roots.Add(d.View);
             if (d == null && top?.ContentView != null) roots.Add(top.ContentView);
-            var views = roots.SelectMany(r => r.All()).ToList();
+            var views = roots.SelectMany(r => r.All()).Where(Shown).ToList();
             return views.FirstOrDefault(v => Screens.IdName(v.Id) == name)
                 ?? views.FirstOrDefault(v => v.Id == 0 && v.GetType().Name == name)
-                ?? (byText ? views.FirstOrDefault(v => v is Button b && v.Visibility == ViewStates.Visible && b.Text.Trim() == name) : null)
+                ?? (byText ? views.FirstOrDefault(v => v is Button b && b.Text.Trim() == name) : null)
                 ?? throw new ArgumentException("no view '" + name + "' on the screen");
         }
+
+        /// <summary>An invisible view, or one inside a hidden group, cannot be touched.</summary>
+        static bool Shown(View v) => v == null || v.Visibility == ViewStates.Visible && Shown(v.Parent);
 
         public string Screen() => Screens.Print();
     }
