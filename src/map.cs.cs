@@ -61,7 +61,7 @@ namespace Lanvevio
             lls2.Clear();
             // The route handed on by the log entry, as "lat,lon,alt" texts.
             foreach (string p in Intent.GetStringArrayListExtra("lls") ?? new List<string>())
-                lls2.Add(new LatLng(Convert.ToDouble(p.Split(',')[0]), Convert.ToDouble(p.Split(',')[1])));
+                lls2.Add(new LatLng(Convert.ToDouble(p.Split(',')[0], System.Globalization.CultureInfo.InvariantCulture), Convert.ToDouble(p.Split(',')[1], System.Globalization.CultureInfo.InvariantCulture)));
             SetContentView(Resource.Layout.Main2);
             var lp = FindViewById<FrameLayout>(Resource.Id.location_map).LayoutParameters;
         

@@ -481,7 +481,8 @@ namespace Lanvevio
                     }
                     objDr.Close();
                 }
-                catch (Exception ex){ Toast.MakeText(cntxt, "error \n"+ex.Message, ToastLength.Long).Show(); }
+                // logB reads the log on a pool thread, so the message is shown on the UI thread.
+                catch (Exception ex){ ((Android.App.Activity)cntxt).RunOnUiThread(() => Toast.MakeText(cntxt, "error \n"+ex.Message, ToastLength.Long).Show()); }
                 conn.Close();
             }
 

@@ -10,6 +10,7 @@ namespace Java.Lang
         public virtual void Dispose() { }
     }
     public class Exception : System.Exception { public Exception(string m = null) : base(m) { } }
+    public class RuntimeException : Exception { public RuntimeException(string m = null) : base(m) { } }
 }
 
 namespace Java.IO

@@ -18,7 +18,9 @@ namespace Android.Widget
     {
         readonly string text;
         Toast(string t) { text = t; }
-        public static Toast MakeText(Context c, string text, ToastLength l) => new Toast(text);
+        /// <summary>As on Android, a toast is made only on a thread with a looper: here the UI thread.</summary>
+        public static Toast MakeText(Context c, string text, ToastLength l) =>
+            ActivityThread.OnUiThread ? new Toast(text) : throw new Java.Lang.RuntimeException("Can't toast on a thread that has not called Looper.prepare()");
         public void Show() => ActivityThread.Message("toast: " + text);
     }
 
