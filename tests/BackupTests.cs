@@ -75,8 +75,7 @@ namespace Lanvevio.Tests
             Assert.True(screen.Contains("success - restored 1records"), screen);
             Assert.Contains("G-CLOU", vineGar.checklogbookforGAR(Android.App.Application.Instance, null, null, null, null, 2).Single()[2]);
 
-            using (var db = vineGar.SQLITEconnectionJ(vineGar.getlogpath()))
-                vineGar.SQLITEcreatecommandJ(db, "drop table logbooktable").ExecuteNonQuery();
+            DropTable(vineGar.getlogpath(), "logbooktable");
             Do("click OK", "click loadcloudr");
             Assert.Contains("problem restoring", screen);
             ReplacementServers.GiveCredits("cloud@example.org", 0);

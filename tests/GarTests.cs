@@ -25,8 +25,7 @@ namespace Lanvevio.Tests
         {
             Journey("G-ABCD", 1, "10:00", "1:00");
             AddJohn();
-            using (var db = vineGar.SQLITEconnectionJ(vineGar.getlogpath()))
-                vineGar.SQLITEcreatecommandJ(db, "drop table logbooktable").ExecuteNonQuery();
+            DropTable(vineGar.getlogpath(), "logbooktable");
             Do("click validatebutton");
             Assert.Contains("no such table: logbooktable", screen);
             Assert.Contains("Ready to submit", screen);

@@ -105,8 +105,7 @@ namespace Lanvevio.Tests
         {
             Do("click logbookbutton");
             NewEntry(DateTime.Today);
-            using (var db = vineGar.SQLITEconnectionJ(vineGar.getlogpath()))
-                vineGar.SQLITEcreatecommandJ(db, "drop table logbooktable").ExecuteNonQuery();
+            DropTable(vineGar.getlogpath(), "logbooktable");
             Do("item listViewlog 0");
             Assert.StartsWith("== logentry", screen);
             Assert.Contains("no such table: logbooktable", screen);

@@ -38,6 +38,13 @@ namespace Lanvevio.Tests
             return screen;
         }
 
+        /// <summary>Breaks one of the app's databases, as a damaged file would.</summary>
+        protected static void DropTable(string dbpath, string table)
+        {
+            using (var db = vineGar.SQLITEconnectionJ(dbpath))
+                vineGar.SQLITEcreatecommandJ(db, "drop table " + table).ExecuteNonQuery();
+        }
+
         protected static string Day(int days) => DateTime.Today.AddDays(days).ToString("dd/MM/yyyy");
 
         /// <summary>The aircraft and the legs on the main screen; a leg without a departure day is left empty.</summary>

@@ -58,8 +58,7 @@ namespace Lanvevio.Tests
             Assert.Contains("EGJJ 1", screen);
             Assert.Contains("NOTAMN", screen);
 
-            using (var db = vineGar.SQLITEconnectionJ(vineGar.getlocairpath()))
-                vineGar.SQLITEcreatecommandJ(db, "drop table airftable").ExecuteNonQuery();
+            DropTable(vineGar.getlocairpath(), "airftable");
             Do("item myairfField1 2");
             Assert.Contains("toast: could not get airfield datafields", screen);
             Assert.Contains("Jersey Tower > 119.455", screen);
@@ -98,8 +97,7 @@ namespace Lanvevio.Tests
             Assert.Equal(("EGKK", "EGJB"), (vineGar.originicao, vineGar.destinationicao));
             Assert.Contains("PART1progress TextView \"OK\"", screen);
 
-            using (var db = vineGar.SQLITEconnectionJ(vineGar.getlocairpath()))
-                vineGar.SQLITEcreatecommandJ(db, "drop table airftable").ExecuteNonQuery();
+            DropTable(vineGar.getlocairpath(), "airftable");
             Do("click PART1but2", "click Select from list");
             Assert.Contains("toast: could not get list of countries", screen);
         }
