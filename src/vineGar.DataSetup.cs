@@ -518,7 +518,7 @@ namespace Lanvevio
             var gg = ttt.Substring(DEPFIELD, 1);
             var hh = ttt.Substring(DESTFIELD, 1);
             var ii = ttt.Substring(DEPTIME, 1);
-            var jj = ttt.Substring(BirthDateOffset, 1);
+            var jj = ttt.Substring(OFBT, 1);
             var kk = ttt.Substring(DESTTIME, 1);
             var ll = ttt.Substring(ONBT, 1);
             var mm = ttt.Substring(FTIME, 1);
@@ -586,7 +586,7 @@ namespace Lanvevio
             var kk = instring.Substring(DEPFIELD, 1);
             var ll = instring.Substring(DESTFIELD, 1);
             var mm = instring.Substring(DEPTIME, 1);
-            var nn = instring.Substring(BirthDateOffset, 1);
+            var nn = instring.Substring(OFBT, 1);
             var oo = instring.Substring(DESTTIME, 1);
             var pp = instring.Substring(ONBT, 1);
             var qq = instring.Substring(FTIME, 1);

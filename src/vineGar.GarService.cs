@@ -34,7 +34,7 @@ namespace Lanvevio
                 if (myl[0].ElementAt(CREW1NAMEADDRESS).Length == 0)
                 {
                     //needs an estimaton
-                    isInbound = ((isinout(myl[0].ElementAt(DEPTIME), myl[0].ElementAt(BirthDateOffset)) % 2) == 0 ? false : true);
+                    isInbound = ((isinout(myl[0].ElementAt(DEPTIME), myl[0].ElementAt(OFBT)) % 2) == 0 ? false : true);
                 }
                 else
                 {
@@ -58,7 +58,7 @@ namespace Lanvevio
 
                     //leg is inbound
                     indepfield = myl[0].ElementAt(DEPTIME) == null ? "" : myl[0].ElementAt(DEPTIME);
-                    indestfield = myl[0].ElementAt(BirthDateOffset) == null ? "" : myl[0].ElementAt(BirthDateOffset);
+                    indestfield = myl[0].ElementAt(OFBT) == null ? "" : myl[0].ElementAt(OFBT);
                     // If TryParse fails, the value goes through one more Convert round trip via
                     // the "u" format. When that throws too, the empty catch keeps the
                     // DateTime.MinValue that TryParse wrote, so an unreadable date becomes
@@ -150,7 +150,7 @@ namespace Lanvevio
                 {
                     //leg is outbound
                     depfield = myl[0].ElementAt(DEPTIME) == null ? "" : myl[0].ElementAt(DEPTIME);
-                    destfield = myl[0].ElementAt(BirthDateOffset) == null ? "" : myl[0].ElementAt(BirthDateOffset);
+                    destfield = myl[0].ElementAt(OFBT) == null ? "" : myl[0].ElementAt(OFBT);
                     if (!DateTime.TryParse(myl[0].ElementAt(DESTTIME).ToString(), out depdate))
                     {
                         try

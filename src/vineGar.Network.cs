@@ -192,7 +192,7 @@ namespace Lanvevio
 					MessageBox.Show(cntxt,"this does not appear to be a valid passport no\n the check digits do not match either \n the date of birth or expiry \n review these fields in your contact notes");
 				}
 				int ofb1, ofb2, ofb3, des1, des2, des3, on1, on2, on3;
-				ofb1=Convert.ToInt32(buffer1.Substring(BirthDateOffset,1));
+				ofb1=Convert.ToInt32(buffer1.Substring(OFBT,1));
 				des1=Convert.ToInt32(buffer1.Substring(DESTTIME,1));
 				on1=Convert.ToInt32(buffer1.Substring(ONBT,1));
 				ofb2=Convert.ToInt32(buffer1.Substring(FTIME,1));
@@ -278,7 +278,7 @@ namespace Lanvevio
 					ret [0] = buffer1.Substring (0, DEPFIELD - 1).Replace ("<", ""); // passportno
 					ret [1] = buffer1.Substring (DEPFIELD, 3).ToUpper (); //countrycode
 					ret [5] = buffer1.Substring (DEPFIELD, 3).ToUpper (); //dest
-					s = buffer1.Substring (P1TIME, 2) + '/' + buffer1.Substring (ONBT, 2) + '/' + buffer1.Substring (BirthDateOffset, 2); 
+					s = buffer1.Substring (P1TIME, 2) + '/' + buffer1.Substring (ONBT, 2) + '/' + buffer1.Substring (OFBT, 2); 
 					ret [2] = s;
 					s = buffer1.Substring (COMMENTS, 2) + '/' + buffer1.Substring (LANDOFFS, 2) + '/' + "20" + buffer1.Substring (NTIME, 2); ; 
 					ret [4] = s;

@@ -305,7 +305,7 @@ namespace Lanvevio
                 s1 += "<deptime>" + myl[0].ElementAt(ONBT) + "</deptime>";
                 s1 += "<depfield>" + SecurityElement.Escape(myl[0].ElementAt(DEPTIME)) + "</depfield>";
                 s1 += "<depcounty></depcounty>";
-                s1 += "<destfield>" + SecurityElement.Escape(myl[0].ElementAt(BirthDateOffset)) + "</destfield>";
+                s1 += "<destfield>" + SecurityElement.Escape(myl[0].ElementAt(OFBT)) + "</destfield>";
                 s1 += "<desttime>" + myl[0].ElementAt(P1TIME) + "</desttime>";
                 s1 += "<destdate>" + myl[0].ElementAt(FTIME) + "</destdate>";
                 s1 += "<destcounty></destcounty>";
@@ -334,7 +334,7 @@ namespace Lanvevio
                 s1 += "<indeptime>" + myl[0].ElementAt(ONBT) + "</indeptime>";
                 s1 += "<indepfield>" + SecurityElement.Escape(myl[0].ElementAt(DEPTIME)) + "</indepfield>";
                 s1 += "<indepcounty></indepcounty>";
-                s1 += "<indestfield>" + SecurityElement.Escape(myl[0].ElementAt(BirthDateOffset)) + "</indestfield>";
+                s1 += "<indestfield>" + SecurityElement.Escape(myl[0].ElementAt(OFBT)) + "</indestfield>";
                 s1 += "<indesttime>" + myl[0].ElementAt(P1TIME) + "</indesttime>";
                 s1 += "<indestdate>" + myl[0].ElementAt(FTIME) + "</indestdate>";
                 s1 += "<indestcounty></indestcounty>";

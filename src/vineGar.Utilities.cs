@@ -177,7 +177,7 @@ namespace Lanvevio
         }
         /// <summary>
         /// Reads a fixed-layout string of at least 19 characters. It takes chars 5 to 11 as the
-        /// latitude, 7 characters from offset BirthDateOffset as the longitude and chars 0 to 3 as
+        /// latitude, 7 characters from offset OFBT as the longitude and chars 0 to 3 as
         /// fl. The result is "lat,lon#fl". Null or shorter input returns "".
         /// </summary>
         public static string ConvertLatLong2PFMS(string ll)
@@ -189,7 +189,7 @@ namespace Lanvevio
                 return "";
 
             string LAT = ll.Substring(5 , 7);
-            string lon = ll.Substring(BirthDateOffset , 7);
+            string lon = ll.Substring(OFBT , 7);
             string fl = ll.Substring(0 , 4);
             return LAT + "," +lon + "#" + fl;
         }

@@ -33,7 +33,7 @@ namespace Lanvevio
          DEPFIELD=10,
          DESTFIELD=11,
          DEPTIME=12,
-         BirthDateOffset=13,
+         OFBT=13,
          DESTTIME=14,
          ONBT=15,
          FTIME=16,
