@@ -317,9 +317,9 @@ namespace Lanvevio
                     // deptime is rebuilt on the stored date. The second conversion replaces its
                     // result.
                     deptime = System.Convert.ToDateTime(newstr);
-                    // The stored date part, taken from the "u" form up to DEPFIELD, is joined with
+                    // The stored date part, the first 10 characters of the "u" form, is joined with
                     // the new time. The two outbound departure fields are kept identical.
-                    s = depdate.ToString("u").Substring(0, DEPFIELD);
+                    s = depdate.ToString("u").Substring(0, 10);
                     deptime = System.Convert.ToDateTime(s + " " + newstr);
                     depdate = deptime;
                     break;
@@ -359,7 +359,7 @@ namespace Lanvevio
                     break;
 
                 case "indeptime":
-                    s = indepdate.ToString("u").Substring(0, DEPFIELD);
+                    s = indepdate.ToString("u").Substring(0, 10);
                     indeptime = System.Convert.ToDateTime(s + " " + newstr);
                     indepdate = indeptime;
                     break;
@@ -375,7 +375,7 @@ namespace Lanvevio
                 case "indesttime":
                     // The inbound arrival time is placed on the inbound departure date, not on
                     // indestdate.
-                    s = indepdate.ToString("u").Substring(0, DEPFIELD);
+                    s = indepdate.ToString("u").Substring(0, 10);
                     indesttime = System.Convert.ToDateTime(s + " " + newstr);
                     break;
                 case "indestdate":
