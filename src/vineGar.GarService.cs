@@ -24,26 +24,26 @@ namespace Lanvevio
                 string depaddr = myl[0].ElementAt(7);
                 string arraddr = myl[0].ElementAt(8);
                 string movereas = myl[0].ElementAt(9);
-                myl[0].ElementAt(DEPFIELD);
-                myl[0].ElementAt(DESTFIELD);
+                myl[0].ElementAt(10);
+                myl[0].ElementAt(11);
                 bool isInbound = false;
-                // The CREW1NAMEADDRESS column sets the direction. When it is empty, the direction
+                // The garINOUT entry, 39, sets the direction. When it is empty, the direction
                 // is estimated: an odd result from isinout means inbound and an even one means
                 // outbound. "in" and "out" are matched exactly, so any other text counts as
                 // outbound.
-                if (myl[0].ElementAt(CREW1NAMEADDRESS).Length == 0)
+                if (myl[0].ElementAt(39).Length == 0)
                 {
                     //needs an estimaton
-                    isInbound = ((isinout(myl[0].ElementAt(DEPTIME), myl[0].ElementAt(OFBT)) % 2) == 0 ? false : true);
+                    isInbound = ((isinout(myl[0].ElementAt(12), myl[0].ElementAt(13)) % 2) == 0 ? false : true);
                 }
                 else
                 {
-                    if (myl[0].ElementAt(CREW1NAMEADDRESS) == "in")
+                    if (myl[0].ElementAt(39) == "in")
                     {
                         isInbound = true;
                     }
 
-                    if (myl[0].ElementAt(CREW1NAMEADDRESS) == "out")
+                    if (myl[0].ElementAt(39) == "out")
                     {
                         isInbound = false;
                     }
@@ -57,18 +57,18 @@ namespace Lanvevio
                 {
 
                     //leg is inbound
-                    indepfield = myl[0].ElementAt(DEPTIME) == null ? "" : myl[0].ElementAt(DEPTIME);
-                    indestfield = myl[0].ElementAt(OFBT) == null ? "" : myl[0].ElementAt(OFBT);
+                    indepfield = myl[0].ElementAt(12) == null ? "" : myl[0].ElementAt(12);
+                    indestfield = myl[0].ElementAt(13) == null ? "" : myl[0].ElementAt(13);
                     // If TryParse fails, the value goes through one more Convert round trip via
                     // the "u" format. When that throws too, the empty catch keeps the
                     // DateTime.MinValue that TryParse wrote, so an unreadable date becomes
                     // MinValue rather than an error.
-                    if (!DateTime.TryParse(myl[0].ElementAt(DESTTIME).ToString(), out indepdate))
+                    if (!DateTime.TryParse(myl[0].ElementAt(14).ToString(), out indepdate))
                     {
                         try
                         {
 
-                            indepdate = Convert.ToDateTime(Convert.ToDateTime(myl[0].ElementAt(DESTTIME)).ToString("u"));
+                            indepdate = Convert.ToDateTime(Convert.ToDateTime(myl[0].ElementAt(14)).ToString("u"));
 
 
                         }
@@ -77,12 +77,12 @@ namespace Lanvevio
                         }
                     }
 
-                    if (!DateTime.TryParse(myl[0].ElementAt(ONBT).ToString(), out indeptime))
+                    if (!DateTime.TryParse(myl[0].ElementAt(15).ToString(), out indeptime))
                     {
                         try
                         {
 
-                            indeptime = Convert.ToDateTime(Convert.ToDateTime(myl[0].ElementAt(ONBT)).ToString("u"));
+                            indeptime = Convert.ToDateTime(Convert.ToDateTime(myl[0].ElementAt(15)).ToString("u"));
 
                         }
                         catch
@@ -92,12 +92,12 @@ namespace Lanvevio
 
                     string tmps = "";
 
-                    // An empty FTIME falls back to DESTTIME, so the destination date uses the
-                    // departure date column when none was stored.
-                    tmps = myl[0].ElementAt(FTIME).ToString() == null ? "" : myl[0].ElementAt(FTIME).ToString();
+                    // An empty gardestdate, 16, falls back to gardepdate, 14, so the destination date
+                    // uses the departure date when none was stored.
+                    tmps = myl[0].ElementAt(16).ToString() == null ? "" : myl[0].ElementAt(16).ToString();
                     if (tmps == "")
                     {
-                        tmps = myl[0].ElementAt(DESTTIME).ToString() == null ? "" : myl[0].ElementAt(DESTTIME).ToString();
+                        tmps = myl[0].ElementAt(14).ToString() == null ? "" : myl[0].ElementAt(14).ToString();
                     }
                     if (!DateTime.TryParse(tmps, out indestdate))
                     {
@@ -112,12 +112,12 @@ namespace Lanvevio
                         }
                     }
 
-                    // An empty P1TIME falls back to ONBT on inbound legs only. The outbound branch
-                    // parses P1TIME with no fallback.
-                    tmps = myl[0].ElementAt(P1TIME) == null ? "" : myl[0].ElementAt(P1TIME);
+                    // An empty gardesttime, 17, falls back to gardeptime, 15, on inbound legs only.
+                    // The outbound branch parses gardesttime with no fallback.
+                    tmps = myl[0].ElementAt(17) == null ? "" : myl[0].ElementAt(17);
                     if (tmps == "")
                     {
-                        tmps = myl[0].ElementAt(ONBT) == null ? "" : myl[0].ElementAt(ONBT);
+                        tmps = myl[0].ElementAt(15) == null ? "" : myl[0].ElementAt(15);
                     }
                     if (!DateTime.TryParse(tmps, out indesttime))
                     {
@@ -134,14 +134,14 @@ namespace Lanvevio
                     }
 
 
-                    string putt = myl[0].ElementAt(PUTTIME);
+                    string putt = myl[0].ElementAt(18);
                     if (putt.Contains(":"))
                     {
                         inete = gethoursdecimal(putt);
                     }
                     else
                     {
-                        inete = Convert.ToDouble(myl[0].ElementAt(PUTTIME));
+                        inete = Convert.ToDouble(myl[0].ElementAt(18));
                     }
 
 
@@ -149,14 +149,14 @@ namespace Lanvevio
                 else
                 {
                     //leg is outbound
-                    depfield = myl[0].ElementAt(DEPTIME) == null ? "" : myl[0].ElementAt(DEPTIME);
-                    destfield = myl[0].ElementAt(OFBT) == null ? "" : myl[0].ElementAt(OFBT);
-                    if (!DateTime.TryParse(myl[0].ElementAt(DESTTIME).ToString(), out depdate))
+                    depfield = myl[0].ElementAt(12) == null ? "" : myl[0].ElementAt(12);
+                    destfield = myl[0].ElementAt(13) == null ? "" : myl[0].ElementAt(13);
+                    if (!DateTime.TryParse(myl[0].ElementAt(14).ToString(), out depdate))
                     {
                         try
                         {
 
-                            depdate = Convert.ToDateTime(Convert.ToDateTime(myl[0].ElementAt(DESTTIME)).ToString("u"));
+                            depdate = Convert.ToDateTime(Convert.ToDateTime(myl[0].ElementAt(14)).ToString("u"));
 
 
                         }
@@ -165,12 +165,12 @@ namespace Lanvevio
                         }
                     }
 
-                    if (!DateTime.TryParse(myl[0].ElementAt(ONBT).ToString(), out deptime))
+                    if (!DateTime.TryParse(myl[0].ElementAt(15).ToString(), out deptime))
                     {
                         try
                         {
 
-                            deptime = Convert.ToDateTime(Convert.ToDateTime(myl[0].ElementAt(ONBT)).ToString("u"));
+                            deptime = Convert.ToDateTime(Convert.ToDateTime(myl[0].ElementAt(15)).ToString("u"));
 
                         }
                         catch
@@ -180,10 +180,10 @@ namespace Lanvevio
 
                     string tmps = "";
 
-                    tmps = myl[0].ElementAt(FTIME).ToString() == null ? "" : myl[0].ElementAt(FTIME).ToString();
+                    tmps = myl[0].ElementAt(16).ToString() == null ? "" : myl[0].ElementAt(16).ToString();
                     if (tmps == "")
                     {
-                        tmps = myl[0].ElementAt(DESTTIME).ToString() == null ? "" : myl[0].ElementAt(DESTTIME).ToString();
+                        tmps = myl[0].ElementAt(14).ToString() == null ? "" : myl[0].ElementAt(14).ToString();
                     }
                     if (!DateTime.TryParse(tmps, out destdate))
                     {
@@ -197,12 +197,12 @@ namespace Lanvevio
                         {
                         }
                     }
-                    if (!DateTime.TryParse(myl[0].ElementAt(P1TIME).ToString(), out desttime))
+                    if (!DateTime.TryParse(myl[0].ElementAt(17).ToString(), out desttime))
                     {
                         try
                         {
 
-                            desttime = Convert.ToDateTime(Convert.ToDateTime(myl[0].ElementAt(P1TIME)).ToString("u"));
+                            desttime = Convert.ToDateTime(Convert.ToDateTime(myl[0].ElementAt(17)).ToString("u"));
 
 
                         }
@@ -211,9 +211,9 @@ namespace Lanvevio
                         }
                     }
 
-                    // This must take the same PUTTIME formats as the inbound branch. Here the
+                    // This must take the same garete formats as the inbound branch. Here the
                     // result goes to outete.
-                    string putt = myl[0].ElementAt(PUTTIME);
+                    string putt = myl[0].ElementAt(18);
 
                     if (putt.Contains(":"))
                     {
@@ -221,7 +221,7 @@ namespace Lanvevio
                     }
                     else
                     {
-                        outete = Convert.ToDouble(myl[0].ElementAt(PUTTIME));
+                        outete = Convert.ToDouble(myl[0].ElementAt(18));
                     }
                 }
 
@@ -233,16 +233,16 @@ namespace Lanvevio
                 str2 = "";
 
                 pos = 0;
-                // Crew and passenger entries sit in columns IFTIME to GARPICNAMEADDRESS inclusive,
-                // and column i fills slot i - IFTIME of the myCrew arrays. The first null or empty
-                // column ends the loop and empties the slots from there on, so later columns are
-                // never read even if they hold data.
-                for (int i = IFTIME; i <= GARPICNAMEADDRESS; i++)
+                // Crew and passenger entries sit in columns 19 to 38 inclusive, garpicnameaddress to
+                // pax17nameaddress, and column i fills slot i - 19 of the myCrew arrays. The first
+                // null or empty column ends the loop and empties the slots from there on, so later
+                // columns are never read even if they hold data.
+                for (int i = 19; i <= 38; i++)
                 {
                     str1 = "";
                     if (myl[0].ElementAt(i) == null || myl[0].ElementAt(i).Length == 0)   //if null or zero len then stop
                     {
-                        while (myCrew.Fname[i - IFTIME] != null) myCrew.deleteitem(ctxt, i - IFTIME);   //drop people the template does not hold
+                        while (myCrew.Fname[i - 19] != null) myCrew.deleteitem(ctxt, i - 19);   //drop people the template does not hold
                         break;
                     }
 
@@ -261,16 +261,16 @@ namespace Lanvevio
                     if (pos != 0)
                     {
                         str2 = str1.Substring(0, pos);         //take the string up to the fir #
-                        myCrew.Fname[i - IFTIME] = str2;       //save it
+                        myCrew.Fname[i - 19] = str2;       //save it
                         str1 = str1.Substring(pos + 1);     //remove from string first element including first #
                         pos = str1.IndexOf("#");            //find second #
                         if (pos != 0)
                         {
                             str2 = str1.Substring(0, pos);     //take until second #
-                            myCrew.Sname[i - IFTIME] = str2;   //save it
+                            myCrew.Sname[i - 19] = str2;   //save it
                             if (str2.Length > 0)
                             {
-                                myCrew.UniqueIds[i- IFTIME] = "1234567";
+                                myCrew.UniqueIds[i- 19] = "1234567";
                             }
 
                             str1 = str1.Substring(pos + 1);      //remove the string and # from memory
@@ -279,14 +279,14 @@ namespace Lanvevio
                             if (pos != 0)
                             {
                                 str2 = str1.Substring(0, pos);
-                                myCrew.Pportno[i- IFTIME] = str2;
+                                myCrew.Pportno[i- 19] = str2;
                                 str1 = str1.Substring(pos + 1);
                                 pos = str1.IndexOf("#");
                                 if (pos != 0)
                                 {
                                     str2 = str1.Substring(0, pos);
                                     // Only the first character of the gender text is kept.
-                                    myCrew.Gender[i- IFTIME] = str2.Substring(0, 1);    //one char only
+                                    myCrew.Gender[i- 19] = str2.Substring(0, 1);    //one char only
                                     str1 = str1.Substring(pos + 1);
                                     pos = str1.IndexOf("#");
                                     if (pos != 0)
@@ -294,13 +294,13 @@ namespace Lanvevio
                                         str2 = str1.Substring(0, pos);
                                         // This field must read "True" or "False", in any case, or
                                         // Convert.ToBoolean throws.
-                                        myCrew.Isid[i- IFTIME] = Convert.ToBoolean(str2);
+                                        myCrew.Isid[i- 19] = Convert.ToBoolean(str2);
                                         str1 = str1.Substring(pos + 1);
                                         pos = str1.IndexOf("#");
                                         if (pos != 0)
                                         {
                                             str2 = str1.Substring(0, pos);
-                                            myCrew.Issuing[i- IFTIME] = str2;
+                                            myCrew.Issuing[i- 19] = str2;
                                             str1 = str1.Substring(pos + 1);
                                             pos = str1.IndexOf("#");
                                             if (pos != 0)
@@ -311,7 +311,7 @@ namespace Lanvevio
                                                 // slot keeps its earlier value.
                                                 if (System.DateTime.TryParse(str2, out tmpdt))
                                                 {
-                                                    myCrew.DatesOfBirth[i- IFTIME] = tmpdt;
+                                                    myCrew.DatesOfBirth[i- 19] = tmpdt;
                                                 }
 
                                                 str1 = str1.Substring(pos + 1);
@@ -319,7 +319,7 @@ namespace Lanvevio
                                                 if (pos != 0)
                                                 {
                                                     str2 = str1.Substring(0, pos);
-                                                    myCrew.Nationality[i- IFTIME] = str2;
+                                                    myCrew.Nationality[i- 19] = str2;
                                                     str1 = str1.Substring(pos + 1);
                                                     pos = str1.IndexOf("#");
                                                     if (pos != 0)
@@ -327,64 +327,64 @@ namespace Lanvevio
                                                         str2 = str1.Substring(0, pos);
                                                         // Unlike the date of birth, an unreadable expiry
                                                         // date throws here and ends the whole conversion.
-                                                        myCrew.Pportexpiry[i- IFTIME] = Convert.ToDateTime(Convert.ToDateTime(str2).ToString("u"));
+                                                        myCrew.Pportexpiry[i- 19] = Convert.ToDateTime(Convert.ToDateTime(str2).ToString("u"));
                                                         str1 = str1.Substring(pos + 1);
                                                         pos = str1.IndexOf("#");
                                                         if (pos != 0)
                                                         {
                                                             str2 = str1.Substring(0, pos);
-                                                            myCrew.Address1[i- IFTIME] = str2;
+                                                            myCrew.Address1[i- 19] = str2;
                                                             str1 = str1.Substring(pos + 1);
                                                             pos = str1.IndexOf("#");
                                                             if (pos != 0)
                                                             {
                                                                 str2 = str1.Substring(0, pos);
-                                                                myCrew.Address2[i- IFTIME] = str2;
+                                                                myCrew.Address2[i- 19] = str2;
                                                                 str1 = str1.Substring(pos + 1);
                                                                 pos = str1.IndexOf("#");
                                                                 if (pos != 0)
                                                                 {
                                                                     str2 = str1.Substring(0, pos);
-                                                                    myCrew.Town[i- IFTIME] = str2;
+                                                                    myCrew.Town[i- 19] = str2;
                                                                     str1 = str1.Substring(pos + 1);
                                                                     pos = str1.IndexOf("#");
                                                                     if (pos != 0)
                                                                     {
                                                                         str2 = str1.Substring(0, pos);
-                                                                        myCrew.County[i- IFTIME] = str2;
+                                                                        myCrew.County[i- 19] = str2;
                                                                         str1 = str1.Substring(pos + 1);
                                                                         pos = str1.IndexOf("#");
                                                                         if (pos != 0)
                                                                         {
                                                                             str2 = str1.Substring(0, pos);
-                                                                            myCrew.Postcode[i- IFTIME] = str2;
+                                                                            myCrew.Postcode[i- 19] = str2;
                                                                             str1 = str1.Substring(pos + 1);
                                                                             pos = str1.IndexOf("#");
                                                                             if (pos != 0)
                                                                             {
                                                                                 str2 = str1.Substring(0, pos);
-                                                                                myCrew.Country[i- IFTIME] = str2;
+                                                                                myCrew.Country[i- 19] = str2;
                                                                                 str1 = str1.Substring(pos + 1);
                                                                                 pos = str1.IndexOf("#");
                                                                                 if (pos != 0)
                                                                                 {
                                                                                     str2 = str1.Substring(0, pos);
-                                                                                    myCrew.CheckedIns[i- IFTIME] = Convert.ToBoolean(str2);
+                                                                                    myCrew.CheckedIns[i- 19] = Convert.ToBoolean(str2);
                                                                                     str1 = str1.Substring(pos + 1);
                                                                                     pos = str1.IndexOf("#");
                                                                                     if (pos != 0)
                                                                                     {
                                                                                         str2 = str1.Substring(0, pos);
-                                                                                        myCrew.Out[i- IFTIME] = Convert.ToBoolean(str2);
+                                                                                        myCrew.Out[i- 19] = Convert.ToBoolean(str2);
                                                                                         str1 = str1.Substring(pos + 1);
                                                                                         pos = str1.IndexOf("#");
                                                                                         if (pos != 0)
                                                                                         {
                                                                                             str2 = str1.Substring(0, pos);
-                                                                                            myCrew.Fullpportno[i- IFTIME] = str2;
+                                                                                            myCrew.Fullpportno[i- 19] = str2;
                                                                                             // iscrew is the last field and has no '#' after it.
-                                                                                            myCrew.iscrew[i- IFTIME] = str1.Substring(pos + 1);
-                                                                                            myl[0].ElementAt(CREW1NAMEADDRESS);
+                                                                                            myCrew.iscrew[i- 19] = str1.Substring(pos + 1);
+                                                                                            myl[0].ElementAt(39);
                                                                                         }
                                                                                     }
                                                                                 }
