@@ -296,18 +296,18 @@ namespace Lanvevio
 
             string s1 = "";
             s1 = "<?xml version=\"1.0\" encoding=\"utf-8\"?><!--sample GAR XML document--><JNY><UID>9999</UID>";
-            // The leg direction stored at CREW1NAMEADDRESS decides whether the record fills the
+            // The leg direction stored at 39, garINOUT, decides whether the record fills the
             // outbound or the inbound elements. The other leg is written empty, which the loader
             // above treats as "leave unchanged" for dates and 0 for ETE.
-            if (myl[0].ElementAt(CREW1NAMEADDRESS) == "out")
+            if (myl[0].ElementAt(39) == "out")
             {
-                s1 += "<depdate>" + myl[0].ElementAt(DESTTIME) + "</depdate>";
-                s1 += "<deptime>" + myl[0].ElementAt(ONBT) + "</deptime>";
-                s1 += "<depfield>" + SecurityElement.Escape(myl[0].ElementAt(DEPTIME)) + "</depfield>";
+                s1 += "<depdate>" + myl[0].ElementAt(14) + "</depdate>";
+                s1 += "<deptime>" + myl[0].ElementAt(15) + "</deptime>";
+                s1 += "<depfield>" + SecurityElement.Escape(myl[0].ElementAt(12)) + "</depfield>";
                 s1 += "<depcounty></depcounty>";
-                s1 += "<destfield>" + SecurityElement.Escape(myl[0].ElementAt(OFBT)) + "</destfield>";
-                s1 += "<desttime>" + myl[0].ElementAt(P1TIME) + "</desttime>";
-                s1 += "<destdate>" + myl[0].ElementAt(FTIME) + "</destdate>";
+                s1 += "<destfield>" + SecurityElement.Escape(myl[0].ElementAt(13)) + "</destfield>";
+                s1 += "<desttime>" + myl[0].ElementAt(17) + "</desttime>";
+                s1 += "<destdate>" + myl[0].ElementAt(16) + "</destdate>";
                 s1 += "<destcounty></destcounty>";
                 s1 += "<indepdate></indepdate>";
                 s1 += "<indeptime></indeptime>";
@@ -318,7 +318,7 @@ namespace Lanvevio
                 s1 += "<indestdate></indestdate>";
                 s1 += "<indestcounty></indestcounty>";
                 s1 += "<inete></inete>";
-                s1 += "<outete>" + myl[0].ElementAt(PUTTIME) + "</outete>";
+                s1 += "<outete>" + myl[0].ElementAt(18) + "</outete>";
             }
             else
             {
@@ -330,15 +330,15 @@ namespace Lanvevio
                 s1 += "<desttime></desttime>";
                 s1 += "<destdate></destdate>";
                 s1 += "<destcounty></destcounty>";
-                s1 += "<indepdate>" + myl[0].ElementAt(DESTTIME) + "</indepdate>";
-                s1 += "<indeptime>" + myl[0].ElementAt(ONBT) + "</indeptime>";
-                s1 += "<indepfield>" + SecurityElement.Escape(myl[0].ElementAt(DEPTIME)) + "</indepfield>";
+                s1 += "<indepdate>" + myl[0].ElementAt(14) + "</indepdate>";
+                s1 += "<indeptime>" + myl[0].ElementAt(15) + "</indeptime>";
+                s1 += "<indepfield>" + SecurityElement.Escape(myl[0].ElementAt(12)) + "</indepfield>";
                 s1 += "<indepcounty></indepcounty>";
-                s1 += "<indestfield>" + SecurityElement.Escape(myl[0].ElementAt(OFBT)) + "</indestfield>";
-                s1 += "<indesttime>" + myl[0].ElementAt(P1TIME) + "</indesttime>";
-                s1 += "<indestdate>" + myl[0].ElementAt(FTIME) + "</indestdate>";
+                s1 += "<indestfield>" + SecurityElement.Escape(myl[0].ElementAt(13)) + "</indestfield>";
+                s1 += "<indesttime>" + myl[0].ElementAt(17) + "</indesttime>";
+                s1 += "<indestdate>" + myl[0].ElementAt(16) + "</indestdate>";
                 s1 += "<indestcounty></indestcounty>";
-                s1 += "<inete>" + myl[0].ElementAt(PUTTIME) + "</inete>";
+                s1 += "<inete>" + myl[0].ElementAt(18) + "</inete>";
                 s1 += "<outete></outete>";
             }
             s1 += "<aircraftreg>" + SecurityElement.Escape(myl[0].ElementAt(1)) + "</aircraftreg>";
@@ -352,14 +352,14 @@ namespace Lanvevio
             string s2 = "";
             int i3 = 0;
             // Each person is stored as one "#"-separated string in consecutive slots starting at
-            // IFTIME. The loop stops at the first null or empty slot or after VFTIME + 1 slots.
-            for (int i1 = 0; i1 <= VFTIME; i1++)
+            // 19, garpicnameaddress. The loop stops at the first null or empty slot or after 21 slots.
+            for (int i1 = 0; i1 <= 20; i1++)
             {
                 a1 = "";
                 s2 = "";
-                if (myl[0].ElementAt(i1 + IFTIME) == null || myl[0].ElementAt(i1 + IFTIME).Length == 0)
+                if (myl[0].ElementAt(i1 + 19) == null || myl[0].ElementAt(i1 + 19).Length == 0)
                     break;
-                a1 = SecurityElement.Escape(myl[0].ElementAt(i1 + IFTIME));
+                a1 = SecurityElement.Escape(myl[0].ElementAt(i1 + 19));
                 // Each person gets a crew element of their own, as the loader reads one person
                 // per element.
                 s1 += "<crew><Ui>99990</Ui><JNYno>9999</JNYno>";
