@@ -54,8 +54,7 @@ namespace Lanvevio
                 {
                     indepdate = DateTime.Parse(data1.Element("indepdate").Value);
                 }
-                string s1a=data1.Element("indeptime").Value;
-                if (s1a.Length >= 4)
+                if (data1.Element("indeptime").Value.Length >= 4)
                 {
                     indeptime = DateTime.Parse(data1.Element("indeptime").Value);
                 }
@@ -86,7 +85,7 @@ namespace Lanvevio
                 }
                 else
                 {
-                    outete = (double)0.0;
+                    outete = 0.0;
                 }
 
                 if (data1.Element("inete").Value.Length > 0)
@@ -95,7 +94,7 @@ namespace Lanvevio
                 }
                 else
                 {
-                    inete = (double)0.0;
+                    inete = 0.0;
                 }
             }
 
