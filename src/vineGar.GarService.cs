@@ -21,9 +21,9 @@ namespace Lanvevio
                 owneropname = myl[0].ElementAt(4) == null ? "" : myl[0].ElementAt(4);
                 owneroptel = myl[0].ElementAt(5) == null ? "" : myl[0].ElementAt(5);
                 aircraftfreecirc = Convert.ToBoolean(myl[0].ElementAt(6));
-                string depaddr = myl[0].ElementAt(7);
-                string arraddr = myl[0].ElementAt(8);
-                string movereas = myl[0].ElementAt(9);
+                string pic = myl[0].ElementAt(7);
+                string garid = myl[0].ElementAt(8);
+                string garreceipt = myl[0].ElementAt(9);
                 myl[0].ElementAt(10);
                 myl[0].ElementAt(11);
                 bool isInbound = false;
@@ -134,10 +134,10 @@ namespace Lanvevio
                     }
 
 
-                    string putt = myl[0].ElementAt(18);
-                    if (putt.Contains(":"))
+                    string ete = myl[0].ElementAt(18);
+                    if (ete.Contains(":"))
                     {
-                        inete = gethoursdecimal(putt);
+                        inete = gethoursdecimal(ete);
                     }
                     else
                     {
@@ -213,11 +213,11 @@ namespace Lanvevio
 
                     // This must take the same garete formats as the inbound branch. Here the
                     // result goes to outete.
-                    string putt = myl[0].ElementAt(18);
+                    string ete = myl[0].ElementAt(18);
 
-                    if (putt.Contains(":"))
+                    if (ete.Contains(":"))
                     {
-                        outete = gethoursdecimal(putt);
+                        outete = gethoursdecimal(ete);
                     }
                     else
                     {
