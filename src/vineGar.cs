@@ -252,8 +252,8 @@ namespace Lanvevio
         Int16 ret=-1;
         List<string> eiregions=new List<string> {"LB" , "LC" , "LD" , "LE" , "LF" , "LG" , "LH" , "LI" , "LJ" , "LK" , "LM" , "LO" ,
             "LP" , "LR" , "LX" , "LZ" , "EB" , "ED" , "ET" , "EE" , "EF" , "EH" , "EI" , "EK" , "EL" , "EP" , "ES" , "EV" , "EY" } ;
-            Int16 EUcheck=-1;
-            Int16 UKcheck=-1;
+            Int16 depcode=-1;
+            Int16 destcode=-1;
         try 
         { 	        
             depcheck = d1;
@@ -264,54 +264,54 @@ namespace Lanvevio
             if (depcheck.ToUpper().Contains("ANDREA")|| depcheck.ToUpper().Contains("EGNS")||depcheck.ToUpper().Contains("JURB"))
                 egcheck = "EGMX";
             if (depcheck.ToUpper().Contains("EGJ")|| depcheck.ToUpper().Contains ("ALDERNE")|| depcheck.ToUpper().Contains("GUERNSE")||depcheck.ToUpper().Contains("JERSEY"))
-                { EUcheck=1;}
+                { depcode=1;}
             if  (destcheck.ToUpper().Contains("EGJ") || destcheck.ToUpper().Contains ("GUERNSE")
                 || destcheck.ToUpper().Contains ("ALDERNE")|| destcheck.ToUpper().Contains("JERSEY"))
-            { UKcheck=1;}
+            { destcode=1;}
             // The EG test is a substring match anywhere in the upper-cased text, and it yields to
             // an earlier Channel Islands hit. The "EGJ" test above therefore has to run first,
             // because "EGJ" also contains "EG".
-            if (depcheck.ToUpper().Contains("EG") && EUcheck != 1&&egcheck!="EGMX" )
-                EUcheck=0;
-            if (destcheck.ToUpper().Contains("EG") && UKcheck != 1 &&egcheck!="EGMX" )
-                UKcheck=0;
+            if (depcheck.ToUpper().Contains("EG") && depcode != 1&&egcheck!="EGMX" )
+                depcode=0;
+            if (destcheck.ToUpper().Contains("EG") && destcode != 1 &&egcheck!="EGMX" )
+                destcode=0;
             // Runs after the UK and CI tests, so a European prefix overrides either of them. The
             // departure test matches " EUR " case-sensitively with spaces on both sides, while the
             // destination test upper-cases and needs only the leading space.
             if (eiregions.Contains ( depcheck.ToUpper().Substring(0, 2)) || depcheck.Contains (" EUR "))               
-                EUcheck=2;
+                depcode=2;
             if (eiregions.Contains(destcheck.ToUpper().Substring(0, 2)) || destcheck.ToUpper().Contains(" EUR"))
-                UKcheck=2;
+                destcode=2;
             // An end that matched nothing falls back to 3, the "elsewhere" code.
-            if (EUcheck == -1)
-                EUcheck=3;
-            if (UKcheck == -1)
-                UKcheck=3;
-            if(EUcheck==0 && UKcheck==0)
+            if (depcode == -1)
+                depcode=3;
+            if (destcode == -1)
+                destcode=3;
+            if(depcode==0 && destcode==0)
                 ret=(-2);
-            if (EUcheck==0 && UKcheck==1)
+            if (depcode==0 && destcode==1)
                 ret=(0);
-            if (EUcheck==1 && UKcheck==0)
+            if (depcode==1 && destcode==0)
                 ret= (1);
-            if (EUcheck==0 && UKcheck==2)
+            if (depcode==0 && destcode==2)
                 ret= (2);
-            if (EUcheck==2 && UKcheck==0)
+            if (depcode==2 && destcode==0)
                 ret= (3);
-            if (EUcheck==0 && UKcheck==3)
+            if (depcode==0 && destcode==3)
                 ret= 4;
-            if (EUcheck==3 && UKcheck==0)
+            if (depcode==3 && destcode==0)
                 ret= (5);
-            if (EUcheck==1 && UKcheck==2)
+            if (depcode==1 && destcode==2)
                 ret= (6);
-            if (EUcheck==2 && UKcheck==1)
+            if (depcode==2 && destcode==1)
                 ret= (7);
-            if (EUcheck==1 && UKcheck==3)
+            if (depcode==1 && destcode==3)
                 ret= (8);
-            if (EUcheck==3 && UKcheck==1)
+            if (depcode==3 && destcode==1)
                 ret= (9);
-            if (EUcheck==2 && UKcheck==3)
+            if (depcode==2 && destcode==3)
                 ret= (10);
-            if (EUcheck==3 && UKcheck==2)
+            if (depcode==3 && destcode==2)
                 ret= (11);
             return ret;
         } 
@@ -334,8 +334,8 @@ namespace Lanvevio
             Int16 ret = -1;
             List<string> eiregions = new List<string> {"LB" , "LC" , "LD" , "LE" , "LF" , "LG" , "LH" , "LI" , "LJ" , "LK" , "LM" , "LO" ,
             "LP" , "LR" , "LX" , "LZ" , "EB" , "ED" , "ET" , "EE" , "EF" , "EH" , "EI" , "EK" , "EL" , "EP" , "ES" , "EV" , "EY" } ;
-            Int16 EUcheck = -1;
-            Int16 UKcheck = -1;
+            Int16 depcode = -1;
+            Int16 destcode = -1;
             try
             {
 
@@ -362,47 +362,47 @@ namespace Lanvevio
                 if (depcheck.ToUpper().Contains("ANDREA") || depcheck.ToUpper().Contains("EGNS") || depcheck.ToUpper().Contains("JURB"))
                     egcheck = "EGMX";
                 if (depcheck.ToUpper().Contains("EGJ") || depcheck.ToUpper().Contains ("ALDERNE")|| depcheck.ToUpper().Contains ("GUERNSE")||depcheck.ToUpper().Contains("JERSEY"))
-                { EUcheck = 1; }
+                { depcode = 1; }
                 if (destcheck.ToUpper().Contains("EGJ") || destcheck.ToUpper().Contains ("GUERNSE")
                                 || destcheck.ToUpper().Contains ("ALDERNE") || destcheck.ToUpper().Contains("JERSEY"))
-                { UKcheck = 1; }
-                if (depcheck.ToUpper().Contains("EG") && EUcheck != 1 && egcheck != "EGMX")
-                    EUcheck = 0;
-                if (destcheck.ToUpper().Contains("EG") && UKcheck != 1 && egcheck != "EGMX")
-                    UKcheck = 0;
+                { destcode = 1; }
+                if (depcheck.ToUpper().Contains("EG") && depcode != 1 && egcheck != "EGMX")
+                    depcode = 0;
+                if (destcheck.ToUpper().Contains("EG") && destcode != 1 && egcheck != "EGMX")
+                    destcode = 0;
                 if (eiregions.Contains(depcheck.ToUpper().Substring(0, 2)) || depcheck.Contains(" EUR "))
-                    EUcheck = 2;
+                    depcode = 2;
                 if (eiregions.Contains(destcheck.ToUpper().Substring(0, 2)) || destcheck.ToUpper().Contains(" EUR"))
-                    UKcheck = 2;
-                if (EUcheck == -1)
-                    EUcheck = 3;
-                if (UKcheck == -1)
-                    UKcheck = 3;
-                if (EUcheck == 0 && UKcheck == 0)
+                    destcode = 2;
+                if (depcode == -1)
+                    depcode = 3;
+                if (destcode == -1)
+                    destcode = 3;
+                if (depcode == 0 && destcode == 0)
                     ret = (-2);
-                if (EUcheck == 0 && UKcheck == 1)
+                if (depcode == 0 && destcode == 1)
                     ret = (0);
-                if (EUcheck == 1 && UKcheck == 0)
+                if (depcode == 1 && destcode == 0)
                     ret = (1);
-                if (EUcheck == 0 && UKcheck == 2)
+                if (depcode == 0 && destcode == 2)
                     ret = (2);
-                if (EUcheck == 2 && UKcheck == 0)
+                if (depcode == 2 && destcode == 0)
                     ret = (3);
-                if (EUcheck == 0 && UKcheck == 3)
+                if (depcode == 0 && destcode == 3)
                     ret = 4;
-                if (EUcheck == 3 && UKcheck == 0)
+                if (depcode == 3 && destcode == 0)
                     ret = (5);
-                if (EUcheck == 1 && UKcheck == 2)
+                if (depcode == 1 && destcode == 2)
                     ret = (6);
-                if (EUcheck == 2 && UKcheck == 1)
+                if (depcode == 2 && destcode == 1)
                     ret = (7);
-                if (EUcheck == 1 && UKcheck == 3)
+                if (depcode == 1 && destcode == 3)
                     ret = (8);
-                if (EUcheck == 3 && UKcheck == 1)
+                if (depcode == 3 && destcode == 1)
                     ret = (9);
-                if (EUcheck == 2 && UKcheck == 3)
+                if (depcode == 2 && destcode == 3)
                     ret = (10);
-                if (EUcheck == 3 && UKcheck == 2)
+                if (depcode == 3 && destcode == 2)
                     ret = (11);
                 return ret;
             }
