@@ -42,15 +42,15 @@ namespace Lanvevio
             // column.
             dbarray[UID, 1] = UserCode;
             // Apostrophes become spaces here and in the other free-text fields below.
-            dbarray[1, 1] = aircraftreg.Replace("'", " ");
-            dbarray[2, 1] = aircrafttype.Replace("'", " ");
-            dbarray[3, 1] = aircraftbase.Replace("'", " ");
-            dbarray[4, 1] = owneropname.Replace("'", " ");
-            dbarray[5, 1] = owneroptel;
-            dbarray[6, 1] = aircraftfreecirc.ToString();
+            dbarray[AREG, 1] = aircraftreg.Replace("'", " ");
+            dbarray[ATYPE, 1] = aircrafttype.Replace("'", " ");
+            dbarray[ABASE, 1] = aircraftbase.Replace("'", " ");
+            dbarray[AOWNER, 1] = owneropname.Replace("'", " ");
+            dbarray[AOPTEL, 1] = owneroptel;
+            dbarray[FREECIRC, 1] = aircraftfreecirc.ToString();
             dbarray[GARID,1] = GarId;
             dbarray[GARRECEIPT, 1] = GARreceipt;
-            dbarray[29, 1] = GARcancelled;
+            dbarray[GARCANCELLED, 1] = GARcancelled;
             dbarray[KML, 1] = "";
 
             // moddate is stamped in UTC on every new row.
@@ -202,7 +202,7 @@ namespace Lanvevio
                 }
                 // For example, a maximum key of 41 gives 42, and an empty table gives 1.
                 nrec++;
-                dbfields[0, 1] = nrec.ToString();
+                dbfields[KEY, 1] = nrec.ToString();
                 string sqlString = "Insert into logbooktable (";
                 //DbFields are dimensioned for ALL possible fields in logbook table 63 (0-base) 62 used but redim not possible)
                 for (int i = 0; i < DBFIELDSNO; i++)
@@ -226,7 +226,7 @@ namespace Lanvevio
                         {
                             sqlString = sqlString + "CAST(@p" + i + " AS NUMERIC),";
                         }
-                        else if (i==0)
+                        else if (i==KEY)
                         {
                             // The key goes in as a literal. That is why the parameter loop below
                             // starts at 1 and binds no @p0.
