@@ -460,9 +460,9 @@ namespace Lanvevio
                         a = objDr[0].ToString();
                         _groups.Add(a);
                         a = objDr[1].ToString();
-                        // Only the first DEPFIELD characters of depdate are parsed, so depdate
+                        // Only the first 10 characters of depdate are parsed, so depdate
                         // must be at least that long.
-                        dt = Convert.ToDateTime(a.Substring(0, DEPFIELD));
+                        dt = Convert.ToDateTime(a.Substring(0, 10));
                         a = dt.ToString("dd,MMM yyyy");
                         _groups.Add(a);
                         a = objDr[2] + " " + objDr[3] + " " + objDr[4];
