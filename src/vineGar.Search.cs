@@ -104,7 +104,7 @@ namespace Lanvevio
 
 
         /// <summary>
-        /// Returns country values from airftable, each padded on the right to SIMTIME characters.
+        /// Returns country values from airftable, each padded on the right to 22 characters.
         /// Mode 0 gives distinct short prefixes and mode 1 gives full names sorted. Any other mode
         /// leaves the SQL empty, and filt is never used.
         /// </summary>
@@ -146,9 +146,9 @@ namespace Lanvevio
                     {
                         concatline = slqdrd["country"].ToString();
 
-                        // PadRight does nothing when the value is already SIMTIME characters or
+                        // PadRight does nothing when the value is already 22 characters or
                         // longer, so longer names are not cut.
-                        concatline = concatline.PadRight(SIMTIME, ' ');
+                        concatline = concatline.PadRight(22, ' ');
 
                         cntname.Add(concatline);
 
