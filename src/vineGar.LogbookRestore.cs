@@ -182,11 +182,11 @@ namespace Lanvevio
             if (dstr.Contains("/"))
             {
                 // Slash input must be in dd/MM/yyyy order: characters 6–9 become the year, 3–4 the
-                // month and 0–1 the day. Five characters starting at DESTFIELD are appended as the
+                // month and 0–1 the day. Five characters starting at offset 11 are appended as the
                 // time. A string shorter than these offsets throws ArgumentOutOfRangeException.
                 // This check runs after the dash check, so a string holding both separators is
                 // taken as slash-formatted.
-                RetStr = dstr.Substring(6, 4) + "-" + dstr.Substring(3, 2) + "-" + dstr.Substring(0, 2) + " " + dstr.Substring(DESTFIELD, 5);
+                RetStr = dstr.Substring(6, 4) + "-" + dstr.Substring(3, 2) + "-" + dstr.Substring(0, 2) + " " + dstr.Substring(11, 5);
             }
 
             return RetStr;
