@@ -8,20 +8,16 @@ using System.Dynamic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using AA = Android.Content.PM;
-using AA1 = Android.Content;
-using AA2 = Android.Widget;
-using AB = Android.Locations;
+using Android.Content;
 using AlertDialog = Android.App.AlertDialog;
 using Android.Database;
-using AA3 = System.Timers;
 using System.Data;
 
 namespace Lanvevio
 {
     public static partial class vineGar
     {
-        public static List<string> getlogitemfromdb(AA1.Context cntxt, string rowid)
+        public static List<string> getlogitemfromdb(Context cntxt, string rowid)
         {
             var Itemdata = new List<string>();
             var LOGDB = getlogpath();
@@ -81,7 +77,7 @@ namespace Lanvevio
 
 
 
-        public static List<string> getlatlongfromDB(AA1.Context cntxt, List<string> x)
+        public static List<string> getlatlongfromDB(Context cntxt, List<string> x)
         {
             var airfieldsGBR = new List<string>();
             SqliteConnection lconn = SQLITEconnectionJ(getlocairpath());
@@ -155,7 +151,7 @@ namespace Lanvevio
         }
 
 
-        public static List<string> getairfGazettefromDB(AA1.Context cntxt, string filt)
+        public static List<string> getairfGazettefromDB(Context cntxt, string filt)
         {
             var airfieldsGBR = new List<string>();
             SqliteConnection lconn = SQLITEconnectionJ(getlocairpath());
@@ -279,7 +275,7 @@ namespace Lanvevio
             return airfieldsGBR;
         }
 
-        public static List<string> getmetairffromDB(AA1.Context cntxt)
+        public static List<string> getmetairffromDB(Context cntxt)
         {
             var airfieldsGBR = new List<string>();
             SqliteConnection mconn = SQLITEconnectionJ(getlocairpath());
@@ -363,7 +359,7 @@ namespace Lanvevio
             return ret;
         }
 
-        public static List<List<string>> getmetairffromDB2(AA1.Context cntxt, List<string> filt)
+        public static List<List<string>> getmetairffromDB2(Context cntxt, List<string> filt)
         {
             var airfieldsGBR = new List<List<string>>();
             SqliteConnection mconn = SQLITEconnectionJ(getlocairpath());
@@ -494,7 +490,7 @@ namespace Lanvevio
         }
 
 
-        public static List<string> getGBRicaofromDB(AA1.Context cntxt, string filt)
+        public static List<string> getGBRicaofromDB(Context cntxt, string filt)
         {
             var airfieldsGBR = new List<string>();
 
@@ -540,7 +536,7 @@ namespace Lanvevio
         }
 
 
-        public static List<string> getGBRicaofromDBa(AA1.Context cntxt, string filt)
+        public static List<string> getGBRicaofromDBa(Context cntxt, string filt)
         {
             var DBPATH = getlocairpath();
             var aDB = new DataTableQuery(false, DBPATH);
@@ -573,7 +569,7 @@ namespace Lanvevio
         }
 
 
-        public static List<airfo> getALLlatlongicaofromDB(AA1.Context cntxt, string filt)
+        public static List<airfo> getALLlatlongicaofromDB(Context cntxt, string filt)
         {
             var airfieldsGBR = new List<airfo>();
             SqliteConnection mconn = SQLITEconnectionJ(getlocairpath());
@@ -633,7 +629,7 @@ namespace Lanvevio
         }
 
 
-        public static List<airfo> getALLlatlongicaofromDBa(AA1.Context cntxt, string filt)
+        public static List<airfo> getALLlatlongicaofromDBa(Context cntxt, string filt)
         {
             var airfieldsGBR = new List<airfo>();
 
@@ -695,7 +691,7 @@ namespace Lanvevio
             return ret1;
         }
 
-        public static List<string> getALLicaofromDB(AA1.Context cntxt, string filt)
+        public static List<string> getALLicaofromDB(Context cntxt, string filt)
         {
             var airfieldsGBR = new List<string>();
             SqliteConnection mconn = SQLITEconnectionJ(getlocairpath());
@@ -738,7 +734,7 @@ namespace Lanvevio
             return airfieldsGBR;
         }
 
-        public static List<string> getEUicaofromDB(AA1.Context cntxt, string filt)
+        public static List<string> getEUicaofromDB(Context cntxt, string filt)
         {
             var airfieldsGBR = new List<string>();
             SqliteConnection mconn = SQLITEconnectionJ(getlocairpath());
