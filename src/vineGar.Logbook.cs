@@ -296,16 +296,16 @@ namespace Lanvevio
         /// followed by the '/'-joined crew surnames.
         /// </summary>
         public static List<List<string>> getgarfromdb(Context cntxt) {
-            string hubcapSelect;
+            string logbookSelect;
             string a = "";
             int chrpos, nchars;
             List<List<string>> _finalList = new List<List<string>>();
             string path = getlogpath(); // this checks confirms presence of logfile and gets path.
             if (File.Exists(path))
             {
-                hubcapSelect = "SELECT * FROM logbooktable WHERE gardepdate !='' ";
+                logbookSelect = "SELECT * FROM logbooktable WHERE gardepdate !='' ";
                 SqliteConnection conn = SQLITEconnectionJ(path);
-                SqliteCommand cmc = SQLITEcreatecommandJ(conn, hubcapSelect);
+                SqliteCommand cmc = SQLITEcreatecommandJ(conn, logbookSelect);
                 string picNameaddress = "";
                 string picName = "";
                 int found = 0;
@@ -376,7 +376,7 @@ namespace Lanvevio
             _finalList.Add(0);
             _finalList.Add(0);
             _finalList.Add(0);
-            string hubcapSelect;
+            string logbookSelect;
             double _rett;
             string path = getlogpath(); // this checks confirms presence of logfile and gets path.
             if (File.Exists(path))
@@ -384,14 +384,14 @@ namespace Lanvevio
                 SqliteConnection conn = SQLITEconnectionJ(path);
                 try
                 {
-                    hubcapSelect = "Select COUNT(*) as Key from logbooktable where Length(depfield)>0 and Length(destfield)>0  "; 
-                    SqliteCommand cmc = SQLITEcreatecommandJ(conn, hubcapSelect);
+                    logbookSelect = "Select COUNT(*) as Key from logbooktable where Length(depfield)>0 and Length(destfield)>0  "; 
+                    SqliteCommand cmc = SQLITEcreatecommandJ(conn, logbookSelect);
                     try {
                         _rett = Convert.ToInt64(cmc.ExecuteScalar());
                         _finalList[0]= _rett; }
                     catch (Exception){conn.Close();}
-                    hubcapSelect = "Select SUM(p1time) as Key from logbooktable  where Length(depfield)>0 and Length(destfield)>0 ";
-                    cmc.CommandText = hubcapSelect;
+                    logbookSelect = "Select SUM(p1time) as Key from logbooktable  where Length(depfield)>0 and Length(destfield)>0 ";
+                    cmc.CommandText = logbookSelect;
                     // SUM over no rows yields NULL, and the conversion then fails, leaving this
                     // entry at 0.
                     try { _rett = Convert.ToDouble(cmc.ExecuteScalar());_finalList[1] = _rett; }
@@ -399,8 +399,8 @@ namespace Lanvevio
                     // This assumes depdate is laid out as yyyy-MM-dd and shifted by subin
                     // characters. SQLite Substr is 1-based, so the year starts at subin+1 and the
                     // month at subin+6.
-                    hubcapSelect = "Select COUNT(*) as Key from logbooktable where Length(depfield)>0 and Length(destfield)>0  and Substr(depdate," + (subin + 6) + ",2)==@mm and Substr(depdate," + (subin + 1) + ",4)==@yyyy";
-                    cmc.CommandText = hubcapSelect;
+                    logbookSelect = "Select COUNT(*) as Key from logbooktable where Length(depfield)>0 and Length(destfield)>0  and Substr(depdate," + (subin + 6) + ",2)==@mm and Substr(depdate," + (subin + 1) + ",4)==@yyyy";
+                    cmc.CommandText = logbookSelect;
                     // These parameters stay on the command and are reused by the month p1time
                     // query below.
                     cmc.Parameters.AddWithValue("@mm", mm);
@@ -412,8 +412,8 @@ namespace Lanvevio
                     }
                     catch (Exception) {conn.Close(); }
                     // The same subin-shifted offsets as the count above.
-                    hubcapSelect = "Select SUM(p1time) as Key from logbooktable  where Length(depfield)>0 and Length(destfield)>0 and Substr(depdate," + (subin + 6) + ",2)==@mm and Substr(depdate," + (subin + 1) + ",4)==@yyyy";
-                    cmc.CommandText = hubcapSelect;
+                    logbookSelect = "Select SUM(p1time) as Key from logbooktable  where Length(depfield)>0 and Length(destfield)>0 and Substr(depdate," + (subin + 6) + ",2)==@mm and Substr(depdate," + (subin + 1) + ",4)==@yyyy";
+                    cmc.CommandText = logbookSelect;
                     try
                     {
                         _rett = Convert.ToDouble(cmc.ExecuteScalar());
@@ -432,7 +432,7 @@ namespace Lanvevio
         /// </summary>
         public static List<List<string>> getlogfromdb(Context cntxt, int whichmonth)
         {
-            string hubcapSelect;
+            string logbookSelect;
             string a;
             List<List<string>> _finalList = new List<List<string>>();
             string path = getlogpath(); // this checks confirms presence of logfile and gets path.
@@ -445,11 +445,11 @@ namespace Lanvevio
                 dt = DateTime.Now;
                 dt = dt.AddMonths(whichmonth);
                 int mm = dt.Month;
-                hubcapSelect = " Select Key,depdate,areg,atype,pic,depfield,destfield,deptime,desttime,ftime from logbooktable where strftime('%m',depdate)='" +
+                logbookSelect = " Select Key,depdate,areg,atype,pic,depfield,destfield,deptime,desttime,ftime from logbooktable where strftime('%m',depdate)='" +
                                mm.ToString("D2") + "' ";
-                hubcapSelect = hubcapSelect + " AND strftime('%Y',depdate)='" + yyyy +
+                logbookSelect = logbookSelect + " AND strftime('%Y',depdate)='" + yyyy +
                                "' AND (ifnull(delflag, '') = '' OR trim(delflag)='')";
-                SqliteCommand cmc = SQLITEcreatecommandJ(conn, hubcapSelect);
+                SqliteCommand cmc = SQLITEcreatecommandJ(conn, logbookSelect);
                 try
                 {
                     SqliteDataReader objDr = cmc.ExecuteReader();
