@@ -72,34 +72,34 @@ namespace Lanvevio
                 // Only this branch refreshes Crewnumber. The outbound loop uses whatever value it
                 // already holds.
                 getcrewnumber();
-                for (var elementInfo = 0; elementInfo < Crewnumber; elementInfo++)
+                for (var n = 0; n < Crewnumber; n++)
                 {
                     // The field order is first name, surname, passport no, gender, id, issuing,
                     // birth date, nationality, expiry, address 1, address 2, town, county,
                     // postcode, country, checked-in, out, full passport no, crew flag.
                     // getgarfromdb reads the text between the first and second '#', so the surname
                     // must stay second.
-                    Pbarray = myCrew.Fname[elementInfo] + "#" + myCrew.Sname[elementInfo].Replace("'", " ");
-                    if (myCrew.Pportno[elementInfo] != null) {Pbarray += "#" + myCrew.Pportno[elementInfo];} else {Pbarray += "#" + "";}
-                    if (myCrew.Gender[elementInfo] != null) {Pbarray += "#" + myCrew.Gender[elementInfo];} else {Pbarray += "#  ";}
-                    Pbarray += "#" + myCrew.Isid[elementInfo];
-                    if (myCrew.Issuing[elementInfo] != null) {Pbarray += "#" + myCrew.Issuing[elementInfo];} else {Pbarray += "#  ";}
-                    Pbarray += "#" + myCrew.DatesOfBirth[elementInfo];
-                    if (myCrew.Nationality[elementInfo] != null) {Pbarray += "#" + myCrew.Nationality[elementInfo];} else {Pbarray += "#  ";}
-                    Pbarray += "#" + myCrew.Pportexpiry[elementInfo];
-                    if (myCrew.Address1[elementInfo] != null) {Pbarray += "#" + myCrew.Address1[elementInfo].Replace("'", " ");} else {Pbarray += "#  ";}
-                    if (myCrew.Address2[elementInfo] != null) {Pbarray += "#" + myCrew.Address2[elementInfo].Replace("'", " ");} else {Pbarray += "#  ";}
-                    if (myCrew.Town[elementInfo] != null) {Pbarray += "#" + myCrew.Town[elementInfo].Replace("'", " ");} else {Pbarray += "#  ";}
-                    if (myCrew.County[elementInfo] != null) {Pbarray += "#" + myCrew.County[elementInfo].Replace("'", " ");} else {Pbarray += "#  ";}
-                    if (myCrew.Postcode[elementInfo] != null) {Pbarray += "#" + myCrew.Postcode[elementInfo];} else {Pbarray += "#  ";}
-                    if (myCrew.Country[elementInfo] != null) {Pbarray += "#" + myCrew.Country[elementInfo].Replace("'", " ");} else {Pbarray += "#  ";}
-                    Pbarray += "#" + myCrew.CheckedIns[elementInfo];
-                    Pbarray += "#" + myCrew.Out[elementInfo];
-                    if (myCrew.Fullpportno[elementInfo] == null) {Pbarray += "#";} else {Pbarray += "#" + myCrew.Fullpportno[elementInfo];}
-                    Pbarray += "#" + myCrew.iscrew[elementInfo] ?? "Crew";
+                    Pbarray = myCrew.Fname[n] + "#" + myCrew.Sname[n].Replace("'", " ");
+                    if (myCrew.Pportno[n] != null) {Pbarray += "#" + myCrew.Pportno[n];} else {Pbarray += "#" + "";}
+                    if (myCrew.Gender[n] != null) {Pbarray += "#" + myCrew.Gender[n];} else {Pbarray += "#  ";}
+                    Pbarray += "#" + myCrew.Isid[n];
+                    if (myCrew.Issuing[n] != null) {Pbarray += "#" + myCrew.Issuing[n];} else {Pbarray += "#  ";}
+                    Pbarray += "#" + myCrew.DatesOfBirth[n];
+                    if (myCrew.Nationality[n] != null) {Pbarray += "#" + myCrew.Nationality[n];} else {Pbarray += "#  ";}
+                    Pbarray += "#" + myCrew.Pportexpiry[n];
+                    if (myCrew.Address1[n] != null) {Pbarray += "#" + myCrew.Address1[n].Replace("'", " ");} else {Pbarray += "#  ";}
+                    if (myCrew.Address2[n] != null) {Pbarray += "#" + myCrew.Address2[n].Replace("'", " ");} else {Pbarray += "#  ";}
+                    if (myCrew.Town[n] != null) {Pbarray += "#" + myCrew.Town[n].Replace("'", " ");} else {Pbarray += "#  ";}
+                    if (myCrew.County[n] != null) {Pbarray += "#" + myCrew.County[n].Replace("'", " ");} else {Pbarray += "#  ";}
+                    if (myCrew.Postcode[n] != null) {Pbarray += "#" + myCrew.Postcode[n];} else {Pbarray += "#  ";}
+                    if (myCrew.Country[n] != null) {Pbarray += "#" + myCrew.Country[n].Replace("'", " ");} else {Pbarray += "#  ";}
+                    Pbarray += "#" + myCrew.CheckedIns[n];
+                    Pbarray += "#" + myCrew.Out[n];
+                    if (myCrew.Fullpportno[n] == null) {Pbarray += "#";} else {Pbarray += "#" + myCrew.Fullpportno[n];}
+                    Pbarray += "#" + myCrew.iscrew[n] ?? "Crew";
                     // Person n goes in slot GARPICNAMEADDRESS + n: the PIC, then crew1, crew2 and
                     // pax1 to pax17. That is 20 slots, so Crewnumber above 20 runs past the array.
-                    dbarray[GARPICNAMEADDRESS + elementInfo, 1] = Pbarray;
+                    dbarray[GARPICNAMEADDRESS + n, 1] = Pbarray;
                 }
                 // An empty value makes insertitemdb leave the column out of the insert, so delflag
                 // keeps the table default and the row shows as not deleted.
@@ -116,30 +116,30 @@ namespace Lanvevio
                 dbarray[GARDESTDATE, 1] = destdate.ToString("u");
                 dbarray[GARDESTTIME, 1] = desttime.ToString("u");
                 dbarray[GARETE, 1] = outete.ToString();
-                for (int elementInfo = 0; elementInfo < Crewnumber; elementInfo++)
+                for (int n = 0; n < Crewnumber; n++)
                 {
-                    Pbarray = myCrew.Fname[elementInfo] + "#" + myCrew.Sname[elementInfo];
-                    if (myCrew.Pportno[elementInfo] != null) {Pbarray += "#" + myCrew.Pportno[elementInfo];} else {Pbarray += "#" + "";}
-                    if (myCrew.Gender[elementInfo] != null) {Pbarray += "#" + myCrew.Gender[elementInfo];} else {Pbarray += "#  ";}
-                    Pbarray += "#" + myCrew.Isid[elementInfo];
-                    if (myCrew.Issuing[elementInfo] != null) {Pbarray += "#" + myCrew.Issuing[elementInfo]; } else {Pbarray += "#  ";}
+                    Pbarray = myCrew.Fname[n] + "#" + myCrew.Sname[n];
+                    if (myCrew.Pportno[n] != null) {Pbarray += "#" + myCrew.Pportno[n];} else {Pbarray += "#" + "";}
+                    if (myCrew.Gender[n] != null) {Pbarray += "#" + myCrew.Gender[n];} else {Pbarray += "#  ";}
+                    Pbarray += "#" + myCrew.Isid[n];
+                    if (myCrew.Issuing[n] != null) {Pbarray += "#" + myCrew.Issuing[n]; } else {Pbarray += "#  ";}
                     // The outbound branch writes birth and expiry dates as yyyy-MM-dd.
-                    Pbarray += "#" + myCrew.DatesOfBirth[elementInfo].ToString("yyyy-MM-dd"); //yyyy-MM-dd
-                    if (myCrew.Nationality[elementInfo] != null) {Pbarray += "#" + myCrew.Nationality[elementInfo].Replace("'", " "); } else {Pbarray += "#  ";}
-                    Pbarray += "#" + myCrew.Pportexpiry[elementInfo].ToString("yyyy-MM-dd");
-                    if (myCrew.Address1[elementInfo] != null) {Pbarray += "#" + myCrew.Address1[elementInfo].Replace("'", " "); } else {Pbarray += "#  ";}
-                    if (myCrew.Address2[elementInfo] != null) {Pbarray += "#" + myCrew.Address2[elementInfo].Replace("'", " "); } else {Pbarray += "#  ";}
-                    if (myCrew.Town[elementInfo] != null) {Pbarray += "#" + myCrew.Town[elementInfo].Replace("'", " "); } else {Pbarray += "#  ";}
-                    if (myCrew.County[elementInfo] != null) {Pbarray += "#" + myCrew.County[elementInfo].Replace("'", " "); } else {Pbarray += "#  ";}
+                    Pbarray += "#" + myCrew.DatesOfBirth[n].ToString("yyyy-MM-dd"); //yyyy-MM-dd
+                    if (myCrew.Nationality[n] != null) {Pbarray += "#" + myCrew.Nationality[n].Replace("'", " "); } else {Pbarray += "#  ";}
+                    Pbarray += "#" + myCrew.Pportexpiry[n].ToString("yyyy-MM-dd");
+                    if (myCrew.Address1[n] != null) {Pbarray += "#" + myCrew.Address1[n].Replace("'", " "); } else {Pbarray += "#  ";}
+                    if (myCrew.Address2[n] != null) {Pbarray += "#" + myCrew.Address2[n].Replace("'", " "); } else {Pbarray += "#  ";}
+                    if (myCrew.Town[n] != null) {Pbarray += "#" + myCrew.Town[n].Replace("'", " "); } else {Pbarray += "#  ";}
+                    if (myCrew.County[n] != null) {Pbarray += "#" + myCrew.County[n].Replace("'", " "); } else {Pbarray += "#  ";}
                     // Apostrophes are stripped only from a non-empty postcode. A null postcode
                     // writes a two-space placeholder instead.
-                    if (myCrew.Postcode[elementInfo] != null) { tmpzip = myCrew.Postcode[elementInfo]; if (tmpzip != string.Empty) { tmpzip = tmpzip.Replace("'", " "); }  Pbarray += "#" + tmpzip; } else {Pbarray += "#  ";}
-                    if (myCrew.Country[elementInfo] != null) {Pbarray += "#" + myCrew.Country[elementInfo].Replace("'", " ");} else {Pbarray += "#  ";}
-                    Pbarray += "#" + myCrew.CheckedIns[elementInfo];
-                    Pbarray += "#" + myCrew.Out[elementInfo];
-                    if (myCrew.Fullpportno[elementInfo] == null) {Pbarray += "#" ?? "";} else {Pbarray += "#" + myCrew.Fullpportno[elementInfo];}
-                    Pbarray += "#" + myCrew.iscrew[elementInfo] ?? "Crew";
-                    dbarray[GARPICNAMEADDRESS + elementInfo, 1] = Pbarray;
+                    if (myCrew.Postcode[n] != null) { tmpzip = myCrew.Postcode[n]; if (tmpzip != string.Empty) { tmpzip = tmpzip.Replace("'", " "); }  Pbarray += "#" + tmpzip; } else {Pbarray += "#  ";}
+                    if (myCrew.Country[n] != null) {Pbarray += "#" + myCrew.Country[n].Replace("'", " ");} else {Pbarray += "#  ";}
+                    Pbarray += "#" + myCrew.CheckedIns[n];
+                    Pbarray += "#" + myCrew.Out[n];
+                    if (myCrew.Fullpportno[n] == null) {Pbarray += "#" ?? "";} else {Pbarray += "#" + myCrew.Fullpportno[n];}
+                    Pbarray += "#" + myCrew.iscrew[n] ?? "Crew";
+                    dbarray[GARPICNAMEADDRESS + n, 1] = Pbarray;
                 }
                 dbarray[DELFLAG, 1] = "";
                 insertitemdb(cntxt, dbarray);
