@@ -463,8 +463,8 @@ namespace Lanvevio
                     {
                         String remaku = "";
                         String garpicname = "";
-                        int initialsafe = 0;
-                        int finalsafe = 0;
+                        int chrpos = 0;
+                        int nchars = 0;
 
 
 
@@ -699,85 +699,85 @@ namespace Lanvevio
 
                                 remaku = "";
                                 // Names are taken from between the first two '#' in each address
-                                // field. When there is no '#', IndexOf gives -1, so initialsafe
+                                // field. When there is no '#', IndexOf gives -1, so chrpos
                                 // becomes 0 and the next '#' search runs from the start of the
                                 // string.
-                                initialsafe = garpicname.IndexOf("#", 0) + 1;
+                                chrpos = garpicname.IndexOf("#", 0) + 1;
 
-                                if (initialsafe >= 0)
+                                if (chrpos >= 0)
                                 {
 
-                                    finalsafe = garpicname.Substring(initialsafe).IndexOf("#", 0);
+                                    nchars = garpicname.Substring(chrpos).IndexOf("#", 0);
 
                                 }
 
-                                // When there is no second '#', finalsafe is -1 and no name is
+                                // When there is no second '#', nchars is -1 and no name is
                                 // added. Only the PIC, two crew and the first three passengers
                                 // appear in the summary.
-                                if (initialsafe >= 0 && finalsafe >= 0) remaku = garpicname.Substring(initialsafe, finalsafe);
+                                if (chrpos >= 0 && nchars >= 0) remaku = garpicname.Substring(chrpos, nchars);
 
                                 garpicname = slqdrd["crew1nameaddress"].ToString();
                                 if (garpicname.Length > 0)
                                 {
-                                    initialsafe = garpicname.IndexOf("#", 0) + 1;
-                                    if (initialsafe >= 0)
+                                    chrpos = garpicname.IndexOf("#", 0) + 1;
+                                    if (chrpos >= 0)
                                     {
 
-                                        finalsafe = garpicname.Substring(initialsafe).IndexOf("#", 0);
+                                        nchars = garpicname.Substring(chrpos).IndexOf("#", 0);
 
                                     }
 
-                                    if (initialsafe >= 0 && finalsafe >= 0) remaku = remaku + "/" + garpicname.Substring(initialsafe, finalsafe);
+                                    if (chrpos >= 0 && nchars >= 0) remaku = remaku + "/" + garpicname.Substring(chrpos, nchars);
                                 }
 
                                 garpicname = slqdrd["crew2nameaddress"].ToString();
                                 if (garpicname.Length > 0)
                                 {
-                                    initialsafe = garpicname.IndexOf("#", 0) + 1;
-                                    if (initialsafe >= 0)
+                                    chrpos = garpicname.IndexOf("#", 0) + 1;
+                                    if (chrpos >= 0)
                                     {
 
-                                        finalsafe = garpicname.Substring(garpicname.IndexOf("#", 0) + 1).IndexOf("#", 0);
+                                        nchars = garpicname.Substring(garpicname.IndexOf("#", 0) + 1).IndexOf("#", 0);
                                     }
 
-                                    if (initialsafe >= 0 && finalsafe >= 0) remaku = remaku + "/" + garpicname.Substring(initialsafe, finalsafe);
+                                    if (chrpos >= 0 && nchars >= 0) remaku = remaku + "/" + garpicname.Substring(chrpos, nchars);
                                 }
 
                                 garpicname = slqdrd["pax1nameaddress"].ToString();
                                 if (garpicname.Length > 0)
                                 {
-                                    initialsafe = garpicname.IndexOf("#", 0) + 1;
-                                    if (initialsafe >= 0)
+                                    chrpos = garpicname.IndexOf("#", 0) + 1;
+                                    if (chrpos >= 0)
                                     {
 
-                                        finalsafe = garpicname.Substring(garpicname.IndexOf("#", 0) + 1).IndexOf("#", 0);
+                                        nchars = garpicname.Substring(garpicname.IndexOf("#", 0) + 1).IndexOf("#", 0);
                                     }
 
-                                    if (initialsafe >= 0 && finalsafe >= 0) remaku = remaku + "/" + garpicname.Substring(initialsafe, finalsafe);
+                                    if (chrpos >= 0 && nchars >= 0) remaku = remaku + "/" + garpicname.Substring(chrpos, nchars);
                                 }
 
                                 garpicname = slqdrd["pax2nameaddress"].ToString();
                                 if (garpicname.Length > 0)
                                 {
-                                    initialsafe = garpicname.IndexOf("#", 0) + 1;
-                                    if (initialsafe >= 0)
+                                    chrpos = garpicname.IndexOf("#", 0) + 1;
+                                    if (chrpos >= 0)
                                     {
 
-                                        finalsafe = garpicname.Substring(garpicname.IndexOf("#", 0) + 1).IndexOf("#", 0);
+                                        nchars = garpicname.Substring(garpicname.IndexOf("#", 0) + 1).IndexOf("#", 0);
                                     }
-                                    if (initialsafe >= 0 && finalsafe >= 0) remaku = remaku + "/" + garpicname.Substring(initialsafe, finalsafe);
+                                    if (chrpos >= 0 && nchars >= 0) remaku = remaku + "/" + garpicname.Substring(chrpos, nchars);
                                 }
 
                                 garpicname = slqdrd["pax3nameaddress"].ToString();
                                 if (garpicname.Length > 0)
                                 {
-                                    initialsafe = garpicname.IndexOf("#", 0) + 1;
-                                    if (initialsafe >= 0)
+                                    chrpos = garpicname.IndexOf("#", 0) + 1;
+                                    if (chrpos >= 0)
                                     {
 
-                                        finalsafe = garpicname.Substring(garpicname.IndexOf("#", 0) + 1).IndexOf("#", 0);
+                                        nchars = garpicname.Substring(garpicname.IndexOf("#", 0) + 1).IndexOf("#", 0);
                                     }
-                                    if (initialsafe >= 0 && finalsafe >= 0) remaku = remaku + "/" + garpicname.Substring(initialsafe, finalsafe);
+                                    if (chrpos >= 0 && nchars >= 0) remaku = remaku + "/" + garpicname.Substring(chrpos, nchars);
                                 }
 
                                 retro = retro + " " + remaku;
