@@ -461,7 +461,7 @@ namespace Lanvevio
                     SqliteDataReader slqdrd = slqcmd.ExecuteReader();
                     if (slqdrd.HasRows)
                     {
-                        String remaku = "";
+                        String crewnames = "";
                         String garpicname = "";
                         int chrpos = 0;
                         int nchars = 0;
@@ -697,7 +697,7 @@ namespace Lanvevio
 
 
 
-                                remaku = "";
+                                crewnames = "";
                                 // Names are taken from between the first two '#' in each address
                                 // field. When there is no '#', IndexOf gives -1, so chrpos
                                 // becomes 0 and the next '#' search runs from the start of the
@@ -714,7 +714,7 @@ namespace Lanvevio
                                 // When there is no second '#', nchars is -1 and no name is
                                 // added. Only the PIC, two crew and the first three passengers
                                 // appear in the summary.
-                                if (chrpos >= 0 && nchars >= 0) remaku = garpicname.Substring(chrpos, nchars);
+                                if (chrpos >= 0 && nchars >= 0) crewnames = garpicname.Substring(chrpos, nchars);
 
                                 garpicname = slqdrd["crew1nameaddress"].ToString();
                                 if (garpicname.Length > 0)
@@ -727,7 +727,7 @@ namespace Lanvevio
 
                                     }
 
-                                    if (chrpos >= 0 && nchars >= 0) remaku = remaku + "/" + garpicname.Substring(chrpos, nchars);
+                                    if (chrpos >= 0 && nchars >= 0) crewnames = crewnames + "/" + garpicname.Substring(chrpos, nchars);
                                 }
 
                                 garpicname = slqdrd["crew2nameaddress"].ToString();
@@ -740,7 +740,7 @@ namespace Lanvevio
                                         nchars = garpicname.Substring(garpicname.IndexOf("#", 0) + 1).IndexOf("#", 0);
                                     }
 
-                                    if (chrpos >= 0 && nchars >= 0) remaku = remaku + "/" + garpicname.Substring(chrpos, nchars);
+                                    if (chrpos >= 0 && nchars >= 0) crewnames = crewnames + "/" + garpicname.Substring(chrpos, nchars);
                                 }
 
                                 garpicname = slqdrd["pax1nameaddress"].ToString();
@@ -753,7 +753,7 @@ namespace Lanvevio
                                         nchars = garpicname.Substring(garpicname.IndexOf("#", 0) + 1).IndexOf("#", 0);
                                     }
 
-                                    if (chrpos >= 0 && nchars >= 0) remaku = remaku + "/" + garpicname.Substring(chrpos, nchars);
+                                    if (chrpos >= 0 && nchars >= 0) crewnames = crewnames + "/" + garpicname.Substring(chrpos, nchars);
                                 }
 
                                 garpicname = slqdrd["pax2nameaddress"].ToString();
@@ -765,7 +765,7 @@ namespace Lanvevio
 
                                         nchars = garpicname.Substring(garpicname.IndexOf("#", 0) + 1).IndexOf("#", 0);
                                     }
-                                    if (chrpos >= 0 && nchars >= 0) remaku = remaku + "/" + garpicname.Substring(chrpos, nchars);
+                                    if (chrpos >= 0 && nchars >= 0) crewnames = crewnames + "/" + garpicname.Substring(chrpos, nchars);
                                 }
 
                                 garpicname = slqdrd["pax3nameaddress"].ToString();
@@ -777,10 +777,10 @@ namespace Lanvevio
 
                                         nchars = garpicname.Substring(garpicname.IndexOf("#", 0) + 1).IndexOf("#", 0);
                                     }
-                                    if (chrpos >= 0 && nchars >= 0) remaku = remaku + "/" + garpicname.Substring(chrpos, nchars);
+                                    if (chrpos >= 0 && nchars >= 0) crewnames = crewnames + "/" + garpicname.Substring(chrpos, nchars);
                                 }
 
-                                retro = retro + " " + remaku;
+                                retro = retro + " " + crewnames;
 
                                 Enumerable.ElementAt<List<String>>(el, count).Add(retro);
 
