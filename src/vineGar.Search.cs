@@ -679,9 +679,9 @@ namespace Lanvevio
                                 {
                                     // Times are parsed as local and shown as UTC HH:mm. A missing
                                     // time shows as 00:00.
-                                    DateTime dataset = Convert.ToDateTime(slqdrd["gardeptime"].ToString());
-                                    dataset = dataset.ToUniversalTime();
-                                    retro = dataset.ToString("HH:mm");
+                                    DateTime gardeptime = Convert.ToDateTime(slqdrd["gardeptime"].ToString());
+                                    gardeptime = gardeptime.ToUniversalTime();
+                                    retro = gardeptime.ToString("HH:mm");
                                 }
 
                                 if (slqdrd["gardesttime"].ToString() == "")
