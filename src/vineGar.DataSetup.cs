@@ -94,24 +94,24 @@ namespace Lanvevio
         {
             // The copy is finished before CheckForLog5 reads the copied file.
             {
-                Java.IO.OutputStream a8 = null;
+                Java.IO.OutputStream output = null;
                 string outFileName = getlocairpath();
                 try
                 {
                     string[] files = cntxt.Assets.List("");
-                    Stream glok = cntxt.Assets.Open("locair.db3");
-                    a8 = new Java.IO.FileOutputStream(outFileName);
-                    var xxx = 2048;
-                    var yyy = new byte[2048];
-                    var grab = glok.Read(yyy, 0, xxx);
-                    while (grab > 0)
+                    Stream input = cntxt.Assets.Open("locair.db3");
+                    output = new Java.IO.FileOutputStream(outFileName);
+                    var buffersize = 2048;
+                    var buffer = new byte[2048];
+                    var bytesread = input.Read(buffer, 0, buffersize);
+                    while (bytesread > 0)
                     {
-                        a8.Write(yyy, 0, grab);
-                        grab = glok.Read(yyy, 0, xxx);
+                        output.Write(buffer, 0, bytesread);
+                        bytesread = input.Read(buffer, 0, buffersize);
                     }
-                    a8.Flush();
-                    a8.Close();
-                    glok.Close();
+                    output.Flush();
+                    output.Close();
+                    input.Close();
                 }
                 catch (Exception)
                 {
@@ -122,24 +122,24 @@ namespace Lanvevio
         /* ACTYPE2 */
         public static void copyDataBaseACT(Context cntxt)
         {
-            Java.IO.OutputStream a8 = null;
+            Java.IO.OutputStream output = null;
             string outFileName = getactypespath();
             try
             {
                 string[] files = cntxt.Assets.List("");
-                Stream glok = cntxt.Assets.Open("actypes.db3");
-                a8 = new Java.IO.FileOutputStream(outFileName);
-                var xxx = 2048;
-                var yyy = new byte[2048];
-                var grab = glok.Read(yyy, 0, xxx);
-                while (grab > 0)
+                Stream input = cntxt.Assets.Open("actypes.db3");
+                output = new Java.IO.FileOutputStream(outFileName);
+                var buffersize = 2048;
+                var buffer = new byte[2048];
+                var bytesread = input.Read(buffer, 0, buffersize);
+                while (bytesread > 0)
                 {
-                    a8.Write(yyy, 0, grab);
-                    grab = glok.Read(yyy, 0, xxx);
+                    output.Write(buffer, 0, bytesread);
+                    bytesread = input.Read(buffer, 0, buffersize);
                 }
-                a8.Flush();
-                a8.Close();
-                glok.Close();
+                output.Flush();
+                output.Close();
+                input.Close();
             }
             catch (Exception)
             {
