@@ -287,41 +287,41 @@ namespace Lanvevio
             cflightstring = str2;
             cflightstring = cflightstring.Replace("'", "");
             cflightstring = cflightstring.Trim();
-            int xcom = 0;
+            int lineend = 0;
             string singleline = "";
             string buildstring = cflightstring + "\n";
-            string nextline = "";
-            string thisst = "";
-            string thatst = "";
+            string latalt = "";
+            string latitude = "";
+            string altitude = "";
             string theotherst = "";
-            string newsinglestring = "";
+            string longitude = "";
             if (cflightstring.Length > 0)
             {
-                xcom = buildstring.IndexOf("\n");
-                singleline = buildstring.Substring(0, xcom);
-                singleline = buildstring.Substring(0, xcom);
-                newsinglestring = singleline.Substring(0, buildstring.IndexOf(","));
-                nextline = singleline.Substring(singleline.IndexOf(",") + 1);
-                thisst = nextline.Substring(0, nextline.IndexOf(","));
-                thatst = nextline.Substring(nextline.IndexOf(",") + 1);
-                singleline = thisst + "," + newsinglestring + "," + thatst;
+                lineend = buildstring.IndexOf("\n");
+                singleline = buildstring.Substring(0, lineend);
+                singleline = buildstring.Substring(0, lineend);
+                longitude = singleline.Substring(0, buildstring.IndexOf(","));
+                latalt = singleline.Substring(singleline.IndexOf(",") + 1);
+                latitude = latalt.Substring(0, latalt.IndexOf(","));
+                altitude = latalt.Substring(latalt.IndexOf(",") + 1);
+                singleline = latitude + "," + longitude + "," + altitude;
                 alllines.Add(singleline);
-                buildstring = buildstring.Substring(xcom + 1);
+                buildstring = buildstring.Substring(lineend + 1);
                 while (buildstring.Length > 0)
                 {
-                    nextline = "";
-                    thisst = "";
-                    thatst = "";
-                    xcom = buildstring.IndexOf("\n");
-                    if (xcom == -1) { break; }
-                    singleline = buildstring.Substring(0, xcom);
-                    newsinglestring = singleline.Substring(0, buildstring.IndexOf(","));
-                    nextline = singleline.Substring(singleline.IndexOf(",") + 1);
-                    thisst = nextline.Substring(0, nextline.IndexOf(","));
-                    thatst = nextline.Substring(nextline.IndexOf(",") + 1);
-                    singleline = thisst + "," + newsinglestring + "," + thatst;
+                    latalt = "";
+                    latitude = "";
+                    altitude = "";
+                    lineend = buildstring.IndexOf("\n");
+                    if (lineend == -1) { break; }
+                    singleline = buildstring.Substring(0, lineend);
+                    longitude = singleline.Substring(0, buildstring.IndexOf(","));
+                    latalt = singleline.Substring(singleline.IndexOf(",") + 1);
+                    latitude = latalt.Substring(0, latalt.IndexOf(","));
+                    altitude = latalt.Substring(latalt.IndexOf(",") + 1);
+                    singleline = latitude + "," + longitude + "," + altitude;
                     alllines.Add(singleline);
-                    buildstring = buildstring.Substring(xcom + 1);
+                    buildstring = buildstring.Substring(lineend + 1);
                 }
             }
             return alllines;
