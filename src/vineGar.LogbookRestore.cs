@@ -199,7 +199,7 @@ namespace Lanvevio
             {
                 // The match is case-insensitive and made on the untrimmed name; only the stored
                 // name is trimmed.
-                if (fld.ToString().ToUpper().Contains("ADDRESS"))
+                if (fld.ToUpper().Contains("ADDRESS"))
                 {
                     paxfields.Add(fld.Trim());
                 }
