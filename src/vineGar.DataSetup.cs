@@ -94,24 +94,24 @@ namespace Lanvevio
         {
             // The copy is finished before CheckForLog5 reads the copied file.
             {
-                Java.IO.OutputStream a8 = null;
+                Java.IO.OutputStream output = null;
                 string outFileName = getlocairpath();
                 try
                 {
                     string[] files = cntxt.Assets.List("");
-                    Stream glok = cntxt.Assets.Open("locair.db3");
-                    a8 = new Java.IO.FileOutputStream(outFileName);
-                    var xxx = 2048;
-                    var yyy = new byte[2048];
-                    var grab = glok.Read(yyy, 0, xxx);
-                    while (grab > 0)
+                    Stream input = cntxt.Assets.Open("locair.db3");
+                    output = new Java.IO.FileOutputStream(outFileName);
+                    var buffersize = 2048;
+                    var buffer = new byte[2048];
+                    var bytesread = input.Read(buffer, 0, buffersize);
+                    while (bytesread > 0)
                     {
-                        a8.Write(yyy, 0, grab);
-                        grab = glok.Read(yyy, 0, xxx);
+                        output.Write(buffer, 0, bytesread);
+                        bytesread = input.Read(buffer, 0, buffersize);
                     }
-                    a8.Flush();
-                    a8.Close();
-                    glok.Close();
+                    output.Flush();
+                    output.Close();
+                    input.Close();
                 }
                 catch (Exception)
                 {
@@ -122,24 +122,24 @@ namespace Lanvevio
         /* ACTYPE2 */
         public static void copyDataBaseACT(Context cntxt)
         {
-            Java.IO.OutputStream a8 = null;
+            Java.IO.OutputStream output = null;
             string outFileName = getactypespath();
             try
             {
                 string[] files = cntxt.Assets.List("");
-                Stream glok = cntxt.Assets.Open("actypes.db3");
-                a8 = new Java.IO.FileOutputStream(outFileName);
-                var xxx = 2048;
-                var yyy = new byte[2048];
-                var grab = glok.Read(yyy, 0, xxx);
-                while (grab > 0)
+                Stream input = cntxt.Assets.Open("actypes.db3");
+                output = new Java.IO.FileOutputStream(outFileName);
+                var buffersize = 2048;
+                var buffer = new byte[2048];
+                var bytesread = input.Read(buffer, 0, buffersize);
+                while (bytesread > 0)
                 {
-                    a8.Write(yyy, 0, grab);
-                    grab = glok.Read(yyy, 0, xxx);
+                    output.Write(buffer, 0, bytesread);
+                    bytesread = input.Read(buffer, 0, buffersize);
                 }
-                a8.Flush();
-                a8.Close();
-                glok.Close();
+                output.Flush();
+                output.Close();
+                input.Close();
             }
             catch (Exception)
             {
@@ -287,41 +287,41 @@ namespace Lanvevio
             cflightstring = str2;
             cflightstring = cflightstring.Replace("'", "");
             cflightstring = cflightstring.Trim();
-            int xcom = 0;
+            int lineend = 0;
             string singleline = "";
             string buildstring = cflightstring + "\n";
-            string nextline = "";
-            string thisst = "";
-            string thatst = "";
+            string latalt = "";
+            string latitude = "";
+            string altitude = "";
             string theotherst = "";
-            string newsinglestring = "";
+            string longitude = "";
             if (cflightstring.Length > 0)
             {
-                xcom = buildstring.IndexOf("\n");
-                singleline = buildstring.Substring(0, xcom);
-                singleline = buildstring.Substring(0, xcom);
-                newsinglestring = singleline.Substring(0, buildstring.IndexOf(","));
-                nextline = singleline.Substring(singleline.IndexOf(",") + 1);
-                thisst = nextline.Substring(0, nextline.IndexOf(","));
-                thatst = nextline.Substring(nextline.IndexOf(",") + 1);
-                singleline = thisst + "," + newsinglestring + "," + thatst;
+                lineend = buildstring.IndexOf("\n");
+                singleline = buildstring.Substring(0, lineend);
+                singleline = buildstring.Substring(0, lineend);
+                longitude = singleline.Substring(0, buildstring.IndexOf(","));
+                latalt = singleline.Substring(singleline.IndexOf(",") + 1);
+                latitude = latalt.Substring(0, latalt.IndexOf(","));
+                altitude = latalt.Substring(latalt.IndexOf(",") + 1);
+                singleline = latitude + "," + longitude + "," + altitude;
                 alllines.Add(singleline);
-                buildstring = buildstring.Substring(xcom + 1);
+                buildstring = buildstring.Substring(lineend + 1);
                 while (buildstring.Length > 0)
                 {
-                    nextline = "";
-                    thisst = "";
-                    thatst = "";
-                    xcom = buildstring.IndexOf("\n");
-                    if (xcom == -1) { break; }
-                    singleline = buildstring.Substring(0, xcom);
-                    newsinglestring = singleline.Substring(0, buildstring.IndexOf(","));
-                    nextline = singleline.Substring(singleline.IndexOf(",") + 1);
-                    thisst = nextline.Substring(0, nextline.IndexOf(","));
-                    thatst = nextline.Substring(nextline.IndexOf(",") + 1);
-                    singleline = thisst + "," + newsinglestring + "," + thatst;
+                    latalt = "";
+                    latitude = "";
+                    altitude = "";
+                    lineend = buildstring.IndexOf("\n");
+                    if (lineend == -1) { break; }
+                    singleline = buildstring.Substring(0, lineend);
+                    longitude = singleline.Substring(0, buildstring.IndexOf(","));
+                    latalt = singleline.Substring(singleline.IndexOf(",") + 1);
+                    latitude = latalt.Substring(0, latalt.IndexOf(","));
+                    altitude = latalt.Substring(latalt.IndexOf(",") + 1);
+                    singleline = latitude + "," + longitude + "," + altitude;
                     alllines.Add(singleline);
-                    buildstring = buildstring.Substring(xcom + 1);
+                    buildstring = buildstring.Substring(lineend + 1);
                 }
             }
             return alllines;

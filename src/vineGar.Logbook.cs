@@ -42,15 +42,15 @@ namespace Lanvevio
             // column.
             dbarray[UID, 1] = UserCode;
             // Apostrophes become spaces here and in the other free-text fields below.
-            dbarray[1, 1] = aircraftreg.Replace("'", " ");
-            dbarray[2, 1] = aircrafttype.Replace("'", " ");
-            dbarray[3, 1] = aircraftbase.Replace("'", " ");
-            dbarray[4, 1] = owneropname.Replace("'", " ");
-            dbarray[5, 1] = owneroptel;
-            dbarray[6, 1] = aircraftfreecirc.ToString();
+            dbarray[AREG, 1] = aircraftreg.Replace("'", " ");
+            dbarray[ATYPE, 1] = aircrafttype.Replace("'", " ");
+            dbarray[ABASE, 1] = aircraftbase.Replace("'", " ");
+            dbarray[AOWNER, 1] = owneropname.Replace("'", " ");
+            dbarray[AOPTEL, 1] = owneroptel;
+            dbarray[FREECIRC, 1] = aircraftfreecirc.ToString();
             dbarray[GARID,1] = GarId;
             dbarray[GARRECEIPT, 1] = GARreceipt;
-            dbarray[29, 1] = GARcancelled;
+            dbarray[GARCANCELLED, 1] = GARcancelled;
             dbarray[KML, 1] = "";
 
             // moddate is stamped in UTC on every new row.
@@ -72,34 +72,34 @@ namespace Lanvevio
                 // Only this branch refreshes Crewnumber. The outbound loop uses whatever value it
                 // already holds.
                 getcrewnumber();
-                for (var elementInfo = 0; elementInfo < Crewnumber; elementInfo++)
+                for (var n = 0; n < Crewnumber; n++)
                 {
                     // The field order is first name, surname, passport no, gender, id, issuing,
                     // birth date, nationality, expiry, address 1, address 2, town, county,
                     // postcode, country, checked-in, out, full passport no, crew flag.
                     // getgarfromdb reads the text between the first and second '#', so the surname
                     // must stay second.
-                    Pbarray = myCrew.Fname[elementInfo] + "#" + myCrew.Sname[elementInfo].Replace("'", " ");
-                    if (myCrew.Pportno[elementInfo] != null) {Pbarray += "#" + myCrew.Pportno[elementInfo];} else {Pbarray += "#" + "";}
-                    if (myCrew.Gender[elementInfo] != null) {Pbarray += "#" + myCrew.Gender[elementInfo];} else {Pbarray += "#  ";}
-                    Pbarray += "#" + myCrew.Isid[elementInfo];
-                    if (myCrew.Issuing[elementInfo] != null) {Pbarray += "#" + myCrew.Issuing[elementInfo];} else {Pbarray += "#  ";}
-                    Pbarray += "#" + myCrew.DatesOfBirth[elementInfo];
-                    if (myCrew.Nationality[elementInfo] != null) {Pbarray += "#" + myCrew.Nationality[elementInfo];} else {Pbarray += "#  ";}
-                    Pbarray += "#" + myCrew.Pportexpiry[elementInfo];
-                    if (myCrew.Address1[elementInfo] != null) {Pbarray += "#" + myCrew.Address1[elementInfo].Replace("'", " ");} else {Pbarray += "#  ";}
-                    if (myCrew.Address2[elementInfo] != null) {Pbarray += "#" + myCrew.Address2[elementInfo].Replace("'", " ");} else {Pbarray += "#  ";}
-                    if (myCrew.Town[elementInfo] != null) {Pbarray += "#" + myCrew.Town[elementInfo].Replace("'", " ");} else {Pbarray += "#  ";}
-                    if (myCrew.County[elementInfo] != null) {Pbarray += "#" + myCrew.County[elementInfo].Replace("'", " ");} else {Pbarray += "#  ";}
-                    if (myCrew.Postcode[elementInfo] != null) {Pbarray += "#" + myCrew.Postcode[elementInfo];} else {Pbarray += "#  ";}
-                    if (myCrew.Country[elementInfo] != null) {Pbarray += "#" + myCrew.Country[elementInfo].Replace("'", " ");} else {Pbarray += "#  ";}
-                    Pbarray += "#" + myCrew.CheckedIns[elementInfo];
-                    Pbarray += "#" + myCrew.Out[elementInfo];
-                    if (myCrew.Fullpportno[elementInfo] == null) {Pbarray += "#";} else {Pbarray += "#" + myCrew.Fullpportno[elementInfo];}
-                    Pbarray += "#" + myCrew.iscrew[elementInfo] ?? "Crew";
+                    Pbarray = myCrew.Fname[n] + "#" + myCrew.Sname[n].Replace("'", " ");
+                    if (myCrew.Pportno[n] != null) {Pbarray += "#" + myCrew.Pportno[n];} else {Pbarray += "#" + "";}
+                    if (myCrew.Gender[n] != null) {Pbarray += "#" + myCrew.Gender[n];} else {Pbarray += "#  ";}
+                    Pbarray += "#" + myCrew.Isid[n];
+                    if (myCrew.Issuing[n] != null) {Pbarray += "#" + myCrew.Issuing[n];} else {Pbarray += "#  ";}
+                    Pbarray += "#" + myCrew.DatesOfBirth[n];
+                    if (myCrew.Nationality[n] != null) {Pbarray += "#" + myCrew.Nationality[n];} else {Pbarray += "#  ";}
+                    Pbarray += "#" + myCrew.Pportexpiry[n];
+                    if (myCrew.Address1[n] != null) {Pbarray += "#" + myCrew.Address1[n].Replace("'", " ");} else {Pbarray += "#  ";}
+                    if (myCrew.Address2[n] != null) {Pbarray += "#" + myCrew.Address2[n].Replace("'", " ");} else {Pbarray += "#  ";}
+                    if (myCrew.Town[n] != null) {Pbarray += "#" + myCrew.Town[n].Replace("'", " ");} else {Pbarray += "#  ";}
+                    if (myCrew.County[n] != null) {Pbarray += "#" + myCrew.County[n].Replace("'", " ");} else {Pbarray += "#  ";}
+                    if (myCrew.Postcode[n] != null) {Pbarray += "#" + myCrew.Postcode[n];} else {Pbarray += "#  ";}
+                    if (myCrew.Country[n] != null) {Pbarray += "#" + myCrew.Country[n].Replace("'", " ");} else {Pbarray += "#  ";}
+                    Pbarray += "#" + myCrew.CheckedIns[n];
+                    Pbarray += "#" + myCrew.Out[n];
+                    if (myCrew.Fullpportno[n] == null) {Pbarray += "#";} else {Pbarray += "#" + myCrew.Fullpportno[n];}
+                    Pbarray += "#" + myCrew.iscrew[n] ?? "Crew";
                     // Person n goes in slot GARPICNAMEADDRESS + n: the PIC, then crew1, crew2 and
                     // pax1 to pax17. That is 20 slots, so Crewnumber above 20 runs past the array.
-                    dbarray[GARPICNAMEADDRESS + elementInfo, 1] = Pbarray;
+                    dbarray[GARPICNAMEADDRESS + n, 1] = Pbarray;
                 }
                 // An empty value makes insertitemdb leave the column out of the insert, so delflag
                 // keeps the table default and the row shows as not deleted.
@@ -116,30 +116,30 @@ namespace Lanvevio
                 dbarray[GARDESTDATE, 1] = destdate.ToString("u");
                 dbarray[GARDESTTIME, 1] = desttime.ToString("u");
                 dbarray[GARETE, 1] = outete.ToString();
-                for (int elementInfo = 0; elementInfo < Crewnumber; elementInfo++)
+                for (int n = 0; n < Crewnumber; n++)
                 {
-                    Pbarray = myCrew.Fname[elementInfo] + "#" + myCrew.Sname[elementInfo];
-                    if (myCrew.Pportno[elementInfo] != null) {Pbarray += "#" + myCrew.Pportno[elementInfo];} else {Pbarray += "#" + "";}
-                    if (myCrew.Gender[elementInfo] != null) {Pbarray += "#" + myCrew.Gender[elementInfo];} else {Pbarray += "#  ";}
-                    Pbarray += "#" + myCrew.Isid[elementInfo];
-                    if (myCrew.Issuing[elementInfo] != null) {Pbarray += "#" + myCrew.Issuing[elementInfo]; } else {Pbarray += "#  ";}
+                    Pbarray = myCrew.Fname[n] + "#" + myCrew.Sname[n];
+                    if (myCrew.Pportno[n] != null) {Pbarray += "#" + myCrew.Pportno[n];} else {Pbarray += "#" + "";}
+                    if (myCrew.Gender[n] != null) {Pbarray += "#" + myCrew.Gender[n];} else {Pbarray += "#  ";}
+                    Pbarray += "#" + myCrew.Isid[n];
+                    if (myCrew.Issuing[n] != null) {Pbarray += "#" + myCrew.Issuing[n]; } else {Pbarray += "#  ";}
                     // The outbound branch writes birth and expiry dates as yyyy-MM-dd.
-                    Pbarray += "#" + myCrew.DatesOfBirth[elementInfo].ToString("yyyy-MM-dd"); //yyyy-MM-dd
-                    if (myCrew.Nationality[elementInfo] != null) {Pbarray += "#" + myCrew.Nationality[elementInfo].Replace("'", " "); } else {Pbarray += "#  ";}
-                    Pbarray += "#" + myCrew.Pportexpiry[elementInfo].ToString("yyyy-MM-dd");
-                    if (myCrew.Address1[elementInfo] != null) {Pbarray += "#" + myCrew.Address1[elementInfo].Replace("'", " "); } else {Pbarray += "#  ";}
-                    if (myCrew.Address2[elementInfo] != null) {Pbarray += "#" + myCrew.Address2[elementInfo].Replace("'", " "); } else {Pbarray += "#  ";}
-                    if (myCrew.Town[elementInfo] != null) {Pbarray += "#" + myCrew.Town[elementInfo].Replace("'", " "); } else {Pbarray += "#  ";}
-                    if (myCrew.County[elementInfo] != null) {Pbarray += "#" + myCrew.County[elementInfo].Replace("'", " "); } else {Pbarray += "#  ";}
+                    Pbarray += "#" + myCrew.DatesOfBirth[n].ToString("yyyy-MM-dd"); //yyyy-MM-dd
+                    if (myCrew.Nationality[n] != null) {Pbarray += "#" + myCrew.Nationality[n].Replace("'", " "); } else {Pbarray += "#  ";}
+                    Pbarray += "#" + myCrew.Pportexpiry[n].ToString("yyyy-MM-dd");
+                    if (myCrew.Address1[n] != null) {Pbarray += "#" + myCrew.Address1[n].Replace("'", " "); } else {Pbarray += "#  ";}
+                    if (myCrew.Address2[n] != null) {Pbarray += "#" + myCrew.Address2[n].Replace("'", " "); } else {Pbarray += "#  ";}
+                    if (myCrew.Town[n] != null) {Pbarray += "#" + myCrew.Town[n].Replace("'", " "); } else {Pbarray += "#  ";}
+                    if (myCrew.County[n] != null) {Pbarray += "#" + myCrew.County[n].Replace("'", " "); } else {Pbarray += "#  ";}
                     // Apostrophes are stripped only from a non-empty postcode. A null postcode
                     // writes a two-space placeholder instead.
-                    if (myCrew.Postcode[elementInfo] != null) { tmpzip = myCrew.Postcode[elementInfo]; if (tmpzip != string.Empty) { tmpzip = tmpzip.Replace("'", " "); }  Pbarray += "#" + tmpzip; } else {Pbarray += "#  ";}
-                    if (myCrew.Country[elementInfo] != null) {Pbarray += "#" + myCrew.Country[elementInfo].Replace("'", " ");} else {Pbarray += "#  ";}
-                    Pbarray += "#" + myCrew.CheckedIns[elementInfo];
-                    Pbarray += "#" + myCrew.Out[elementInfo];
-                    if (myCrew.Fullpportno[elementInfo] == null) {Pbarray += "#" ?? "";} else {Pbarray += "#" + myCrew.Fullpportno[elementInfo];}
-                    Pbarray += "#" + myCrew.iscrew[elementInfo] ?? "Crew";
-                    dbarray[GARPICNAMEADDRESS + elementInfo, 1] = Pbarray;
+                    if (myCrew.Postcode[n] != null) { tmpzip = myCrew.Postcode[n]; if (tmpzip != string.Empty) { tmpzip = tmpzip.Replace("'", " "); }  Pbarray += "#" + tmpzip; } else {Pbarray += "#  ";}
+                    if (myCrew.Country[n] != null) {Pbarray += "#" + myCrew.Country[n].Replace("'", " ");} else {Pbarray += "#  ";}
+                    Pbarray += "#" + myCrew.CheckedIns[n];
+                    Pbarray += "#" + myCrew.Out[n];
+                    if (myCrew.Fullpportno[n] == null) {Pbarray += "#" ?? "";} else {Pbarray += "#" + myCrew.Fullpportno[n];}
+                    Pbarray += "#" + myCrew.iscrew[n] ?? "Crew";
+                    dbarray[GARPICNAMEADDRESS + n, 1] = Pbarray;
                 }
                 dbarray[DELFLAG, 1] = "";
                 insertitemdb(cntxt, dbarray);
@@ -202,7 +202,7 @@ namespace Lanvevio
                 }
                 // For example, a maximum key of 41 gives 42, and an empty table gives 1.
                 nrec++;
-                dbfields[0, 1] = nrec.ToString();
+                dbfields[KEY, 1] = nrec.ToString();
                 string sqlString = "Insert into logbooktable (";
                 //DbFields are dimensioned for ALL possible fields in logbook table 63 (0-base) 62 used but redim not possible)
                 for (int i = 0; i < DBFIELDSNO; i++)
@@ -226,7 +226,7 @@ namespace Lanvevio
                         {
                             sqlString = sqlString + "CAST(@p" + i + " AS NUMERIC),";
                         }
-                        else if (i==0)
+                        else if (i==KEY)
                         {
                             // The key goes in as a literal. That is why the parameter loop below
                             // starts at 1 and binds no @p0.
@@ -296,16 +296,16 @@ namespace Lanvevio
         /// followed by the '/'-joined crew surnames.
         /// </summary>
         public static List<List<string>> getgarfromdb(Context cntxt) {
-            string hubcapSelect;
+            string logbookSelect;
             string a = "";
             int chrpos, nchars;
             List<List<string>> _finalList = new List<List<string>>();
             string path = getlogpath(); // this checks confirms presence of logfile and gets path.
             if (File.Exists(path))
             {
-                hubcapSelect = "SELECT * FROM logbooktable WHERE gardepdate !='' ";
+                logbookSelect = "SELECT * FROM logbooktable WHERE gardepdate !='' ";
                 SqliteConnection conn = SQLITEconnectionJ(path);
-                SqliteCommand cmc = SQLITEcreatecommandJ(conn, hubcapSelect);
+                SqliteCommand cmc = SQLITEcreatecommandJ(conn, logbookSelect);
                 string picNameaddress = "";
                 string picName = "";
                 int found = 0;
@@ -376,7 +376,7 @@ namespace Lanvevio
             _finalList.Add(0);
             _finalList.Add(0);
             _finalList.Add(0);
-            string hubcapSelect;
+            string logbookSelect;
             double _rett;
             string path = getlogpath(); // this checks confirms presence of logfile and gets path.
             if (File.Exists(path))
@@ -384,14 +384,14 @@ namespace Lanvevio
                 SqliteConnection conn = SQLITEconnectionJ(path);
                 try
                 {
-                    hubcapSelect = "Select COUNT(*) as Key from logbooktable where Length(depfield)>0 and Length(destfield)>0  "; 
-                    SqliteCommand cmc = SQLITEcreatecommandJ(conn, hubcapSelect);
+                    logbookSelect = "Select COUNT(*) as Key from logbooktable where Length(depfield)>0 and Length(destfield)>0  "; 
+                    SqliteCommand cmc = SQLITEcreatecommandJ(conn, logbookSelect);
                     try {
                         _rett = Convert.ToInt64(cmc.ExecuteScalar());
                         _finalList[0]= _rett; }
                     catch (Exception){conn.Close();}
-                    hubcapSelect = "Select SUM(p1time) as Key from logbooktable  where Length(depfield)>0 and Length(destfield)>0 ";
-                    cmc.CommandText = hubcapSelect;
+                    logbookSelect = "Select SUM(p1time) as Key from logbooktable  where Length(depfield)>0 and Length(destfield)>0 ";
+                    cmc.CommandText = logbookSelect;
                     // SUM over no rows yields NULL, and the conversion then fails, leaving this
                     // entry at 0.
                     try { _rett = Convert.ToDouble(cmc.ExecuteScalar());_finalList[1] = _rett; }
@@ -399,8 +399,8 @@ namespace Lanvevio
                     // This assumes depdate is laid out as yyyy-MM-dd and shifted by subin
                     // characters. SQLite Substr is 1-based, so the year starts at subin+1 and the
                     // month at subin+6.
-                    hubcapSelect = "Select COUNT(*) as Key from logbooktable where Length(depfield)>0 and Length(destfield)>0  and Substr(depdate," + (subin + 6) + ",2)==@mm and Substr(depdate," + (subin + 1) + ",4)==@yyyy";
-                    cmc.CommandText = hubcapSelect;
+                    logbookSelect = "Select COUNT(*) as Key from logbooktable where Length(depfield)>0 and Length(destfield)>0  and Substr(depdate," + (subin + 6) + ",2)==@mm and Substr(depdate," + (subin + 1) + ",4)==@yyyy";
+                    cmc.CommandText = logbookSelect;
                     // These parameters stay on the command and are reused by the month p1time
                     // query below.
                     cmc.Parameters.AddWithValue("@mm", mm);
@@ -412,8 +412,8 @@ namespace Lanvevio
                     }
                     catch (Exception) {conn.Close(); }
                     // The same subin-shifted offsets as the count above.
-                    hubcapSelect = "Select SUM(p1time) as Key from logbooktable  where Length(depfield)>0 and Length(destfield)>0 and Substr(depdate," + (subin + 6) + ",2)==@mm and Substr(depdate," + (subin + 1) + ",4)==@yyyy";
-                    cmc.CommandText = hubcapSelect;
+                    logbookSelect = "Select SUM(p1time) as Key from logbooktable  where Length(depfield)>0 and Length(destfield)>0 and Substr(depdate," + (subin + 6) + ",2)==@mm and Substr(depdate," + (subin + 1) + ",4)==@yyyy";
+                    cmc.CommandText = logbookSelect;
                     try
                     {
                         _rett = Convert.ToDouble(cmc.ExecuteScalar());
@@ -432,7 +432,7 @@ namespace Lanvevio
         /// </summary>
         public static List<List<string>> getlogfromdb(Context cntxt, int whichmonth)
         {
-            string hubcapSelect;
+            string logbookSelect;
             string a;
             List<List<string>> _finalList = new List<List<string>>();
             string path = getlogpath(); // this checks confirms presence of logfile and gets path.
@@ -445,11 +445,11 @@ namespace Lanvevio
                 dt = DateTime.Now;
                 dt = dt.AddMonths(whichmonth);
                 int mm = dt.Month;
-                hubcapSelect = " Select Key,depdate,areg,atype,pic,depfield,destfield,deptime,desttime,ftime from logbooktable where strftime('%m',depdate)='" +
+                logbookSelect = " Select Key,depdate,areg,atype,pic,depfield,destfield,deptime,desttime,ftime from logbooktable where strftime('%m',depdate)='" +
                                mm.ToString("D2") + "' ";
-                hubcapSelect = hubcapSelect + " AND strftime('%Y',depdate)='" + yyyy +
+                logbookSelect = logbookSelect + " AND strftime('%Y',depdate)='" + yyyy +
                                "' AND (ifnull(delflag, '') = '' OR trim(delflag)='')";
-                SqliteCommand cmc = SQLITEcreatecommandJ(conn, hubcapSelect);
+                SqliteCommand cmc = SQLITEcreatecommandJ(conn, logbookSelect);
                 try
                 {
                     SqliteDataReader objDr = cmc.ExecuteReader();
@@ -460,9 +460,9 @@ namespace Lanvevio
                         a = objDr[0].ToString();
                         _groups.Add(a);
                         a = objDr[1].ToString();
-                        // Only the first DEPFIELD characters of depdate are parsed, so depdate
+                        // Only the first 10 characters of depdate are parsed, so depdate
                         // must be at least that long.
-                        dt = Convert.ToDateTime(a.Substring(0, DEPFIELD));
+                        dt = Convert.ToDateTime(a.Substring(0, 10));
                         a = dt.ToString("dd,MMM yyyy");
                         _groups.Add(a);
                         a = objDr[2] + " " + objDr[3] + " " + objDr[4];

@@ -104,7 +104,7 @@ namespace Lanvevio
 
 
         /// <summary>
-        /// Returns country values from airftable, each padded on the right to SIMTIME characters.
+        /// Returns country values from airftable, each padded on the right to 22 characters.
         /// Mode 0 gives distinct short prefixes and mode 1 gives full names sorted. Any other mode
         /// leaves the SQL empty, and filt is never used.
         /// </summary>
@@ -146,9 +146,9 @@ namespace Lanvevio
                     {
                         concatline = slqdrd["country"].ToString();
 
-                        // PadRight does nothing when the value is already SIMTIME characters or
+                        // PadRight does nothing when the value is already 22 characters or
                         // longer, so longer names are not cut.
-                        concatline = concatline.PadRight(SIMTIME, ' ');
+                        concatline = concatline.PadRight(22, ' ');
 
                         cntname.Add(concatline);
 
@@ -461,10 +461,10 @@ namespace Lanvevio
                     SqliteDataReader slqdrd = slqcmd.ExecuteReader();
                     if (slqdrd.HasRows)
                     {
-                        String remaku = "";
+                        String crewnames = "";
                         String garpicname = "";
-                        int initialsafe = 0;
-                        int finalsafe = 0;
+                        int chrpos = 0;
+                        int nchars = 0;
 
 
 
@@ -679,9 +679,9 @@ namespace Lanvevio
                                 {
                                     // Times are parsed as local and shown as UTC HH:mm. A missing
                                     // time shows as 00:00.
-                                    DateTime dataset = Convert.ToDateTime(slqdrd["gardeptime"].ToString());
-                                    dataset = dataset.ToUniversalTime();
-                                    retro = dataset.ToString("HH:mm");
+                                    DateTime gardeptime = Convert.ToDateTime(slqdrd["gardeptime"].ToString());
+                                    gardeptime = gardeptime.ToUniversalTime();
+                                    retro = gardeptime.ToString("HH:mm");
                                 }
 
                                 if (slqdrd["gardesttime"].ToString() == "")
@@ -697,90 +697,90 @@ namespace Lanvevio
 
 
 
-                                remaku = "";
+                                crewnames = "";
                                 // Names are taken from between the first two '#' in each address
-                                // field. When there is no '#', IndexOf gives -1, so initialsafe
+                                // field. When there is no '#', IndexOf gives -1, so chrpos
                                 // becomes 0 and the next '#' search runs from the start of the
                                 // string.
-                                initialsafe = garpicname.IndexOf("#", 0) + 1;
+                                chrpos = garpicname.IndexOf("#", 0) + 1;
 
-                                if (initialsafe >= 0)
+                                if (chrpos >= 0)
                                 {
 
-                                    finalsafe = garpicname.Substring(initialsafe).IndexOf("#", 0);
+                                    nchars = garpicname.Substring(chrpos).IndexOf("#", 0);
 
                                 }
 
-                                // When there is no second '#', finalsafe is -1 and no name is
+                                // When there is no second '#', nchars is -1 and no name is
                                 // added. Only the PIC, two crew and the first three passengers
                                 // appear in the summary.
-                                if (initialsafe >= 0 && finalsafe >= 0) remaku = garpicname.Substring(initialsafe, finalsafe);
+                                if (chrpos >= 0 && nchars >= 0) crewnames = garpicname.Substring(chrpos, nchars);
 
                                 garpicname = slqdrd["crew1nameaddress"].ToString();
                                 if (garpicname.Length > 0)
                                 {
-                                    initialsafe = garpicname.IndexOf("#", 0) + 1;
-                                    if (initialsafe >= 0)
+                                    chrpos = garpicname.IndexOf("#", 0) + 1;
+                                    if (chrpos >= 0)
                                     {
 
-                                        finalsafe = garpicname.Substring(initialsafe).IndexOf("#", 0);
+                                        nchars = garpicname.Substring(chrpos).IndexOf("#", 0);
 
                                     }
 
-                                    if (initialsafe >= 0 && finalsafe >= 0) remaku = remaku + "/" + garpicname.Substring(initialsafe, finalsafe);
+                                    if (chrpos >= 0 && nchars >= 0) crewnames = crewnames + "/" + garpicname.Substring(chrpos, nchars);
                                 }
 
                                 garpicname = slqdrd["crew2nameaddress"].ToString();
                                 if (garpicname.Length > 0)
                                 {
-                                    initialsafe = garpicname.IndexOf("#", 0) + 1;
-                                    if (initialsafe >= 0)
+                                    chrpos = garpicname.IndexOf("#", 0) + 1;
+                                    if (chrpos >= 0)
                                     {
 
-                                        finalsafe = garpicname.Substring(garpicname.IndexOf("#", 0) + 1).IndexOf("#", 0);
+                                        nchars = garpicname.Substring(garpicname.IndexOf("#", 0) + 1).IndexOf("#", 0);
                                     }
 
-                                    if (initialsafe >= 0 && finalsafe >= 0) remaku = remaku + "/" + garpicname.Substring(initialsafe, finalsafe);
+                                    if (chrpos >= 0 && nchars >= 0) crewnames = crewnames + "/" + garpicname.Substring(chrpos, nchars);
                                 }
 
                                 garpicname = slqdrd["pax1nameaddress"].ToString();
                                 if (garpicname.Length > 0)
                                 {
-                                    initialsafe = garpicname.IndexOf("#", 0) + 1;
-                                    if (initialsafe >= 0)
+                                    chrpos = garpicname.IndexOf("#", 0) + 1;
+                                    if (chrpos >= 0)
                                     {
 
-                                        finalsafe = garpicname.Substring(garpicname.IndexOf("#", 0) + 1).IndexOf("#", 0);
+                                        nchars = garpicname.Substring(garpicname.IndexOf("#", 0) + 1).IndexOf("#", 0);
                                     }
 
-                                    if (initialsafe >= 0 && finalsafe >= 0) remaku = remaku + "/" + garpicname.Substring(initialsafe, finalsafe);
+                                    if (chrpos >= 0 && nchars >= 0) crewnames = crewnames + "/" + garpicname.Substring(chrpos, nchars);
                                 }
 
                                 garpicname = slqdrd["pax2nameaddress"].ToString();
                                 if (garpicname.Length > 0)
                                 {
-                                    initialsafe = garpicname.IndexOf("#", 0) + 1;
-                                    if (initialsafe >= 0)
+                                    chrpos = garpicname.IndexOf("#", 0) + 1;
+                                    if (chrpos >= 0)
                                     {
 
-                                        finalsafe = garpicname.Substring(garpicname.IndexOf("#", 0) + 1).IndexOf("#", 0);
+                                        nchars = garpicname.Substring(garpicname.IndexOf("#", 0) + 1).IndexOf("#", 0);
                                     }
-                                    if (initialsafe >= 0 && finalsafe >= 0) remaku = remaku + "/" + garpicname.Substring(initialsafe, finalsafe);
+                                    if (chrpos >= 0 && nchars >= 0) crewnames = crewnames + "/" + garpicname.Substring(chrpos, nchars);
                                 }
 
                                 garpicname = slqdrd["pax3nameaddress"].ToString();
                                 if (garpicname.Length > 0)
                                 {
-                                    initialsafe = garpicname.IndexOf("#", 0) + 1;
-                                    if (initialsafe >= 0)
+                                    chrpos = garpicname.IndexOf("#", 0) + 1;
+                                    if (chrpos >= 0)
                                     {
 
-                                        finalsafe = garpicname.Substring(garpicname.IndexOf("#", 0) + 1).IndexOf("#", 0);
+                                        nchars = garpicname.Substring(garpicname.IndexOf("#", 0) + 1).IndexOf("#", 0);
                                     }
-                                    if (initialsafe >= 0 && finalsafe >= 0) remaku = remaku + "/" + garpicname.Substring(initialsafe, finalsafe);
+                                    if (chrpos >= 0 && nchars >= 0) crewnames = crewnames + "/" + garpicname.Substring(chrpos, nchars);
                                 }
 
-                                retro = retro + " " + remaku;
+                                retro = retro + " " + crewnames;
 
                                 Enumerable.ElementAt<List<String>>(el, count).Add(retro);
 
