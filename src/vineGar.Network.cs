@@ -39,7 +39,7 @@ namespace Lanvevio
 				}
 				buffer1= buffer1.Replace("\n","");
 				buffer1= buffer1.Replace(" ","");
-				if (buffer1.Length != GARRECEIPT)
+				if (buffer1.Length != 28)
 					return ret;
 				int checkdig=0;
 				string s;
@@ -56,10 +56,10 @@ namespace Lanvevio
 				else
 				{
 					cd1=Convert.ToChar(s);
-					if (cd1==DELFLAG || cd1==UID)
+					if (cd1==60 || cd1==62)
 						cd1=0;
 					else
-						cd1=cd1-PAX15NAMEADDRESS;
+						cd1=cd1-55;
 				}
 
 				s= buffer1.Substring(1,1);
@@ -69,10 +69,10 @@ namespace Lanvevio
 				else
 				{
 					cd2=Convert.ToChar(s);
-					if (cd2==DELFLAG || cd2==UID)
+					if (cd2==60 || cd2==62)
 						cd2=0;
 					else
-						cd2=cd2-PAX15NAMEADDRESS;
+						cd2=cd2-55;
 				}
 				s= buffer1.Substring(2,1);
 				int cd3;
@@ -81,10 +81,10 @@ namespace Lanvevio
 				else
 				{
 					cd3=Convert.ToChar(s);
-					if (cd3==DELFLAG || cd3==UID)
+					if (cd3==60 || cd3==62)
 						cd3=0;
 					else
-						cd3=cd3-PAX15NAMEADDRESS;
+						cd3=cd3-55;
 				}
 				s= buffer1.Substring(3,1);
 				int cd4;
@@ -93,10 +93,10 @@ namespace Lanvevio
 				else
 				{
 					cd4=Convert.ToChar(s);
-					if (cd4==DELFLAG || cd4==UID)
+					if (cd4==60 || cd4==62)
 						cd4=0;
 					else
-						cd4=cd4-PAX15NAMEADDRESS;
+						cd4=cd4-55;
 				}
 
 				s= buffer1.Substring(4,1);
@@ -106,10 +106,10 @@ namespace Lanvevio
 				else
 				{
 					cd5=Convert.ToChar(s);
-					if (cd5==DELFLAG || cd5==UID)
+					if (cd5==60 || cd5==62)
 						cd5=0;
 					else
-						cd5=cd5-PAX15NAMEADDRESS;
+						cd5=cd5-55;
 				}
 				s= buffer1.Substring(5,1);
 				int cd6;
@@ -118,10 +118,10 @@ namespace Lanvevio
 				else
 				{
 					cd6=Convert.ToChar(s);
-					if (cd6==DELFLAG || cd6==UID)
+					if (cd6==60 || cd6==62)
 						cd6=0;
 					else
-						cd6=cd6-PAX15NAMEADDRESS;
+						cd6=cd6-55;
 				}
 				s= buffer1.Substring(6,1);
 				int cd7;
@@ -130,10 +130,10 @@ namespace Lanvevio
 				else
 				{
 					cd7=Convert.ToChar(s);
-					if (cd7==DELFLAG || cd7==UID)
+					if (cd7==60 || cd7==62)
 						cd7=0;
 					else
-						cd7=cd7-PAX15NAMEADDRESS;
+						cd7=cd7-55;
 				}
 				s= buffer1.Substring(7,1);
 				int cd8;
@@ -142,10 +142,10 @@ namespace Lanvevio
 				else
 				{
 					cd8=Convert.ToChar(s);
-					if (cd8==DELFLAG || cd8==UID)
+					if (cd8==60 || cd8==62)
 						cd8=0;
 					else
-						cd8=cd8-PAX15NAMEADDRESS;
+						cd8=cd8-55;
 				}
 				s= buffer1.Substring(8,1);
 				int cd9;
@@ -154,10 +154,10 @@ namespace Lanvevio
 				else
 				{
 					cd9=Convert.ToChar(s);
-					if (cd9==DELFLAG || cd9==UID)
+					if (cd9==60 || cd9==62)
 						cd9=0;
 					else
-						cd9=cd9-PAX15NAMEADDRESS;
+						cd9=cd9-55;
 				}
 				int chk=cd1*7+cd2*3+cd3*1+cd4*7+cd5*3+cd6*1+cd7*7+cd8*3+cd9*1;
 				string chks= chk.ToString();
@@ -192,13 +192,13 @@ namespace Lanvevio
 					MessageBox.Show(cntxt,"this does not appear to be a valid passport no\n the check digits do not match either \n the date of birth or expiry \n review these fields in your contact notes");
 				}
 				int ofb1, ofb2, ofb3, des1, des2, des3, on1, on2, on3;
-				ofb1=Convert.ToInt32(buffer1.Substring(OFBT,1));
-				des1=Convert.ToInt32(buffer1.Substring(DESTTIME,1));
-				on1=Convert.ToInt32(buffer1.Substring(ONBT,1));
-				ofb2=Convert.ToInt32(buffer1.Substring(FTIME,1));
-				des2=Convert.ToInt32(buffer1.Substring(P1TIME,1));
-				on2=Convert.ToInt32(buffer1.Substring(PUTTIME,1));
-				ofb3=Convert.ToInt32(buffer1.Substring(IFTIME,1));
+				ofb1=Convert.ToInt32(buffer1.Substring(13,1));
+				des1=Convert.ToInt32(buffer1.Substring(14,1));
+				on1=Convert.ToInt32(buffer1.Substring(15,1));
+				ofb2=Convert.ToInt32(buffer1.Substring(16,1));
+				des2=Convert.ToInt32(buffer1.Substring(17,1));
+				on2=Convert.ToInt32(buffer1.Substring(18,1));
+				ofb3=Convert.ToInt32(buffer1.Substring(19,1));
 				checkdig=ofb3;
 				chk=ofb1*7+des1*3+on1*1+ofb2*7+des2*3+on2*1;
 				chks= chk.ToString();
@@ -233,13 +233,13 @@ namespace Lanvevio
 					MessageBox.Show (cntxt, "this does not appear to be a valid passport no\n the check digits do not match either \n the date of birth or expiry \n review these fields in your contact notes");
 				}
 				int exp1, exp2, exp3, apl, rem, wx, gar, gc;
-				exp1=Convert.ToInt32(buffer1.Substring(NTIME,1));
-				exp2=Convert.ToInt32(buffer1.Substring(SIMTIME,1));
-				exp3=Convert.ToInt32(buffer1.Substring(LANDOFFS,1));
-				apl=Convert.ToInt32(buffer1.Substring(APPS,1));
-				rem=Convert.ToInt32(buffer1.Substring(COMMENTS,1));
-				wx=Convert.ToInt32(buffer1.Substring(WXDETAIL,1));
-				gar=Convert.ToInt32(buffer1.Substring(GARID,1));   
+				exp1=Convert.ToInt32(buffer1.Substring(21,1));
+				exp2=Convert.ToInt32(buffer1.Substring(22,1));
+				exp3=Convert.ToInt32(buffer1.Substring(23,1));
+				apl=Convert.ToInt32(buffer1.Substring(24,1));
+				rem=Convert.ToInt32(buffer1.Substring(25,1));
+				wx=Convert.ToInt32(buffer1.Substring(26,1));
+				gar=Convert.ToInt32(buffer1.Substring(27,1));   
 				checkdig=gar;
 				chk=exp1*7+exp2*3+exp3*1+apl*7+rem*3+wx*1;
 				chks= chk.ToString();
@@ -275,14 +275,14 @@ namespace Lanvevio
 				}
 				else
 				{
-					ret [0] = buffer1.Substring (0, DEPFIELD - 1).Replace ("<", ""); // passportno
-					ret [1] = buffer1.Substring (DEPFIELD, 3).ToUpper (); //countrycode
-					ret [5] = buffer1.Substring (DEPFIELD, 3).ToUpper (); //dest
-					s = buffer1.Substring (P1TIME, 2) + '/' + buffer1.Substring (ONBT, 2) + '/' + buffer1.Substring (OFBT, 2); 
+					ret [0] = buffer1.Substring (0, 9).Replace ("<", ""); // passportno
+					ret [1] = buffer1.Substring (10, 3).ToUpper (); //countrycode
+					ret [5] = buffer1.Substring (10, 3).ToUpper (); //dest
+					s = buffer1.Substring (17, 2) + '/' + buffer1.Substring (15, 2) + '/' + buffer1.Substring (13, 2); 
 					ret [2] = s;
-					s = buffer1.Substring (COMMENTS, 2) + '/' + buffer1.Substring (LANDOFFS, 2) + '/' + "20" + buffer1.Substring (NTIME, 2); ; 
+					s = buffer1.Substring (25, 2) + '/' + buffer1.Substring (23, 2) + '/' + "20" + buffer1.Substring (21, 2); ; 
 					ret [4] = s;
-					ret [3] = buffer1.Substring (VFTIME, 1).ToUpper ();
+					ret [3] = buffer1.Substring (20, 1).ToUpper ();
 				}
 
 			}
