@@ -191,16 +191,16 @@ namespace Lanvevio
 				{
 					MessageBox.Show(cntxt,"this does not appear to be a valid passport no\n the check digits do not match either \n the date of birth or expiry \n review these fields in your contact notes");
 				}
-				int ofb1, ofb2, ofb3, des1, des2, des3, on1, on2, on3;
-				ofb1=Convert.ToInt32(buffer1.Substring(13,1));
-				des1=Convert.ToInt32(buffer1.Substring(14,1));
-				on1=Convert.ToInt32(buffer1.Substring(15,1));
-				ofb2=Convert.ToInt32(buffer1.Substring(16,1));
-				des2=Convert.ToInt32(buffer1.Substring(17,1));
-				on2=Convert.ToInt32(buffer1.Substring(18,1));
-				ofb3=Convert.ToInt32(buffer1.Substring(19,1));
-				checkdig=ofb3;
-				chk=ofb1*7+des1*3+on1*1+ofb2*7+des2*3+on2*1;
+				int dob1, dob2, dob3, dob4, dob5, dob6, dobcheck;
+				dob1=Convert.ToInt32(buffer1.Substring(13,1));
+				dob2=Convert.ToInt32(buffer1.Substring(14,1));
+				dob3=Convert.ToInt32(buffer1.Substring(15,1));
+				dob4=Convert.ToInt32(buffer1.Substring(16,1));
+				dob5=Convert.ToInt32(buffer1.Substring(17,1));
+				dob6=Convert.ToInt32(buffer1.Substring(18,1));
+				dobcheck=Convert.ToInt32(buffer1.Substring(19,1));
+				checkdig=dobcheck;
+				chk=dob1*7+dob2*3+dob3*1+dob4*7+dob5*3+dob6*1;
 				chks= chk.ToString();
 				chkc="";
 				switch (chks.Length)
@@ -232,16 +232,16 @@ namespace Lanvevio
 				{	
 					MessageBox.Show (cntxt, "this does not appear to be a valid passport no\n the check digits do not match either \n the date of birth or expiry \n review these fields in your contact notes");
 				}
-				int exp1, exp2, exp3, apl, rem, wx, gar, gc;
+				int exp1, exp2, exp3, exp4, exp5, exp6, expcheck;
 				exp1=Convert.ToInt32(buffer1.Substring(21,1));
 				exp2=Convert.ToInt32(buffer1.Substring(22,1));
 				exp3=Convert.ToInt32(buffer1.Substring(23,1));
-				apl=Convert.ToInt32(buffer1.Substring(24,1));
-				rem=Convert.ToInt32(buffer1.Substring(25,1));
-				wx=Convert.ToInt32(buffer1.Substring(26,1));
-				gar=Convert.ToInt32(buffer1.Substring(27,1));   
-				checkdig=gar;
-				chk=exp1*7+exp2*3+exp3*1+apl*7+rem*3+wx*1;
+				exp4=Convert.ToInt32(buffer1.Substring(24,1));
+				exp5=Convert.ToInt32(buffer1.Substring(25,1));
+				exp6=Convert.ToInt32(buffer1.Substring(26,1));
+				expcheck=Convert.ToInt32(buffer1.Substring(27,1));   
+				checkdig=expcheck;
+				chk=exp1*7+exp2*3+exp3*1+exp4*7+exp5*3+exp6*1;
 				chks= chk.ToString();
 				chkc="";
 				switch (chks.Length)
