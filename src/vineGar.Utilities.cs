@@ -70,9 +70,9 @@ namespace Lanvevio
                 result=result.Replace("#free",6.ToString());
 
                 // The outbound fields are filled only when the per-field validation flags add up
-                // to GARPICNAMEADDRESS. Otherwise the #dep… placeholders stay in the output
+                // to 38. Otherwise the #dep… placeholders stay in the output
                 // unchanged.
-                if(outjnyvalidates.Sum()==GARPICNAMEADDRESS)
+                if(outjnyvalidates.Sum()==38)
                 {
                     // Replace runs in a fixed order, and #depdate and similar tokens are prefixes
                     // of nothing already replaced. #indep… tokens do not begin with #dep, so the
@@ -84,7 +84,7 @@ namespace Lanvevio
                     result=result.Replace("#destfield",destfield ); 
                 }
 
-                if(jnyvalidates.Sum()==GARPICNAMEADDRESS)
+                if(jnyvalidates.Sum()==38)
                 {
                     result=result.Replace("#indepdate",indepdate.ToLongDateString()  );
                     result=result.Replace("#indeptime",indeptime.ToShortTimeString() );
@@ -161,13 +161,13 @@ namespace Lanvevio
         }
         /// <summary>
         /// Counts rows up to the first null or empty surname and stores the count in Crewnumber.
-        /// The check covers indexes 0 to IFTIME, so a full list yields IFTIME + 1. Sname must have
+        /// The check covers indexes 0 to 19, so a full list yields 20. Sname must have
         /// at least that many entries or the indexer throws.
         /// </summary>
         public static int getcrewnumber()
         {
             int ix = 0;
-            for (ix = 0; ix <= IFTIME; ix++)
+            for (ix = 0; ix <= 19; ix++)
             {
                 if ((myCrew.Sname[ix] == null) || (myCrew.Sname[ix] == "") || (myCrew.Sname[ix].Length == 0))
                     break;
@@ -177,7 +177,7 @@ namespace Lanvevio
         }
         /// <summary>
         /// Reads a fixed-layout string of at least 19 characters. It takes chars 5 to 11 as the
-        /// latitude, 7 characters from offset OFBT as the longitude and chars 0 to 3 as
+        /// latitude, 7 characters from offset 13 as the longitude and chars 0 to 3 as
         /// fl. The result is "lat,lon#fl". Null or shorter input returns "".
         /// </summary>
         public static string ConvertLatLong2PFMS(string ll)
@@ -189,7 +189,7 @@ namespace Lanvevio
                 return "";
 
             string LAT = ll.Substring(5 , 7);
-            string lon = ll.Substring(OFBT , 7);
+            string lon = ll.Substring(13 , 7);
             string fl = ll.Substring(0 , 4);
             return LAT + "," +lon + "#" + fl;
         }
