@@ -230,20 +230,20 @@ namespace Lanvevio
             bool result = false;
             if (ll.Length > 3)
             {
-                string cs2 = ll.Substring(2 , 1);
+                string cs3 = ll.Substring(2 , 1);
                 string cs4 = ll.Substring(3, 1);
-                string cs3 = ll.Substring(1 , 1);
+                string cs2 = ll.Substring(1 , 1);
                 string cs12 = ll.Substring(0 , 2 );
                 string chr = "";
                 double num;
-                bool Res1 = double.TryParse(cs2, out num);
-                bool Res2 = double.TryParse(cs4, out num);
                 bool isDouble3 = double.TryParse(cs3, out num);
+                bool isDouble4 = double.TryParse(cs4, out num);
+                bool isDouble2 = double.TryParse(cs2, out num);
 
-                if (isDouble3)
+                if (isDouble2)
                     return false;
 
-                if (Res1 && Res2)
+                if (isDouble3 && isDouble4)
                 {
                     return false;
                 }
@@ -253,7 +253,7 @@ namespace Lanvevio
                     // chr is read only when there is a fifth character and positions 3 and 4 are
                     // not blank. So "EGLL" (length 4) gets chr " " and is checked against the
                     // list, while "EGLLX" is rejected.
-                    if (ll.Length > 4 && cs2 != " " && cs4 != " ")
+                    if (ll.Length > 4 && cs3 != " " && cs4 != " ")
                         chr = ll.Substring(4 , 1);
                     else
                         chr = " ";
