@@ -58,8 +58,8 @@ namespace Lanvevio
             string lpr = "";
             try
             {
-                var test = new System.IO.StreamReader(cntxt.Assets.Open("reviewtemp.txt"));
-                var result = test.ReadToEnd();
+                var reader = new System.IO.StreamReader(cntxt.Assets.Open("reviewtemp.txt"));
+                var result = reader.ReadToEnd();
                  
                 result=result.Replace ("#areg",aircraftreg);
                 result=result.Replace("#atype",aircrafttype);
