@@ -168,11 +168,11 @@ namespace Lanvevio
 									pxstr = pxstr + "#" + pc;
 									datestr3 = (pax.Element("GarPax").Element("Pax").Element("pax_dob").Value) ?? "";
 
-									// Dates longer than DEPFIELD characters are cut to their first
-									// DEPFIELD characters. Shorter dates are kept whole.
-									if (datestr3.Length >= DEPFIELD)
+									// Dates longer than 10 characters are cut to their first
+									// 10 characters. Shorter dates are kept whole.
+									if (datestr3.Length >= 10)
 									{
-										datestr3 = datestr3.Substring(0, DEPFIELD);
+										datestr3 = datestr3.Substring(0, 10);
 									}
 									pxstr = pxstr + "#" + datestr3;
 
@@ -181,9 +181,9 @@ namespace Lanvevio
 									pxstr = pxstr + "#" + pc;
 									datestr3 = (pax.Element("GarPax").Element("Pax").Element("pax_expiry").Value) ?? "";
 
-									if (datestr3.Length >= DEPFIELD)
+									if (datestr3.Length >= 10)
 									{
-										datestr3 = datestr3.Substring(0, DEPFIELD);
+										datestr3 = datestr3.Substring(0, 10);
 									}
 									pxstr = pxstr + "#" + datestr3;
 
@@ -280,9 +280,9 @@ namespace Lanvevio
 										pxstr = pxstr + "#" + pc;
 										datestr3 = (pax.Element("GarPax").Element("Pax").Element("pax_dob").Value) ?? "";
 
-										if (datestr3.Length >= DEPFIELD)
+										if (datestr3.Length >= 10)
 										{
-											datestr3 = datestr3.Substring(0, DEPFIELD);
+											datestr3 = datestr3.Substring(0, 10);
 										}
 										pxstr = pxstr + "#" + datestr3;
 
@@ -291,9 +291,9 @@ namespace Lanvevio
 										pxstr = pxstr + "#" + pc;
 										datestr3 = (pax.Element("GarPax").Element("Pax").Element("pax_expiry").Value) ?? "";
 
-										if (datestr3.Length >= DEPFIELD)
+										if (datestr3.Length >= 10)
 										{
-											datestr3 = datestr3.Substring(0, DEPFIELD);
+											datestr3 = datestr3.Substring(0, 10);
 										}
 										pxstr = pxstr + "#" + datestr3;
 
@@ -400,9 +400,9 @@ namespace Lanvevio
 									pxstr = pxstr + "#" + pc;
 									datestr3 = (pax.Element("GarPax").Element("Pax").Element("pax_dob").Value) ?? "";
 
-									if (datestr3.Length >= DEPFIELD)
+									if (datestr3.Length >= 10)
 									{
-										datestr3 = datestr3.Substring(0, DEPFIELD);
+										datestr3 = datestr3.Substring(0, 10);
 									}
 									pxstr = pxstr + "#" + datestr3;
 
@@ -411,9 +411,9 @@ namespace Lanvevio
 									pxstr = pxstr + "#" + pc;
 									datestr3 = (pax.Element("GarPax").Element("Pax").Element("pax_expiry").Value) ?? "";
 
-									if (datestr3.Length >= DEPFIELD)
+									if (datestr3.Length >= 10)
 									{
-										datestr3 = datestr3.Substring(0, DEPFIELD);
+										datestr3 = datestr3.Substring(0, 10);
 									}
 									pxstr = pxstr + "#" + datestr3;
 
