@@ -62,7 +62,7 @@ namespace Lanvevio
 
 					// XElement.Value never returns null, so the ?? "" fallbacks never apply. A
 					// missing element throws here instead, which ends the whole read.
-					logdict["garid"] = ((object)element.Element("gar_id").Value).ToString();
+					logdict["garid"] = element.Element("gar_id").Value.ToString();
 					logdict["areg"] = (element.Element("Vehicle").Element("vehicle_reg").Value) ?? "";
 					logdict["aowner"] = (element.Element("Vehicle").Element("vehicle_owner").Value) ?? "";
 					logdict["abase"] = (element.Element("Vehicle").Element("vehicle_base").Value) ?? "";
@@ -74,7 +74,7 @@ namespace Lanvevio
 					logdict["garsenttime"] = (element.Element("gar_submitted").Value) ?? "";
 
 					// logdict2 gets the same aircraft fields so the LegOut entry stands alone.
-					logdict2["garid"] = ((object)element.Element("gar_id").Value).ToString();
+					logdict2["garid"] = element.Element("gar_id").Value.ToString();
 					logdict2["areg"] = (element.Element("Vehicle").Element("vehicle_reg").Value) ?? "";
 					logdict2["aowner"] = (element.Element("Vehicle").Element("vehicle_owner").Value) ?? "";
 					logdict2["abase"] = (element.Element("Vehicle").Element("vehicle_base").Value) ?? "";
@@ -145,7 +145,7 @@ namespace Lanvevio
 							{
 								// Only manifests whose garpax_in is "true" (in any case) are
 								// packed.
-								if (((object)pax.Element("GarPax").Element("garpax_in").Value).ToString().ToLower() == "true")
+								if (pax.Element("GarPax").Element("garpax_in").Value.ToString().ToLower() == "true")
 								{
 									pxstr = (pax.Element("GarPax").Element("Pax").Element("pax_firstnames").Value) ?? "";
 									pxstr = pxstr + "#" + (pax.Element("GarPax").Element("Pax").Element("pax_familyname").Value) ?? "";
@@ -197,7 +197,7 @@ namespace Lanvevio
 									pxstr = pxstr + "#true";
 
 
-									pxstr = pxstr + "#" + ((object)pax.Element("GarPax").Element("Pax").Element("pax_fullpassport").Value) ?? "";
+									pxstr = pxstr + "#" + (pax.Element("GarPax").Element("Pax").Element("pax_fullpassport").Value) ?? "";
 									//add extra Joined Pax Detail field
 									pxstr = pxstr + "#" + (pax.Element("GarPax").Element("Pax").Element("paxtype_desc").Value) ?? "";
 									// Passengers go into paxfields slots in manifest order. More
@@ -259,7 +259,7 @@ namespace Lanvevio
 								string pxstr;
 								foreach (XElement pax in element.Descendants("Manifest"))
 								{
-									if (((object)pax.Element("GarPax").Element("garpax_out").Value).ToString().ToLower() == "true")
+									if (pax.Element("GarPax").Element("garpax_out").Value.ToString().ToLower() == "true")
 									{
 										pxstr = (pax.Element("GarPax").Element("Pax").Element("pax_firstnames").Value) ?? "";
 										pxstr = pxstr + "#" + (pax.Element("GarPax").Element("Pax").Element("pax_familyname").Value) ?? "";
@@ -305,7 +305,7 @@ namespace Lanvevio
 										pxstr = pxstr + "#" + (pax.Element("GarPax").Element("Pax").Element("CountryAddress").Element("country_desc").Value) ?? "";
 										pxstr = pxstr + "#true";
 										pxstr = pxstr + "#true";
-										pxstr = pxstr + "#" + ((object)pax.Element("GarPax").Element("Pax").Element("pax_fullpassport").Value) ?? "";
+										pxstr = pxstr + "#" + (pax.Element("GarPax").Element("Pax").Element("pax_fullpassport").Value) ?? "";
 										//add extra Joined Pax Detail field
 										pxstr = pxstr + "#" + (pax.Element("GarPax").Element("Pax").Element("paxtype_desc").Value) ?? "";
 										logdict2[paxfields.ElementAt(j)] = pxstr;
@@ -379,7 +379,7 @@ namespace Lanvevio
 							string pxstr;
 							foreach (XElement pax in element.Descendants("Manifest"))
 							{
-								if (((object)pax.Element("GarPax").Element("garpax_out").Value).ToString().ToLower() == "true")
+								if (pax.Element("GarPax").Element("garpax_out").Value.ToString().ToLower() == "true")
 								{
 									pxstr = (pax.Element("GarPax").Element("Pax").Element("pax_firstnames").Value) ?? "";
 									pxstr = pxstr + "#" + (pax.Element("GarPax").Element("Pax").Element("pax_familyname").Value) ?? "";
@@ -425,7 +425,7 @@ namespace Lanvevio
 									pxstr = pxstr + "#" + (pax.Element("GarPax").Element("Pax").Element("CountryAddress").Element("country_desc").Value) ?? "";
 									pxstr = pxstr + "#true";
 									pxstr = pxstr + "#true";
-									pxstr = pxstr + "#" + ((object)pax.Element("GarPax").Element("Pax").Element("pax_fullpassport").Value) ?? "";
+									pxstr = pxstr + "#" + (pax.Element("GarPax").Element("Pax").Element("pax_fullpassport").Value) ?? "";
 									//add extra Joined Pax Detail field
 									pxstr = pxstr + "#" + (pax.Element("GarPax").Element("Pax").Element("paxtype_desc").Value) ?? "";
 									logdict[paxfields.ElementAt(j)] = pxstr;
