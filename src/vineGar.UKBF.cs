@@ -424,18 +424,18 @@ namespace Lanvevio{
                         // line is written as its own AddressField.
                         if (crew2[crewind].Address1.Length > 0)
                         {
-                            // A line longer than GARDESTDATE characters is split into two fields.
-                            // The first field holds exactly GARDESTDATE characters as they stand,
+                            // A line longer than 35 characters is split into two fields.
+                            // The first field holds exactly 35 characters as they stand,
                             // and the second holds the rest with apostrophes and slashes removed.
-                            // A line of exactly GARDESTDATE characters stays whole.
-                            if (crew2[crewind].Address1.Length > GARDESTDATE)
+                            // A line of exactly 35 characters stays whole.
+                            if (crew2[crewind].Address1.Length > 35)
                             {
-                                destaddressfield = crew2[crewind].Address1.Substring(0, GARDESTDATE);
+                                destaddressfield = crew2[crewind].Address1.Substring(0, 35);
                                 hom.Add(new XElement("AddressField", destaddressfield));
                                 destaddressfield = destaddressfield.Replace("'", "");
                                 destaddressfield = destaddressfield.Replace("/", " ");
                                 destaddressfield = destaddressfield.Replace("\\", " ");
-                                destaddressfield = crew2[crewind].Address1.Substring(GARDESTDATE, crew2[crewind].Address1.Length - GARDESTDATE);
+                                destaddressfield = crew2[crewind].Address1.Substring(35, crew2[crewind].Address1.Length - 35);
                                 destaddressfield = destaddressfield.Replace("'", "");
                                 destaddressfield = destaddressfield.Replace("/", " ");
                                 destaddressfield = destaddressfield.Replace("\\", " ");
@@ -455,14 +455,14 @@ namespace Lanvevio{
                             hom.Add(new XElement("AddressField", ""));
                         }
                         else if (crew2[crewind].Address2.Length > 0){
-                            // Address2 is split by the same GARDESTDATE rule as Address1.
-                            if (crew2[crewind].Address2.Length > GARDESTDATE){
-                                destaddressfield = crew2[crewind].Address2.Substring(0, GARDESTDATE);
+                            // Address2 is split by the same 35-character rule as Address1.
+                            if (crew2[crewind].Address2.Length > 35){
+                                destaddressfield = crew2[crewind].Address2.Substring(0, 35);
                                 hom.Add(new XElement("AddressField", destaddressfield));
                                 destaddressfield = destaddressfield.Replace("'", "");
                                 destaddressfield = destaddressfield.Replace("/", " ");
                                 destaddressfield = destaddressfield.Replace("\\", " ");
-                                destaddressfield = crew2[crewind].Address2.Substring(GARDESTDATE, crew2[crewind].Address2.Length - GARDESTDATE);
+                                destaddressfield = crew2[crewind].Address2.Substring(35, crew2[crewind].Address2.Length - 35);
                                 destaddressfield = destaddressfield.Replace("'", "");
                                 destaddressfield = destaddressfield.Replace("/", " ");
                                 destaddressfield = destaddressfield.Replace("\\", " ");
