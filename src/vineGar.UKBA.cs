@@ -25,8 +25,8 @@ namespace Lanvevio
             XElement element14;
             XElement element4;
             List<string> sga = new List<string>();
-            string passurname = "not declared";
-            string passgiven = "";
+            string captainsurname = "not declared";
+            string captaingivenname = "";
             bool hasarrival = true;
             int num = 0;
             // Runs at most twice. For isinbound 0 or 1 the first pass adds one document and stops.
@@ -232,28 +232,28 @@ namespace Lanvevio
                             }
                             else if (str4 == "PILOT/SKIPPER")
                             {
-                                passurname = myCrew.Sname[index].ToString().Trim();
-                                passgiven = myCrew.Fname[index].ToString().Trim();
+                                captainsurname = myCrew.Sname[index].ToString().Trim();
+                                captaingivenname = myCrew.Fname[index].ToString().Trim();
                                 continue;
                             }
                             else if (str4 == "PIC")
                             {
-                                passurname = myCrew.Sname[index].ToString().Trim();
-                                passgiven = myCrew.Fname[index].ToString().Trim();
+                                captainsurname = myCrew.Sname[index].ToString().Trim();
+                                captaingivenname = myCrew.Fname[index].ToString().Trim();
                                 continue;
                             }
                             // Any other role clears the captain found so far. Only a
                             // PIC/PILOT/SKIPPER listed after the last such entry survives to 223.
-                            passgiven = "";
-                            passurname = "";
+                            captaingivenname = "";
+                            captainsurname = "";
                         }
                     }
                     // The captain elements are written only when a given name was found.
-                    // passurname otherwise keeps "not declared" or "" and is never emitted.
-                    if (passgiven.Trim().Length > 0)
+                    // captainsurname otherwise keeps "not declared" or "" and is never emitted.
+                    if (captaingivenname.Trim().Length > 0)
                     {
-                        element.Add(new XElement("CaptainSurname", passurname));
-                        element.Add(new XElement("CaptainGivenName", passgiven));
+                        element.Add(new XElement("CaptainSurname", captainsurname));
+                        element.Add(new XElement("CaptainGivenName", captaingivenname));
                     }
                     int num4 = 0;
                     while (num4 < myCrew.Fname.Length)
@@ -312,15 +312,15 @@ namespace Lanvevio
                             {
                                 str9 = "commander";
                                 str3 = "true";
-                                passurname = myCrew.Sname[num4].ToString().Trim();
-                                passgiven = myCrew.Fname[num4].ToString().Trim();
+                                captainsurname = myCrew.Sname[num4].ToString().Trim();
+                                captaingivenname = myCrew.Fname[num4].ToString().Trim();
                             }
                             else if (text2 == "PIC")
                             {
                                 str9 = "commander";
                                 str3 = "true";
-                                passurname = myCrew.Sname[num4].ToString().Trim();
-                                passgiven = myCrew.Fname[num4].ToString().Trim();
+                                captainsurname = myCrew.Sname[num4].ToString().Trim();
+                                captaingivenname = myCrew.Fname[num4].ToString().Trim();
                             }
                             else if (text2 == "CREW")
                             {
@@ -335,8 +335,8 @@ namespace Lanvevio
                                 {
                                     str9 = "commander";
                                     str3 = "true";
-                                    passurname = myCrew.Sname[num4].ToString().Trim();
-                                    passgiven = myCrew.Fname[num4].ToString().Trim();
+                                    captainsurname = myCrew.Sname[num4].ToString().Trim();
+                                    captaingivenname = myCrew.Fname[num4].ToString().Trim();
                                 }
                                 else
                                 {

@@ -15,8 +15,8 @@ namespace Lanvevio{
             int directionAD_SC       = 0; /* 0 = A; 1 = D; 2 = S; */
             string qrs = "";
             List<string> messages = new List<string>();
-            string vesselRouteFrom = "not declared";
-            string personGivenName = "", qs = "";
+            string captainsurname = "not declared";
+            string captaingivenname = "", qs = "";
             string sttstring = "";
             string ECAdate = "";
             string destaddressfield = "";
@@ -251,20 +251,20 @@ namespace Lanvevio{
                             // decides.
                             switch (crew2[crewmem].iscrew.ToUpper()){
                                 case "PILOT/SKIPPER":
-                                    vesselRouteFrom = crew2[crewmem].Sname.ToString().Trim();
-                                    personGivenName = crew2[crewmem].Fname.ToString().Trim();
+                                    captainsurname = crew2[crewmem].Sname.ToString().Trim();
+                                    captaingivenname = crew2[crewmem].Fname.ToString().Trim();
                                     break;
                                 case "PIC":
-                                    vesselRouteFrom = crew2[crewmem].Sname.ToString().Trim();
-                                    personGivenName = crew2[crewmem].Fname.ToString().Trim();
+                                    captainsurname = crew2[crewmem].Sname.ToString().Trim();
+                                    captaingivenname = crew2[crewmem].Fname.ToString().Trim();
                                     break;
                                 case "CREW":
                                     break;
                                 case "PASSENGER":
                                     break;
                                 default:
-                                    personGivenName = "";
-                                    vesselRouteFrom = "";
+                                    captaingivenname = "";
+                                    captainsurname = "";
                                     break;
                             }
                         }
@@ -272,9 +272,9 @@ namespace Lanvevio{
                     }
                     // The captain elements are written only when a given name was found. If none
                     // was found, they are left out, not written empty.
-                    if (personGivenName.Trim().Length > 0){
-                        pprtdetails.Add(new XElement("CaptainSurname", vesselRouteFrom));
-                        pprtdetails.Add(new XElement("CaptainGivenName", personGivenName));
+                    if (captaingivenname.Trim().Length > 0){
+                        pprtdetails.Add(new XElement("CaptainSurname", captainsurname));
+                        pprtdetails.Add(new XElement("CaptainGivenName", captaingivenname));
                     }
 
                     for (int crewind = 0; crewind < crew2.Count(); crewind++){
@@ -306,14 +306,14 @@ namespace Lanvevio{
                             case "PILOT/SKIPPER":
                                 qs = "commander";
                                 hiscrew = "true";
-                                vesselRouteFrom = crew2[crewind].Sname.ToString().Trim();
-                                personGivenName = crew2[crewind].Fname.ToString().Trim();
+                                captainsurname = crew2[crewind].Sname.ToString().Trim();
+                                captaingivenname = crew2[crewind].Fname.ToString().Trim();
                                 break;
                             case "PIC":
                                 qs = "commander";
                                 hiscrew = "true";
-                                vesselRouteFrom = crew2[crewind].Sname.ToString().Trim();
-                                personGivenName = crew2[crewind].Fname.ToString().Trim();
+                                captainsurname = crew2[crewind].Sname.ToString().Trim();
+                                captaingivenname = crew2[crewind].Fname.ToString().Trim();
                                 break;
                             case "CREW":
                                 qs = "crew member";
@@ -327,8 +327,8 @@ namespace Lanvevio{
                                 if (crew2[crewind].iscrew.ToUpper().Contains("SKIPPER") || crew2[crewind].iscrew.ToUpper().Contains("PILOT")){
                                     qs = "commander";
                                     hiscrew = "true";
-                                    vesselRouteFrom = crew2[crewind].Sname.ToString().Trim();
-                                    personGivenName = crew2[crewind].Fname.ToString().Trim();
+                                    captainsurname = crew2[crewind].Sname.ToString().Trim();
+                                    captaingivenname = crew2[crewind].Fname.ToString().Trim();
                                 }
                                 else{
                                     hiscrew = "false";
