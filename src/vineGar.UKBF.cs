@@ -73,8 +73,8 @@ namespace Lanvevio{
                     string aircraftbase = (from v in gardoc.Descendants("JNY") select v.Element("aircraftbase").Value).ElementAt(0);
                     aircraftbase = aircraftbase.ToString().Trim();
 
-                    string aircraftcoolbox = (from v in gardoc.Descendants("JNY") select v.Element("aircraftfreecirc").Value).ElementAt(0);
-                    aircraftcoolbox = aircraftcoolbox.ToString().Trim();
+                    string freecirc = (from v in gardoc.Descendants("JNY") select v.Element("aircraftfreecirc").Value).ElementAt(0);
+                    freecirc = freecirc.ToString().Trim();
 
                     string indestdate = (from v in gardoc.Descendants("JNY") select v.Element("indestdate").Value).ElementAt(0);
                     indestdate = indestdate.ToString().Trim();
@@ -563,7 +563,7 @@ namespace Lanvevio{
                     // itself is not copied into it.
                     if (visitreason.Length > 0) ges.Add(new XElement("ReasonForVisit", ""));
                     // The flag is taken from the aircraftfreecirc member. The journey's own
-                    // aircraftfreecirc value, read into aircraftcoolbox above, is not used.
+                    // aircraftfreecirc value, read into freecirc above, is not used.
                     if (aircraftfreecirc) sttstring = "true"; else sttstring = "false";
                     ges.Add(new XElement("FreeCirculationInEU", sttstring));
 
