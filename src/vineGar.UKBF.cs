@@ -13,13 +13,13 @@ namespace Lanvevio{
         /// </summary>
         public static List<string> writexmlUKBF(global::Android.Content.Context ctxt, XDocument gardoc){
             int directionAD_SC       = 0; /* 0 = A; 1 = D; 2 = S; */
-            string qrs = "";
+            string manifestno = "";
             List<string> messages = new List<string>();
             string captainsurname = "not declared";
-            string captaingivenname = "", qs = "";
+            string captaingivenname = "", rankrating = "";
             string sttstring = "";
-            string ECAdate = "";
-            string destaddressfield = "";
+            string datestr = "";
+            string addressfield = "";
             XDocument savedoc = null;
 
             // The loop counter is advanced at the bottom, not in the header. With direction 2, the
@@ -36,12 +36,12 @@ namespace Lanvevio{
                     XElement root = new XElement("eBorders_STTDocument", "");
                     root.SetAttributeValue("SchemaVersion", "1.5");
 
-                    XNamespace str = XNamespace.Get("http://www.w3.org/2001/XMLSchema-instance");
+                    XNamespace xsi = XNamespace.Get("http://www.w3.org/2001/XMLSchema-instance");
                     root.SetAttributeValue(XNamespace.Xmlns + "xsi", "http://www.w3.org/2001/XMLSchema-Instance");
-                    root.SetAttributeValue(str + "noNamespaceSchemaLocation", "STT_XML_v1.5.xsd");
+                    root.SetAttributeValue(xsi + "noNamespaceSchemaLocation", "STT_XML_v1.5.xsd");
 
-                    XElement pprtdetails = new XElement("CommonSegment", "");
-                    pprtdetails.Add(new XElement("VoyageEventCode", "DC"));
+                    XElement commonsegment = new XElement("CommonSegment", "");
+                    commonsegment.Add(new XElement("VoyageEventCode", "DC"));
 
                     // ElementAt(0) takes the first JNY only and throws if there is none. Value
                     // throws if the named child is missing. Either failure is caught below and
@@ -120,7 +120,7 @@ namespace Lanvevio{
                                 loc1.Add(new XElement("Description", indestfield)); break;
                         }
 
-                        pprtdetails.Add(loc1);
+                        commonsegment.Add(loc1);
 
                         XElement loc3 = new XElement("PortOfCallDeparture", "");
 
@@ -140,7 +140,7 @@ namespace Lanvevio{
                                 loc3.Add(new XElement("Description", indepfield)); break;
                         }
 
-                        pprtdetails.Add(loc3);
+                        commonsegment.Add(loc3);
                     }
 
                     else
@@ -165,7 +165,7 @@ namespace Lanvevio{
                                 loc1.Add(new XElement("Description", destfield)); break;
                         }
 
-                        pprtdetails.Add(loc1);
+                        commonsegment.Add(loc1);
                         XElement loc3 = new XElement("PortOfCallDeparture", "");
 
                         if (isiata(depfield)) depfieldisicao = 4; else depfieldisicao = 1;
@@ -182,9 +182,9 @@ namespace Lanvevio{
                                 loc3.Add(new XElement("Description", depfield)); break;
                         }
 
-                        pprtdetails.Add(loc3);
+                        commonsegment.Add(loc3);
                     }
-                    pprtdetails.Add(new XElement("OwnerSurname", owneropname));
+                    commonsegment.Add(new XElement("OwnerSurname", owneropname));
                     // Casting a missing element to string gives null. The bool and DateTime casts
                     // (isid, dob, pportexpiry, in, out) throw when the element is absent. That
                     // fails the whole pass, not just one person.
@@ -273,13 +273,13 @@ namespace Lanvevio{
                     // The captain elements are written only when a given name was found. If none
                     // was found, they are left out, not written empty.
                     if (captaingivenname.Trim().Length > 0){
-                        pprtdetails.Add(new XElement("CaptainSurname", captainsurname));
-                        pprtdetails.Add(new XElement("CaptainGivenName", captaingivenname));
+                        commonsegment.Add(new XElement("CaptainSurname", captainsurname));
+                        commonsegment.Add(new XElement("CaptainGivenName", captaingivenname));
                     }
 
                     for (int crewind = 0; crewind < crew2.Count(); crewind++){
                         
-                        qs = ""; //empty if no captain declared
+                        rankrating = ""; //empty if no captain declared
                         // The same length rule as the first scan applies. A person who fails it
                         // is left out of the report; the people after that person are still
                         // written.
@@ -298,26 +298,26 @@ namespace Lanvevio{
                         if (crew2[crewind].Sname == null) crew2[crewind].Sname = "";
                         Person.Add(new XElement("Surname", crew2[crewind].Sname.ToString().Trim()));
                         if (crew2[crewind].iscrew == null) crew2[crewind].iscrew = "";
-                        string hiscrew = "";
+                        string iscrewtext = "";
                         // The role decides RankRating (commander or crew member) and may update
                         // the captain's name. Any role containing PILOT or SKIPPER counts as
                         // commander.
                         switch (crew2[crewind].iscrew.ToUpper()){
                             case "PILOT/SKIPPER":
-                                qs = "commander";
-                                hiscrew = "true";
+                                rankrating = "commander";
+                                iscrewtext = "true";
                                 captainsurname = crew2[crewind].Sname.ToString().Trim();
                                 captaingivenname = crew2[crewind].Fname.ToString().Trim();
                                 break;
                             case "PIC":
-                                qs = "commander";
-                                hiscrew = "true";
+                                rankrating = "commander";
+                                iscrewtext = "true";
                                 captainsurname = crew2[crewind].Sname.ToString().Trim();
                                 captaingivenname = crew2[crewind].Fname.ToString().Trim();
                                 break;
                             case "CREW":
-                                qs = "crew member";
-                                hiscrew = "true";
+                                rankrating = "crew member";
+                                iscrewtext = "true";
                                 break;
                             case "PASSENGER":
                                 break;
@@ -325,22 +325,22 @@ namespace Lanvevio{
                                 break;
                             default:
                                 if (crew2[crewind].iscrew.ToUpper().Contains("SKIPPER") || crew2[crewind].iscrew.ToUpper().Contains("PILOT")){
-                                    qs = "commander";
-                                    hiscrew = "true";
+                                    rankrating = "commander";
+                                    iscrewtext = "true";
                                     captainsurname = crew2[crewind].Sname.ToString().Trim();
                                     captaingivenname = crew2[crewind].Fname.ToString().Trim();
                                 }
                                 else{
-                                    hiscrew = "false";
-                                    qs = "";
+                                    iscrewtext = "false";
+                                    rankrating = "";
                                 }
                                 break;
                         }
                         // The switch above leaves PASSENGER and PAX empty, so they are set to
                         // false here; every other role keeps the value the switch gave.
-                        if (crew2[crewind].iscrew.ToUpper() == "PASSENGER" || crew2[crewind].iscrew.ToUpper() == "PAX") hiscrew = "false";
+                        if (crew2[crewind].iscrew.ToUpper() == "PASSENGER" || crew2[crewind].iscrew.ToUpper() == "PAX") iscrewtext = "false";
 
-                        Person.Add(new XElement("IsCrew", hiscrew));
+                        Person.Add(new XElement("IsCrew", iscrewtext));
 
                         if (crew2[crewind].Nationality == null) crew2[crewind].Nationality = "";
 
@@ -369,8 +369,8 @@ namespace Lanvevio{
                         td.Add(new XElement("IssuingAuthority", crew2[crewind].Issuing.ToString().Substring(0, limit3char)));
                         DateTime dt = crew2[crewind].Pportexpiry;
                         // Dates are written as yyyy-MM-dd, e.g. 2031-04-07.
-                        ECAdate = dt.ToString("yyyy-MM-dd");
-                        td.Add(new XElement("ExpirationDate", ECAdate));
+                        datestr = dt.ToString("yyyy-MM-dd");
+                        td.Add(new XElement("ExpirationDate", datestr));
                         Person.Add(td);
 
 
@@ -383,13 +383,13 @@ namespace Lanvevio{
                         Person.Add(new XElement("Gender", crew2[crewind].Gender.ToString()));
 
                         dt = crew2[crewind].DateOfBirth;
-                        ECAdate = dt.ToString("yyyy-MM-dd");
-                        Person.Add(new XElement("DateOfbirth", ECAdate));
+                        datestr = dt.ToString("yyyy-MM-dd");
+                        Person.Add(new XElement("DateOfbirth", datestr));
 
                         // RankRating appears only for commanders and crew members. Passengers get
                         // no element.
-                        if (qs.Length > 0){
-                            Person.Add(new XElement("RankRating", qs));
+                        if (rankrating.Length > 0){
+                            Person.Add(new XElement("RankRating", rankrating));
                         }
 
                         XElement hom = new XElement("HomeAddress", "");
@@ -397,28 +397,28 @@ namespace Lanvevio{
                         // Each address part is made non-null here. The AddressField code below
                         // relies on this when it reads Length.
                         if (crew2[crewind].Address1 == null) crew2[crewind].Address1 = "";
-                        destaddressfield = crew2[crewind].Address1.Trim();
-                        destaddressfield = destaddressfield.Replace("'", "");
-                        destaddressfield = destaddressfield.Replace("/", "");
-                        destaddressfield = destaddressfield.Replace("\\", "");
+                        addressfield = crew2[crewind].Address1.Trim();
+                        addressfield = addressfield.Replace("'", "");
+                        addressfield = addressfield.Replace("/", "");
+                        addressfield = addressfield.Replace("\\", "");
 
                         if (crew2[crewind].Address2 == null) crew2[crewind].Address2 = "";
-                        destaddressfield = destaddressfield.Trim() + "," + crew2[crewind].Address2;
-                        destaddressfield = destaddressfield.Replace("'", "");
-                        destaddressfield = destaddressfield.Replace("/", " ");
-                        destaddressfield = destaddressfield.Replace("\\", " ");
+                        addressfield = addressfield.Trim() + "," + crew2[crewind].Address2;
+                        addressfield = addressfield.Replace("'", "");
+                        addressfield = addressfield.Replace("/", " ");
+                        addressfield = addressfield.Replace("\\", " ");
 
                         if (crew2[crewind].Town == null) crew2[crewind].Town = "";
-                        destaddressfield = destaddressfield + "," + crew2[crewind].Town.ToString().Trim();
-                        destaddressfield = destaddressfield.Replace("'", "");
-                        destaddressfield = destaddressfield.Replace("/", " ");
-                        destaddressfield = destaddressfield.Replace("\\", " ");
+                        addressfield = addressfield + "," + crew2[crewind].Town.ToString().Trim();
+                        addressfield = addressfield.Replace("'", "");
+                        addressfield = addressfield.Replace("/", " ");
+                        addressfield = addressfield.Replace("\\", " ");
 
                         if (crew2[crewind].County == null) crew2[crewind].County = "";
-                        destaddressfield = destaddressfield + "," + crew2[crewind].County.ToString().Trim();
-                        destaddressfield = destaddressfield.Replace("'", "");
-                        destaddressfield = destaddressfield.Replace("/", " ");
-                        destaddressfield = destaddressfield.Replace("\\", " ");
+                        addressfield = addressfield + "," + crew2[crewind].County.ToString().Trim();
+                        addressfield = addressfield.Replace("'", "");
+                        addressfield = addressfield.Replace("/", " ");
+                        addressfield = addressfield.Replace("\\", " ");
 
                         // The combined string built above is replaced from here on. Each address
                         // line is written as its own AddressField.
@@ -430,25 +430,25 @@ namespace Lanvevio{
                             // A line of exactly 35 characters stays whole.
                             if (crew2[crewind].Address1.Length > 35)
                             {
-                                destaddressfield = crew2[crewind].Address1.Substring(0, 35);
-                                hom.Add(new XElement("AddressField", destaddressfield));
-                                destaddressfield = destaddressfield.Replace("'", "");
-                                destaddressfield = destaddressfield.Replace("/", " ");
-                                destaddressfield = destaddressfield.Replace("\\", " ");
-                                destaddressfield = crew2[crewind].Address1.Substring(35, crew2[crewind].Address1.Length - 35);
-                                destaddressfield = destaddressfield.Replace("'", "");
-                                destaddressfield = destaddressfield.Replace("/", " ");
-                                destaddressfield = destaddressfield.Replace("\\", " ");
-                                hom.Add(new XElement("AddressField", destaddressfield));
+                                addressfield = crew2[crewind].Address1.Substring(0, 35);
+                                hom.Add(new XElement("AddressField", addressfield));
+                                addressfield = addressfield.Replace("'", "");
+                                addressfield = addressfield.Replace("/", " ");
+                                addressfield = addressfield.Replace("\\", " ");
+                                addressfield = crew2[crewind].Address1.Substring(35, crew2[crewind].Address1.Length - 35);
+                                addressfield = addressfield.Replace("'", "");
+                                addressfield = addressfield.Replace("/", " ");
+                                addressfield = addressfield.Replace("\\", " ");
+                                hom.Add(new XElement("AddressField", addressfield));
                             }
                             else{
                                 // A line that fits is written whole. Apostrophes and forward
                                 // slashes are removed, and backslashes become spaces.
-                                destaddressfield = crew2[crewind].Address1.Substring(0, crew2[crewind].Address1.Length);
-                                destaddressfield = destaddressfield.Replace("'", "");
-                                destaddressfield = destaddressfield.Replace("/", "");
-                                destaddressfield = destaddressfield.Replace("\\", " ");
-                                hom.Add(new XElement("AddressField", destaddressfield));
+                                addressfield = crew2[crewind].Address1.Substring(0, crew2[crewind].Address1.Length);
+                                addressfield = addressfield.Replace("'", "");
+                                addressfield = addressfield.Replace("/", "");
+                                addressfield = addressfield.Replace("\\", " ");
+                                hom.Add(new XElement("AddressField", addressfield));
                             }
                         }
                         if (crew2[crewind].Address2 == null){
@@ -457,23 +457,23 @@ namespace Lanvevio{
                         else if (crew2[crewind].Address2.Length > 0){
                             // Address2 is split by the same 35-character rule as Address1.
                             if (crew2[crewind].Address2.Length > 35){
-                                destaddressfield = crew2[crewind].Address2.Substring(0, 35);
-                                hom.Add(new XElement("AddressField", destaddressfield));
-                                destaddressfield = destaddressfield.Replace("'", "");
-                                destaddressfield = destaddressfield.Replace("/", " ");
-                                destaddressfield = destaddressfield.Replace("\\", " ");
-                                destaddressfield = crew2[crewind].Address2.Substring(35, crew2[crewind].Address2.Length - 35);
-                                destaddressfield = destaddressfield.Replace("'", "");
-                                destaddressfield = destaddressfield.Replace("/", " ");
-                                destaddressfield = destaddressfield.Replace("\\", " ");
-                                hom.Add(new XElement("AddressField", destaddressfield));
+                                addressfield = crew2[crewind].Address2.Substring(0, 35);
+                                hom.Add(new XElement("AddressField", addressfield));
+                                addressfield = addressfield.Replace("'", "");
+                                addressfield = addressfield.Replace("/", " ");
+                                addressfield = addressfield.Replace("\\", " ");
+                                addressfield = crew2[crewind].Address2.Substring(35, crew2[crewind].Address2.Length - 35);
+                                addressfield = addressfield.Replace("'", "");
+                                addressfield = addressfield.Replace("/", " ");
+                                addressfield = addressfield.Replace("\\", " ");
+                                hom.Add(new XElement("AddressField", addressfield));
                             }
                             else{
-                                destaddressfield = crew2[crewind].Address2.Substring(0, crew2[crewind].Address2.Length);
-                                destaddressfield = destaddressfield.Replace("'", "");
-                                destaddressfield = destaddressfield.Replace("/", "");
-                                destaddressfield = destaddressfield.Replace("\\", " ");
-                                hom.Add(new XElement("AddressField", destaddressfield));
+                                addressfield = crew2[crewind].Address2.Substring(0, crew2[crewind].Address2.Length);
+                                addressfield = addressfield.Replace("'", "");
+                                addressfield = addressfield.Replace("/", "");
+                                addressfield = addressfield.Replace("\\", " ");
+                                hom.Add(new XElement("AddressField", addressfield));
                             }
                         }
 
@@ -491,39 +491,39 @@ namespace Lanvevio{
                         hom.Add(new XElement("AddressCountry", crew2[crewind].Country.ToString()));
                         Person.Add(hom);
 
-                        pprtdetails.Add(Person);
+                        commonsegment.Add(Person);
                     }
 
                     // The times are chosen by the same direction test as the ports, so each leg's
                     // dates match its ports.
                     if (directionAD_SC == 0 || (directionAD_SC == 2 && i == 1)){
                         sttstring = indepdate;
-                        pprtdetails.Add(new XElement("DepartureDate", sttstring));
+                        commonsegment.Add(new XElement("DepartureDate", sttstring));
 
                         sttstring = indeptime;
-                        pprtdetails.Add(new XElement("DepartureTime", sttstring));
+                        commonsegment.Add(new XElement("DepartureTime", sttstring));
 
                         sttstring = indestdate;
-                        pprtdetails.Add(new XElement("ArrivalDate", sttstring));
+                        commonsegment.Add(new XElement("ArrivalDate", sttstring));
 
                         sttstring = indesttime;
-                        pprtdetails.Add(new XElement("ArrivalTime", sttstring));
+                        commonsegment.Add(new XElement("ArrivalTime", sttstring));
                     }
 
                     else if (directionAD_SC == 1 || (directionAD_SC == 2 && i == 0)){
                         sttstring = depdate;
-                        pprtdetails.Add(new XElement("DepartureDate", sttstring));
+                        commonsegment.Add(new XElement("DepartureDate", sttstring));
 
                         sttstring = deptime;
-                        pprtdetails.Add(new XElement("DepartureTime", sttstring));
+                        commonsegment.Add(new XElement("DepartureTime", sttstring));
 
                         sttstring = destdate;
-                        pprtdetails.Add(new XElement("ArrivalDate", sttstring));
+                        commonsegment.Add(new XElement("ArrivalDate", sttstring));
 
                         sttstring = desttime;
-                        pprtdetails.Add(new XElement("ArrivalTime", sttstring));
+                        commonsegment.Add(new XElement("ArrivalTime", sttstring));
                     }
-                    pprtdetails.Add(new XElement("ManifestType", "GAR"));
+                    commonsegment.Add(new XElement("ManifestType", "GAR"));
 
                     // The manifest number is seconds since midnight followed by the sum of the
                     // character codes of the letters and digits in the registration. For example,
@@ -536,17 +536,17 @@ namespace Lanvevio{
                         if (char.IsLetter(c)) tempid2 = tempid2 + Convert.ToInt32(c);
                     }
                     int tempid3 = getsecondssincemidnight();
-                    qrs = tempid3.ToString() + tempid2.ToString();
+                    manifestno = tempid3.ToString() + tempid2.ToString();
                     // The manifest number is kept in GarId for later use. With direction 2, the
                     // second pass overwrites the first.
-                    GarId = qrs;
+                    GarId = manifestno;
 
-                    pprtdetails.Add(new XElement("ManifestNo", qrs));
+                    commonsegment.Add(new XElement("ManifestNo", manifestno));
                     // Date and time come from the device's local clock, not UTC.
-                    pprtdetails.Add(new XElement("ManifestDate", DateTime.Now.ToString("yyyy-MM-dd")));
-                    pprtdetails.Add(new XElement("ManifestTime", DateTime.Now.ToString("HH:mm:ss")));
-                    pprtdetails.Add(new XElement("AggregatorName", "VALRAREX"));
-                    root.Add(pprtdetails);
+                    commonsegment.Add(new XElement("ManifestDate", DateTime.Now.ToString("yyyy-MM-dd")));
+                    commonsegment.Add(new XElement("ManifestTime", DateTime.Now.ToString("HH:mm:ss")));
+                    commonsegment.Add(new XElement("AggregatorName", "VALRAREX"));
+                    root.Add(commonsegment);
 
 
                     XElement ges = new XElement("GenericAviation", "");
