@@ -14,8 +14,8 @@ namespace Lanvevio
             XDocument document = null;
             string str = "";
             string str2 = "";
-            string str3;
-            string str9 = "";
+            string iscrewtext;
+            string rankrating = "";
             XElement content;
             XElement element5;
             XElement element;
@@ -41,12 +41,12 @@ namespace Lanvevio
                     document = new XDocument(new XDeclaration("1.0", "utf-8", "yes"), new object[0]);
                     content = new XElement("eBorders_STTDocument", new object[] { "" });
                     content.SetAttributeValue("SchemaVersion", "1.5");
-                    XNamespace namespace3 = XNamespace.Get("http://www.w3.org/2001/XMLSchema-instance");
-                    // The xmlns:xsi value is written with a capital "I", while namespace3 used for
+                    XNamespace xsi = XNamespace.Get("http://www.w3.org/2001/XMLSchema-instance");
+                    // The xmlns:xsi value is written with a capital "I", while the xsi namespace used for
                     // noNamespaceSchemaLocation has a lowercase "i". The prefix declared here and
                     // the namespace of that attribute are therefore different strings.
                     content.SetAttributeValue(XNamespace.Xmlns + "xsi", "http://www.w3.org/2001/XMLSchema-Instance");
-                    content.SetAttributeValue(namespace3 + "noNamespaceSchemaLocation", "STT_XML_v1.5.xsd");
+                    content.SetAttributeValue(xsi + "noNamespaceSchemaLocation", "STT_XML_v1.5.xsd");
                     element = new XElement("CommonSegment", new object[] { "" });
                     element.Add(new XElement("VoyageEventCode", "DC"));
                     // isinbound 0, or the second pass of isinbound 2, takes the in* fields. The
@@ -258,7 +258,7 @@ namespace Lanvevio
                     int num4 = 0;
                     while (num4 < myCrew.Fname.Length)
                     {
-                        str9 = "";
+                        rankrating = "";
                         // A person flagged for neither direction is marked for both. This writes
                         // into myCrew, so the flags stay set on later calls.
                         if (!myCrew.CheckedIns[num4] && !myCrew.Out[num4])
@@ -303,29 +303,29 @@ namespace Lanvevio
                         {
                             myCrew.iscrew[num4] = "";
                         }
-                        str3 = "";
+                        iscrewtext = "";
                         string text2 = myCrew.iscrew[num4].ToUpper();
                         // ToUpper never returns null, so this block always runs.
                         if (text2 != null)
                         {
                             if (text2 == "PILOT/SKIPPER")
                             {
-                                str9 = "commander";
-                                str3 = "true";
+                                rankrating = "commander";
+                                iscrewtext = "true";
                                 captainsurname = myCrew.Sname[num4].ToString().Trim();
                                 captaingivenname = myCrew.Fname[num4].ToString().Trim();
                             }
                             else if (text2 == "PIC")
                             {
-                                str9 = "commander";
-                                str3 = "true";
+                                rankrating = "commander";
+                                iscrewtext = "true";
                                 captainsurname = myCrew.Sname[num4].ToString().Trim();
                                 captaingivenname = myCrew.Fname[num4].ToString().Trim();
                             }
                             else if (text2 == "CREW")
                             {
-                                str9 = "crew member";
-                                str3 = "true";
+                                rankrating = "crew member";
+                                iscrewtext = "true";
                             }
                             else if (!(text2 == "PASSENGER") && !(text2 == "PAX"))
                             {
@@ -333,37 +333,37 @@ namespace Lanvevio
                                 // PIC. It sets RankRating to commander and becomes the captain.
                                 if (myCrew.iscrew[num4].ToUpper().Contains("SKIPPER") || myCrew.iscrew[num4].ToUpper().Contains("PILOT"))
                                 {
-                                    str9 = "commander";
-                                    str3 = "true";
+                                    rankrating = "commander";
+                                    iscrewtext = "true";
                                     captainsurname = myCrew.Sname[num4].ToString().Trim();
                                     captaingivenname = myCrew.Fname[num4].ToString().Trim();
                                 }
                                 else
                                 {
-                                    str3 = "false";
-                                    str9 = "";
+                                    iscrewtext = "false";
+                                    rankrating = "";
                                 }
                             }
                         }
-                        // PASSENGER and PAX leave str3 empty above, so they are set to "false"
+                        // PASSENGER and PAX leave iscrewtext empty above, so they are set to "false"
                         // here; every other role keeps the value set above.
                         if ((myCrew.iscrew[num4].ToUpper() == "PASSENGER") || (myCrew.iscrew[num4].ToUpper() == "PAX"))
                         {
-                            str3 = "false";
+                            iscrewtext = "false";
                         }
-                        element17.Add(new XElement("IsCrew", str3));
+                        element17.Add(new XElement("IsCrew", iscrewtext));
                         if (myCrew.Nationality[num4] == null)
                         {
                             myCrew.Nationality[num4] = "";
                         }
                         // Nationality is cut to at most 3 characters. Empty input yields an empty
                         // element.
-                        int index = myCrew.Nationality[num4].ToString().Length;
-                        if (index > 3)
+                        int limit3char = myCrew.Nationality[num4].ToString().Length;
+                        if (limit3char > 3)
                         {
-                            index = 3;
+                            limit3char = 3;
                         }
-                        element17.Add(new XElement("Nationality", myCrew.Nationality[num4].ToString().Substring(0, index)));
+                        element17.Add(new XElement("Nationality", myCrew.Nationality[num4].ToString().Substring(0, limit3char)));
                         element4 = new XElement("TravelDocument", new object[] { "" });
                         if (myCrew.Isid[num4])
                         {
@@ -382,12 +382,12 @@ namespace Lanvevio
                         {
                             myCrew.Issuing[num4] = "";
                         }
-                        index = myCrew.Issuing[num4].ToString().Length;
-                        if (index > 3)
+                        limit3char = myCrew.Issuing[num4].ToString().Length;
+                        if (limit3char > 3)
                         {
-                            index = 3;
+                            limit3char = 3;
                         }
-                        element4.Add(new XElement("IssuingAuthority", myCrew.Issuing[num4].ToString().Substring(0, index)));
+                        element4.Add(new XElement("IssuingAuthority", myCrew.Issuing[num4].ToString().Substring(0, limit3char)));
                         // Pportexpiry and DatesOfBirth are formatted without null checks. This
                         // only works if they are value types such as DateTime.
                         str = myCrew.Pportexpiry[num4].ToString("yyyy-MM-dd");
@@ -406,9 +406,9 @@ namespace Lanvevio
                         element17.Add(new XElement("Gender", str));
                         str = myCrew.DatesOfBirth[num4].ToString("yyyy-MM-dd");
                         element17.Add(new XElement("DateOfbirth", str));
-                        if (str9.Length > 0)
+                        if (rankrating.Length > 0)
                         {
-                            element17.Add(new XElement("RankRating", str9));
+                            element17.Add(new XElement("RankRating", rankrating));
                         }
                         element5 = new XElement("HomeAddress", new object[] { "" });
                         if (myCrew.Address1[num4] == null)
