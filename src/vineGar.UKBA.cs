@@ -17,13 +17,13 @@ namespace Lanvevio
             string iscrewtext;
             string rankrating = "";
             XElement content;
-            XElement element5;
-            XElement element;
+            XElement homeaddress;
+            XElement commonsegment;
             XElement element2;
             XElement element3;
             XElement element13;
             XElement element14;
-            XElement element4;
+            XElement traveldocument;
             List<string> sga = new List<string>();
             string captainsurname = "not declared";
             string captaingivenname = "";
@@ -47,8 +47,8 @@ namespace Lanvevio
                     // the namespace of that attribute are therefore different strings.
                     content.SetAttributeValue(XNamespace.Xmlns + "xsi", "http://www.w3.org/2001/XMLSchema-Instance");
                     content.SetAttributeValue(xsi + "noNamespaceSchemaLocation", "STT_XML_v1.5.xsd");
-                    element = new XElement("CommonSegment", new object[] { "" });
-                    element.Add(new XElement("VoyageEventCode", "DC"));
+                    commonsegment = new XElement("CommonSegment", new object[] { "" });
+                    commonsegment.Add(new XElement("VoyageEventCode", "DC"));
                     // isinbound 0, or the second pass of isinbound 2, takes the in* fields. The
                     // same condition chooses the dates at 471 and the per-person filter at 237, so
                     // all three must change together.
@@ -96,7 +96,7 @@ namespace Lanvevio
                                 element2.Add(new XElement("Description", indestfield));
                                 break;
                         }
-                        element.Add(element2);
+                        commonsegment.Add(element2);
                         element3 = new XElement("PortOfCallDeparture", new object[] { "" });
                         if (isiata(indepfield))
                         {
@@ -128,7 +128,7 @@ namespace Lanvevio
                                 element3.Add(new XElement("Description", indepfield));
                                 break;
                         }
-                        element.Add(element3);
+                        commonsegment.Add(element3);
                     }
                     else if ((isinbound == 1) || ((isinbound == 2) && (num == 0)))
                     {
@@ -168,7 +168,7 @@ namespace Lanvevio
                                 element13.Add(new XElement("Description", destfield));
                                 break;
                         }
-                        element.Add(element13);
+                        commonsegment.Add(element13);
                         element14 = new XElement("PortOfCallDeparture", new object[] { "" });
                         if (isiata(depfield))
                         {
@@ -200,9 +200,9 @@ namespace Lanvevio
                                 element14.Add(new XElement("Description", depfield));
                                 break;
                         }
-                        element.Add(element14);
+                        commonsegment.Add(element14);
                     }
-                    element.Add(new XElement("OwnerSurname", owneropname));
+                    commonsegment.Add(new XElement("OwnerSurname", owneropname));
                     // Every parallel array on myCrew is indexed with Fname's length. Any array
                     // shorter than Fname throws IndexOutOfRangeException here or in the person
                     // loop.
@@ -223,20 +223,20 @@ namespace Lanvevio
                             {
                                 myCrew.iscrew[index] = "";
                             }
-                            string str4 = myCrew.iscrew[index].ToUpper();
-                            if ((str4 == "CREW") || (str4 == "PASSENGER"))
+                            string role = myCrew.iscrew[index].ToUpper();
+                            if ((role == "CREW") || (role == "PASSENGER"))
                             {
                                 // Crew and passengers skip the reset at 219, so a captain found
                                 // earlier is kept across them.
                                 continue;
                             }
-                            else if (str4 == "PILOT/SKIPPER")
+                            else if (role == "PILOT/SKIPPER")
                             {
                                 captainsurname = myCrew.Sname[index].ToString().Trim();
                                 captaingivenname = myCrew.Fname[index].ToString().Trim();
                                 continue;
                             }
-                            else if (str4 == "PIC")
+                            else if (role == "PIC")
                             {
                                 captainsurname = myCrew.Sname[index].ToString().Trim();
                                 captaingivenname = myCrew.Fname[index].ToString().Trim();
@@ -252,8 +252,8 @@ namespace Lanvevio
                     // captainsurname otherwise keeps "not declared" or "" and is never emitted.
                     if (captaingivenname.Trim().Length > 0)
                     {
-                        element.Add(new XElement("CaptainSurname", captainsurname));
-                        element.Add(new XElement("CaptainGivenName", captaingivenname));
+                        commonsegment.Add(new XElement("CaptainSurname", captainsurname));
+                        commonsegment.Add(new XElement("CaptainGivenName", captaingivenname));
                     }
                     int num4 = 0;
                     while (num4 < myCrew.Fname.Length)
@@ -278,7 +278,7 @@ namespace Lanvevio
                             num4++;
                             continue;
                         }
-                        XElement element17 = new XElement("Person", new object[] { "" });
+                        XElement person = new XElement("Person", new object[] { "" });
                         if (myCrew.UniqueIds[num4] == null)
                         {
                             // A missing id is filled from UID2 followed by the index, for example
@@ -293,41 +293,41 @@ namespace Lanvevio
                         {
                             myCrew.Fname[num4] = "";
                         }
-                        element17.Add(new XElement("GivenName", myCrew.Fname[num4].ToString().Trim()));
+                        person.Add(new XElement("GivenName", myCrew.Fname[num4].ToString().Trim()));
                         if (myCrew.Sname[num4] == null)
                         {
                             myCrew.Sname[num4] = "";
                         }
-                        element17.Add(new XElement("Surname", myCrew.Sname[num4].ToString().Trim()));
+                        person.Add(new XElement("Surname", myCrew.Sname[num4].ToString().Trim()));
                         if (myCrew.iscrew[num4] == null)
                         {
                             myCrew.iscrew[num4] = "";
                         }
                         iscrewtext = "";
-                        string text2 = myCrew.iscrew[num4].ToUpper();
+                        string role = myCrew.iscrew[num4].ToUpper();
                         // ToUpper never returns null, so this block always runs.
-                        if (text2 != null)
+                        if (role != null)
                         {
-                            if (text2 == "PILOT/SKIPPER")
+                            if (role == "PILOT/SKIPPER")
                             {
                                 rankrating = "commander";
                                 iscrewtext = "true";
                                 captainsurname = myCrew.Sname[num4].ToString().Trim();
                                 captaingivenname = myCrew.Fname[num4].ToString().Trim();
                             }
-                            else if (text2 == "PIC")
+                            else if (role == "PIC")
                             {
                                 rankrating = "commander";
                                 iscrewtext = "true";
                                 captainsurname = myCrew.Sname[num4].ToString().Trim();
                                 captaingivenname = myCrew.Fname[num4].ToString().Trim();
                             }
-                            else if (text2 == "CREW")
+                            else if (role == "CREW")
                             {
                                 rankrating = "crew member";
                                 iscrewtext = "true";
                             }
-                            else if (!(text2 == "PASSENGER") && !(text2 == "PAX"))
+                            else if (!(role == "PASSENGER") && !(role == "PAX"))
                             {
                                 // A free-text role that contains SKIPPER or PILOT is treated like
                                 // PIC. It sets RankRating to commander and becomes the captain.
@@ -351,7 +351,7 @@ namespace Lanvevio
                         {
                             iscrewtext = "false";
                         }
-                        element17.Add(new XElement("IsCrew", iscrewtext));
+                        person.Add(new XElement("IsCrew", iscrewtext));
                         if (myCrew.Nationality[num4] == null)
                         {
                             myCrew.Nationality[num4] = "";
@@ -363,21 +363,21 @@ namespace Lanvevio
                         {
                             limit3char = 3;
                         }
-                        element17.Add(new XElement("Nationality", myCrew.Nationality[num4].ToString().Substring(0, limit3char)));
-                        element4 = new XElement("TravelDocument", new object[] { "" });
+                        person.Add(new XElement("Nationality", myCrew.Nationality[num4].ToString().Substring(0, limit3char)));
+                        traveldocument = new XElement("TravelDocument", new object[] { "" });
                         if (myCrew.Isid[num4])
                         {
-                            element4.Add(new XElement("DocumentType", "Other"));
+                            traveldocument.Add(new XElement("DocumentType", "Other"));
                         }
                         else
                         {
-                            element4.Add(new XElement("DocumentType", "Passport"));
+                            traveldocument.Add(new XElement("DocumentType", "Passport"));
                         }
                         if (myCrew.Pportno[num4] == null)
                         {
                             myCrew.Pportno[num4] = "";
                         }
-                        element4.Add(new XElement("DocumentNumber", myCrew.Pportno[num4].ToString()));
+                        traveldocument.Add(new XElement("DocumentNumber", myCrew.Pportno[num4].ToString()));
                         if (myCrew.Issuing[num4] == null)
                         {
                             myCrew.Issuing[num4] = "";
@@ -387,12 +387,12 @@ namespace Lanvevio
                         {
                             limit3char = 3;
                         }
-                        element4.Add(new XElement("IssuingAuthority", myCrew.Issuing[num4].ToString().Substring(0, limit3char)));
+                        traveldocument.Add(new XElement("IssuingAuthority", myCrew.Issuing[num4].ToString().Substring(0, limit3char)));
                         // Pportexpiry and DatesOfBirth are formatted without null checks. This
                         // only works if they are value types such as DateTime.
                         str = myCrew.Pportexpiry[num4].ToString("yyyy-MM-dd");
-                        element4.Add(new XElement("ExpirationDate", str));
-                        element17.Add(element4);
+                        traveldocument.Add(new XElement("ExpirationDate", str));
+                        person.Add(traveldocument);
                         if (myCrew.Gender[num4] == null)
                         {
                             str = "Indeterminate";
@@ -403,14 +403,14 @@ namespace Lanvevio
                             // keeps its own value, so a second pass or call reads it unchanged.
                             str = (myCrew.Gender[num4] == "F") ? "Female" : "Male";
                         }
-                        element17.Add(new XElement("Gender", str));
+                        person.Add(new XElement("Gender", str));
                         str = myCrew.DatesOfBirth[num4].ToString("yyyy-MM-dd");
-                        element17.Add(new XElement("DateOfbirth", str));
+                        person.Add(new XElement("DateOfbirth", str));
                         if (rankrating.Length > 0)
                         {
-                            element17.Add(new XElement("RankRating", rankrating));
+                            person.Add(new XElement("RankRating", rankrating));
                         }
-                        element5 = new XElement("HomeAddress", new object[] { "" });
+                        homeaddress = new XElement("HomeAddress", new object[] { "" });
                         if (myCrew.Address1[num4] == null)
                         {
                             myCrew.Address1[num4] = "";
@@ -454,7 +454,7 @@ namespace Lanvevio
                             if (myCrew.Address1[num4].Length > 0x23)
                             {
                                 str2 = myCrew.Address1[num4].Substring(0, 0x23);
-                                element5.Add(new XElement("AddressField", str2));
+                                homeaddress.Add(new XElement("AddressField", str2));
                                 str2 = str2.Replace("'", "");
                                 str2 = str2.Replace("/", " ");
                                 str2 = str2.Replace(@"\", " ");
@@ -462,7 +462,7 @@ namespace Lanvevio
                                 str2 = str2.Replace("'", "");
                                 str2 = str2.Replace("/", " ");
                                 str2 = str2.Replace(@"\", " ");
-                                element5.Add(new XElement("AddressField", str2));
+                                homeaddress.Add(new XElement("AddressField", str2));
                             }
                             else
                             {
@@ -472,20 +472,20 @@ namespace Lanvevio
                                 // with a space, unlike the long-line branch.
                                 str2 = str2.Replace("/", "");
                                 str2 = str2.Replace(@"\", " ");
-                                element5.Add(new XElement("AddressField", str2));
+                                homeaddress.Add(new XElement("AddressField", str2));
                             }
                         }
                         // Address2 was set to "" at 373, so this null branch never runs.
                         if (myCrew.Address2[num4] == null)
                         {
-                            element5.Add(new XElement("AddressField", ""));
+                            homeaddress.Add(new XElement("AddressField", ""));
                         }
                         else if (myCrew.Address2[num4].Length > 0)
                         {
                             if (myCrew.Address2[num4].Length > 0x23)
                             {
                                 str2 = myCrew.Address2[num4].Substring(0, 0x23);
-                                element5.Add(new XElement("AddressField", str2));
+                                homeaddress.Add(new XElement("AddressField", str2));
                                 str2 = str2.Replace("'", "");
                                 str2 = str2.Replace("/", " ");
                                 str2 = str2.Replace(@"\", " ");
@@ -493,7 +493,7 @@ namespace Lanvevio
                                 str2 = str2.Replace("'", "");
                                 str2 = str2.Replace("/", " ");
                                 str2 = str2.Replace(@"\", " ");
-                                element5.Add(new XElement("AddressField", str2));
+                                homeaddress.Add(new XElement("AddressField", str2));
                             }
                             else
                             {
@@ -501,58 +501,58 @@ namespace Lanvevio
                                 str2 = str2.Replace("'", "");
                                 str2 = str2.Replace("/", "");
                                 str2 = str2.Replace(@"\", " ");
-                                element5.Add(new XElement("AddressField", str2));
+                                homeaddress.Add(new XElement("AddressField", str2));
                             }
                         }
                         // Town and County are written as they are, without trimming or character
                         // removal.
                         if (myCrew.Town[num4].Length > 0)
                         {
-                            element5.Add(new XElement("AddressField", myCrew.Town[num4]));
+                            homeaddress.Add(new XElement("AddressField", myCrew.Town[num4]));
                         }
                         if (myCrew.County[num4].Length > 0)
                         {
-                            element5.Add(new XElement("AddressField", myCrew.County[num4]));
+                            homeaddress.Add(new XElement("AddressField", myCrew.County[num4]));
                         }
                         if (myCrew.Postcode[num4] == null)
                         {
                             myCrew.Postcode[num4] = "";
                         }
-                        element5.Add(new XElement("AddressPostCode", myCrew.Postcode[num4].ToString()));
+                        homeaddress.Add(new XElement("AddressPostCode", myCrew.Postcode[num4].ToString()));
                         if (myCrew.Country[num4] == null)
                         {
                             myCrew.Country[num4] = "";
                         }
-                        element5.Add(new XElement("AddressCountry", myCrew.Country[num4].ToString()));
-                        element17.Add(element5);
-                        element.Add(element17);
+                        homeaddress.Add(new XElement("AddressCountry", myCrew.Country[num4].ToString()));
+                        person.Add(homeaddress);
+                        commonsegment.Add(person);
                         num4++;
                     }
                     if ((isinbound == 0) || ((isinbound == 2) && (num == 1)))
                     {
                         str2 = indepdate.ToString("yyyy-MM-dd");
-                        element.Add(new XElement("DepartureDate", str2));
+                        commonsegment.Add(new XElement("DepartureDate", str2));
                         // A "Z" is appended to mark UTC, but the stored time is formatted without
                         // conversion. It must already be held in UTC.
                         str2 = indeptime.ToString("HH:mm:ss") + "Z";
-                        element.Add(new XElement("DepartureTime", str2));
+                        commonsegment.Add(new XElement("DepartureTime", str2));
                         str2 = indestdate.ToString("yyyy-MM-dd");
-                        element.Add(new XElement("ArrivalDate", str2));
+                        commonsegment.Add(new XElement("ArrivalDate", str2));
                         str2 = indesttime.ToString("HH:mm:ss") + "Z";
-                        element.Add(new XElement("ArrivalTime", str2));
+                        commonsegment.Add(new XElement("ArrivalTime", str2));
                     }
                     else if ((isinbound == 1) || ((isinbound == 2) && (num == 0)))
                     {
                         str2 = depdate.ToString("yyyy-MM-dd");
-                        element.Add(new XElement("DepartureDate", str2));
+                        commonsegment.Add(new XElement("DepartureDate", str2));
                         str2 = deptime.ToString("HH:mm:ss") + "Z";
-                        element.Add(new XElement("DepartureTime", str2));
+                        commonsegment.Add(new XElement("DepartureTime", str2));
                         str2 = destdate.ToString("yyyy-MM-dd");
-                        element.Add(new XElement("ArrivalDate", str2));
+                        commonsegment.Add(new XElement("ArrivalDate", str2));
                         str2 = desttime.ToString("HH:mm:ss") + "Z";
-                        element.Add(new XElement("ArrivalTime", str2));
+                        commonsegment.Add(new XElement("ArrivalTime", str2));
                     }
-                    element.Add(new XElement("ManifestType", "GAR"));
+                    commonsegment.Add(new XElement("ManifestType", "GAR"));
                     // Adds up the character codes of the letters and digits in the registration.
                     // For example, "G-AB1" gives 71+65+66+49 = 251, because the hyphen is skipped.
                     string s = aircraftreg.Trim();
@@ -579,12 +579,12 @@ namespace Lanvevio
                     str2 = (secondssincemidnight + num).ToString() + num6.ToString();
                     // GarId keeps only the number of the last document built.
                     GarId = str2;
-                    element.Add(new XElement("ManifestNo", str2));
+                    commonsegment.Add(new XElement("ManifestNo", str2));
                     // The manifest date and time come from the device's local clock, not UTC.
-                    element.Add(new XElement("ManifestDate", DateTime.Now.ToString("yyyy-MM-dd")));
-                    element.Add(new XElement("ManifestTime", DateTime.Now.ToString("HH:mm:ss")));
-                    element.Add(new XElement("AggregatorName", "AOPA"));
-                    content.Add(element);
+                    commonsegment.Add(new XElement("ManifestDate", DateTime.Now.ToString("yyyy-MM-dd")));
+                    commonsegment.Add(new XElement("ManifestTime", DateTime.Now.ToString("HH:mm:ss")));
+                    commonsegment.Add(new XElement("AggregatorName", "AOPA"));
+                    content.Add(commonsegment);
                     element2 = new XElement("GenericAviation", "");
                     element2.Add(new XElement("AircraftRegistrationNumber", aircraftreg));
                     element2.Add(new XElement("AircraftType", aircrafttype));
