@@ -621,8 +621,7 @@ namespace Lanvevio
                 num = checked(num + 1);
                 if ((isinbound == 0) || (isinbound == 1))
                 {
-                    string text3 = document.ToString(SaveOptions.None);
-                    sga.Add(text3);
+                    sga.Add(document.ToString(SaveOptions.None));
                     break;
                 }
                 if ((isinbound == 2) && (num < 2))

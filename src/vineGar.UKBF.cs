@@ -535,8 +535,8 @@ namespace Lanvevio{
                         if (char.IsNumber(c)) tempid2 = tempid2 + Convert.ToInt32(c);
                         if (char.IsLetter(c)) tempid2 = tempid2 + Convert.ToInt32(c);
                     }
-                    int tempid3 = getsecondssincemidnight();
-                    manifestno = tempid3.ToString() + tempid2.ToString();
+                    int secondssincemidnight = getsecondssincemidnight();
+                    manifestno = secondssincemidnight.ToString() + tempid2.ToString();
                     // The manifest number is kept in GarId for later use. With direction 2, the
                     // second pass overwrites the first.
                     GarId = manifestno;
@@ -552,8 +552,7 @@ namespace Lanvevio{
                     XElement ges = new XElement("GenericAviation", "");
                     ges.Add(new XElement("AircraftRegistrationNumber", aircraftreg));
                     ges.Add(new XElement("AircraftType", aircrafttype));
-                    XElement ges2 = new XElement("BasedAt", aircraftbase);
-                    ges.Add(ges2);
+                    ges.Add(new XElement("BasedAt", aircraftbase));
 
                     XElement ges3 = new XElement("CrewPhoneContact", "");
                     ges3.Add(new XElement("TelephoneNumber", owneroptel));
@@ -579,8 +578,7 @@ namespace Lanvevio{
                 // only the declaration. For direction 2, both passes add an entry.
                 i = i + 1;
                 if (directionAD_SC == 0 || directionAD_SC == 1){
-                    string sampleXml = savedoc.ToString(SaveOptions.None);
-                    messages.Add(sampleXml);
+                    messages.Add(savedoc.ToString(SaveOptions.None));
                     break;
                 }
                 if (directionAD_SC == 2){
