@@ -50,7 +50,7 @@ namespace Lanvevio
                     commonsegment = new XElement("CommonSegment", new object[] { "" });
                     commonsegment.Add(new XElement("VoyageEventCode", "DC"));
                     // isinbound 0, or the second pass of isinbound 2, takes the in* fields. The
-                    // same condition chooses the dates at 471 and the per-person filter at 237, so
+                    // same condition chooses the dates and the per-person filter below, so
                     // all three must change together.
                     if ((isinbound == 0) || ((isinbound == 2) && (num == 1)))
                     {
@@ -216,7 +216,7 @@ namespace Lanvevio
                             continue;
                         }
                         // Names are taken only when the given name has at least 2 characters and
-                        // the surname at least 3, the same limits the person loop uses at 237.
+                        // the surname at least 3, the same limits the person loop below uses.
                         if ((myCrew.Fname[index].ToString().Trim().Length > 1) && (myCrew.Sname[index].ToString().Trim().Length > 2))
                         {
                             if (myCrew.iscrew[index] == null)
@@ -226,7 +226,7 @@ namespace Lanvevio
                             string role = myCrew.iscrew[index].ToUpper();
                             if ((role == "CREW") || (role == "PASSENGER"))
                             {
-                                // Crew and passengers skip the reset at 219, so a captain found
+                                // Crew and passengers skip the reset below, so a captain found
                                 // earlier is kept across them.
                                 continue;
                             }
@@ -243,7 +243,7 @@ namespace Lanvevio
                                 continue;
                             }
                             // Any other role clears the captain found so far. Only a
-                            // PIC/PILOT/SKIPPER listed after the last such entry survives to 223.
+                            // PIC/PILOT/SKIPPER listed after the last such entry survives.
                             captaingivenname = "";
                             captainsurname = "";
                         }
@@ -415,7 +415,7 @@ namespace Lanvevio
                         {
                             myCrew.Address1[num4] = "";
                         }
-                        // The joined comma string built in str2 through 396 is overwritten below
+                        // The joined comma string built in str2 above is overwritten below
                         // and never written to the XML.
                         str2 = myCrew.Address1[num4].Trim();
                         str2 = str2.Replace("'", "");
@@ -475,7 +475,7 @@ namespace Lanvevio
                                 homeaddress.Add(new XElement("AddressField", str2));
                             }
                         }
-                        // Address2 was set to "" at 373, so this null branch never runs.
+                        // Address2 was set to "" above, so this null branch never runs.
                         if (myCrew.Address2[num4] == null)
                         {
                             homeaddress.Add(new XElement("AddressField", ""));
