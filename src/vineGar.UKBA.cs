@@ -447,18 +447,18 @@ namespace Lanvevio
                         str2 = str2.Replace(@"\", " ");
                         if (myCrew.Address1[num4].Length > 0)
                         {
-                            // Lines longer than 35 characters (0x23) are split into a first field
+                            // Lines longer than 35 characters are split into a first field
                             // of 35 characters and a second field with the rest. The first field
                             // is added before any character stripping, so it keeps quotes and
                             // slashes.
-                            if (myCrew.Address1[num4].Length > 0x23)
+                            if (myCrew.Address1[num4].Length > 35)
                             {
-                                str2 = myCrew.Address1[num4].Substring(0, 0x23);
+                                str2 = myCrew.Address1[num4].Substring(0, 35);
                                 homeaddress.Add(new XElement("AddressField", str2));
                                 str2 = str2.Replace("'", "");
                                 str2 = str2.Replace("/", " ");
                                 str2 = str2.Replace(@"\", " ");
-                                str2 = myCrew.Address1[num4].Substring(0x23, myCrew.Address1[num4].Length - 0x23);
+                                str2 = myCrew.Address1[num4].Substring(35, myCrew.Address1[num4].Length - 35);
                                 str2 = str2.Replace("'", "");
                                 str2 = str2.Replace("/", " ");
                                 str2 = str2.Replace(@"\", " ");
@@ -482,14 +482,14 @@ namespace Lanvevio
                         }
                         else if (myCrew.Address2[num4].Length > 0)
                         {
-                            if (myCrew.Address2[num4].Length > 0x23)
+                            if (myCrew.Address2[num4].Length > 35)
                             {
-                                str2 = myCrew.Address2[num4].Substring(0, 0x23);
+                                str2 = myCrew.Address2[num4].Substring(0, 35);
                                 homeaddress.Add(new XElement("AddressField", str2));
                                 str2 = str2.Replace("'", "");
                                 str2 = str2.Replace("/", " ");
                                 str2 = str2.Replace(@"\", " ");
-                                str2 = myCrew.Address2[num4].Substring(0x23, myCrew.Address2[num4].Length - 0x23);
+                                str2 = myCrew.Address2[num4].Substring(35, myCrew.Address2[num4].Length - 35);
                                 str2 = str2.Replace("'", "");
                                 str2 = str2.Replace("/", " ");
                                 str2 = str2.Replace(@"\", " ");
