@@ -404,9 +404,9 @@ namespace Lanvevio
 
             string token = "";
 
-            byte[] test = sha.ComputeHash(inhash);
+            byte[] hash = sha.ComputeHash(inhash);
 
-                foreach (byte n in test)
+                foreach (byte n in hash)
                 {
                     token = token + (Convert.ToInt32(n)).ToString("x2") + " ";
                 }
@@ -682,9 +682,9 @@ namespace Lanvevio
 
 
             string tok = "";
-                byte[] test = sha.ComputeHash(inhash);
+                byte[] hash = sha.ComputeHash(inhash);
 
-                foreach (byte bb in test)
+                foreach (byte bb in hash)
                 {
                     tok = tok + (Convert.ToInt32(bb)).ToString("x2") + " ";
                 }
@@ -1201,26 +1201,26 @@ namespace Lanvevio
             string t = "YOUR_NWX_SECRET";
             System.Security.Cryptography.SHA1 sha = System.Security.Cryptography.SHA1.Create();
             byte[] inhash = StringToAscii("YOUR_NWX_APP_NAME" + t + s);
-            byte[] test = sha.ComputeHash(inhash);
-            string hex2 = "";
-
-            foreach (byte b in test)
-            {
-                hex2 = hex2 + Convert.ToInt32(b).ToString("x2") + " ";
-            }
-            hex2 = hex2.Replace(" ", "");
-
-
-
-
+            byte[] hash = sha.ComputeHash(inhash);
             string token = "";
 
+            foreach (byte b in hash)
+            {
+                token = token + Convert.ToInt32(b).ToString("x2") + " ";
+            }
+            token = token.Replace(" ", "");
 
-            token = "<application name=\"YOUR_NWX_APP_NAME\" instance=\"0\" token=\"" + hex2 + "\" timestamp=\"" + s + "\" />";
 
 
 
-            string nwxRequest = openingnwx + token + reqid + mdata + ThemHeaderFooter + route + layers + routells + "</ProfileGraph>" + closingnwx;
+            string application = "";
+
+
+            application = "<application name=\"YOUR_NWX_APP_NAME\" instance=\"0\" token=\"" + token + "\" timestamp=\"" + s + "\" />";
+
+
+
+            string nwxRequest = openingnwx + application + reqid + mdata + ThemHeaderFooter + route + layers + routells + "</ProfileGraph>" + closingnwx;
 
 
             byte[] tx = StringToAscii(nwxRequest);
