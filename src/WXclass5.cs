@@ -369,7 +369,7 @@ namespace Lanvevio
                         wind_dir_degrees = x.Element("wind_dir_degrees") == null ? "na" : x.Element("wind_dir_degrees").Value,
                         wind_speed_kt = x.Element("wind_speed_kt") == null ? "na" : x.Element("wind_speed_kt").Value,
                         visibility_statute_mi = x.Element("visibility_statute_mi") == null ? "na" : x.Element("visibility_statute_mi").Value,
-                        qnh = x.Element("altim_in_hg") == null ? 0 : Convert.ToDouble(x.Element("altim_in_hg").Value.ToString()) * 33.8637526,
+                        qnh = x.Element("altim_in_hg") == null ? 0 : Convert.ToDouble(x.Element("altim_in_hg").Value) * 33.8637526,
                         flight_category = x.Element("flight_category") == null ? "na" : x.Element("flight_category").Value,
                         raw_text = x.Element("raw_text") == null ? "na" : x.Element("raw_text").Value,
                         SkyLayers = x.Element("sky_condition") == null ? lstmt : x.Elements("sky_condition").Select(a => a.Attribute("sky_cover").Value + " " + (a.Attribute("cloud_base_ft_agl") == null ? "" : a.Attribute("cloud_base_ft_agl")
@@ -806,7 +806,7 @@ namespace Lanvevio
                     WXclass5.windmapexpires = lste[0];
 
 
-                    using (MemoryStream mso = new MemoryStream(Convert.FromBase64String(lstd[0].ToString())))
+                    using (MemoryStream mso = new MemoryStream(Convert.FromBase64String(lstd[0])))
                     {
                         windmap = Android.Graphics.BitmapFactory.DecodeStream(mso);
                     }
@@ -838,7 +838,7 @@ namespace Lanvevio
                 {
                     // Keeps files whose last three characters are "png". A file name shorter than
                     // three characters would make Substring throw.
-                    if (lwf[i].Substring(lwf[i].ToString().Length-3, 3) == "png") newpnglist.Add(lwf[i]);
+                    if (lwf[i].Substring(lwf[i].Length-3, 3) == "png") newpnglist.Add(lwf[i]);
                 }
                 f.Dispose();
             }
@@ -924,7 +924,7 @@ namespace Lanvevio
                 if (ret >= 0)
                 {
                     string fn = pnglist.ElementAt(ret);
-                    int jjj = Convert.ToInt32(fn.IndexOf("$"));
+                    int jjj = fn.IndexOf("$");
                     // The expiry date-time is the 19 characters after '$'.
                     string dty = fn.Substring(jjj + 1, 19);
                   
@@ -939,7 +939,7 @@ namespace Lanvevio
                          if (xdt.Day >= DateTime.Now.Day){
                              if (xdt.Day > DateTime.Now.Day){
                                 int mm = Convert.ToInt32(ctime.Substring(0,2) + 24);
-                                if (Convert.ToInt32(mm) >= DateTime.Now.Hour - 6){
+                                if (mm >= DateTime.Now.Hour - 6){
                                         return ret;
                                 }}else if (Convert.ToInt32(ctime.Substring(0, 2)) >= DateTime.Now.Hour - 6) {
                                     return ret;
@@ -1081,7 +1081,7 @@ namespace Lanvevio
             XDocument docv = XDocument.Load(ds1);
             List<string> lst2 = new List<string>();
             lst2 = docv.Descendants("data").Select(c1 => c1.Value).ToList();
-            string fe = ((string)lst2[0]).ToString();
+            string fe = lst2[0];
 
             bmx = null;
 
@@ -1242,7 +1242,7 @@ namespace Lanvevio
                 // An empty data list clears xsectionmap and reports "no data" before any decoding
                 // is attempted.
                 if (lst2.Count < 1) { xsectionmap = xsec; return "no data"; }
-                string fe = ((string)lst2[0]).ToString();
+                string fe = lst2[0];
                 using (MemoryStream mso = new MemoryStream(Convert.FromBase64String(fe)))
                 {
                     xsec = Android.Graphics.BitmapFactory.DecodeStream(mso);
