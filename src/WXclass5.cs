@@ -48,46 +48,46 @@ namespace Lanvevio
             if (nh == 0) { nh = 21; }
             if (System.DateTime.Now.Hour >= 3) { nh = nh - 3; }   // adjust to leave at least 3hrs data with humidity
            
-            string old = "12";
+            string buckethour = "12";
 
             // Each group of three shifted hours maps to the start of its three-hour window. The
             // "24" case can never be reached, because nh is at most 23 here.
             switch (nh)
             {
 
-                case 1: old = "00"; break;
-                case 2: old = "00"; break;
-                case 3: old = "00"; break;
+                case 1: buckethour = "00"; break;
+                case 2: buckethour = "00"; break;
+                case 3: buckethour = "00"; break;
 
-                case 4: old = "03"; break;
-                case 5: old = "03"; break;
-                case 6: old = "03"; break;
+                case 4: buckethour = "03"; break;
+                case 5: buckethour = "03"; break;
+                case 6: buckethour = "03"; break;
 
-                case 7: old = "06"; break;
-                case 8: old = "06"; break;
-                case 9: old = "06"; break;
+                case 7: buckethour = "06"; break;
+                case 8: buckethour = "06"; break;
+                case 9: buckethour = "06"; break;
 
-                case 10: old = "09"; break;
-                case 11: old = "09"; break;
-                case 12: old = "09"; break;
+                case 10: buckethour = "09"; break;
+                case 11: buckethour = "09"; break;
+                case 12: buckethour = "09"; break;
 
-                case 13: old = "12"; break;
-                case 14: old = "12"; break;
-                case 15: old = "12"; break;
+                case 13: buckethour = "12"; break;
+                case 14: buckethour = "12"; break;
+                case 15: buckethour = "12"; break;
 
-                case 16: old = "15"; break;
-                case 17: old = "15"; break;
-                case 18: old = "15"; break;
+                case 16: buckethour = "15"; break;
+                case 17: buckethour = "15"; break;
+                case 18: buckethour = "15"; break;
 
-                case 19: old = "18"; break;
-                case 20: old = "18"; break;
-                case 21: old = "18"; break;
+                case 19: buckethour = "18"; break;
+                case 20: buckethour = "18"; break;
+                case 21: buckethour = "18"; break;
 
-                case 22: old = "21"; break;
-                case 23: old = "21"; break;
-                case 24: old = "21"; break;
+                case 22: buckethour = "21"; break;
+                case 23: buckethour = "21"; break;
+                case 24: buckethour = "21"; break;
 
-                case 0: old = "21"; break;
+                case 0: buckethour = "21"; break;
             }
 
 
@@ -100,7 +100,7 @@ namespace Lanvevio
 
             // This parses a local date plus the bucket hour. Convert.ToDateTime follows the device
             // culture, so the "yyyy-M-d HH:mm:ss" text has to be something that culture accepts.
-            DateTime d = Convert.ToDateTime(syear.ToString() + "-" + smonth.ToString() + "-" + sday.ToString() + " " + old + ":00:00");
+            DateTime d = Convert.ToDateTime(syear.ToString() + "-" + smonth.ToString() + "-" + sday.ToString() + " " + buckethour + ":00:00");
             // Before 04:00 the bucket hour lies in the previous evening, so it takes yesterday's date.
             if (System.DateTime.Now.Hour < 4) d = d.AddDays(-1);
 
