@@ -1144,8 +1144,8 @@ namespace Lanvevio
           "<colour element=\"pct080\" value=\"" + Apct080 + "\"/>" +
           "<colour element=\"pct090\" value=\"" + Apct090 + "\"/>";
 
-            string cc = "EGHH";
-            string dd = "50.77,-1.8425";
+            string defaultname = "EGHH";
+            string defaultpos = "50.77,-1.8425";
 
             // if no waypoints - use a default location
 
@@ -1180,8 +1180,8 @@ namespace Lanvevio
             else
             {
                 // With no waypoints, the same default point is used for both ends of the route.
-                route = route + "<wpt name=\"" + cc + " \" p=\"" + dd + "\" />";
-                route = route + "<wpt name=\"" + cc + " \" p=\"" + dd ;
+                route = route + "<wpt name=\"" + defaultname + " \" p=\"" + defaultpos + "\" />";
+                route = route + "<wpt name=\"" + defaultname + " \" p=\"" + defaultpos ;
             }
             route = route + "\" z=\"6000\"  u=\"A\"/></route>";
             string layers = "<terrain/>" + "<Weather><theme>clouds</theme>" + "<theme>frzlvl</theme></Weather>";
