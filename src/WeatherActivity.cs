@@ -20,7 +20,7 @@ namespace Lanvevio
 	[Activity (Label = "")]			
 		public class WeatherActivity : Activity,ILocationListener{
 		private	string errstr = "";
-		int value1=-1;
+		int typechoice=-1;
 		private LocationManager _locMgr;
 		Xamarin.Geolocation.Geolocator locator;
 		DisplayMetrics mm;
@@ -54,7 +54,7 @@ locator=new Xamarin.Geolocation.Geolocator(this);
 locator.StartListening(1000,1);
 			InputMethodManager inputMethodManager = GetSystemService(Context.InputMethodService) as InputMethodManager;
 ProgressDialog progressDialog=new ProgressDialog(this);
-			value1 = Intent.GetIntExtra("typechoice",-1);
+			typechoice = Intent.GetIntExtra("typechoice",-1);
 			List<List<string>> acts=new List<List<string>>();
 
 		string departureCode = "";
@@ -73,7 +73,7 @@ string gazentry= "";
 			Button but2 = FindViewById<Button> (Resource.Id.button3);
 but2.SetTypeface(tfbl,TypefaceStyle.Normal);
 			but2.TextSize = 18*(Activity1.myfontsize);
-			if (value1 != 4)
+			if (typechoice != 4)
 			{
 				string	errst1 = "<body><img src=\"Metsample.png\" width =\"320\" height=\"480\" /></body>";
 				webView.LoadDataWithBaseURL("file:///android_asset/", errst1, "text/html", "utf-8", null);
@@ -161,7 +161,7 @@ Airfsel.EditorAction+= (object sender, TextView.EditorActionEventArgs e) => {
 					InputMethodManager imm3 = GetSystemService(Context.InputMethodService) as InputMethodManager;
 					imm3.HideSoftInputFromWindow(v.WindowToken, 0);
 					icsels = Airfsel.Text.Substring(0, 4);
-					if (value1 == 4)
+					if (typechoice == 4)
 					{
 						List<string> Gz5 = vineGar.getairfGazettefromDB(this, icsels.Substring(0, 4).ToUpper());
 						string gz0 = "<html>\r<head>\r<meta content=\"text/html; charset=ISO-8859-1\"\rhttp-equiv=\"content-type\">\r<title>my page</title>\r</head>\r<body>\r<h3 style=\"color: rgb(102, 0, 204);\" ><font face=\"verdana\">\r" + Android.Text.TextUtils.HtmlEncode(icsels) + "</font></h3>\r";
@@ -256,7 +256,7 @@ Airfsel.EditorAction+= (object sender, TextView.EditorActionEventArgs e) => {
 				InputMethodManager imm4 = GetSystemService(Context.InputMethodService) as InputMethodManager;
 				imm4.HideSoftInputFromWindow(v.WindowToken, 0);
 				icsels = Airfsel.Text.Substring(0, 4);
-				if (value1 == 4)
+				if (typechoice == 4)
 				{
 					List<string> Sh1 = vineGar.getairfGazettefromDB(this, icsels.Substring(0, 4));
 					string gz0 = "<html>\r<head>\r<meta content=\"text/html; charset=ISO-8859-1\"\rhttp-equiv=\"content-type\">\r<title>my page</title>\r</head>\r<body>\r<h3 style=\"color: rgb(102, 0, 204);\" ><font face=\"verdana\">\r" + Android.Text.TextUtils.HtmlEncode(icsels) + "</font></h3>\r";
@@ -343,7 +343,7 @@ Airfsel.EditorAction+= (object sender, TextView.EditorActionEventArgs e) => {
 					});
 				}
 			};
-			if (value1 == 4)
+			if (typechoice == 4)
 			{
 				but2.Enabled = false;
 				but2.Text = "";
