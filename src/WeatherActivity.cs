@@ -19,7 +19,7 @@ namespace Lanvevio
 {
 	[Activity (Label = "")]			
 		public class WeatherActivity : Activity,ILocationListener{
-		private	string errstr = "";
+		private	string wxpage = "";
 		int typechoice=-1;
 		private LocationManager _locMgr;
 		Xamarin.Geolocation.Geolocator locator;
@@ -75,8 +75,8 @@ but2.SetTypeface(tfbl,TypefaceStyle.Normal);
 			but2.TextSize = 18*(Activity1.myfontsize);
 			if (typechoice != 4)
 			{
-				string	errst1 = "<body><img src=\"Metsample.png\" width =\"320\" height=\"480\" /></body>";
-				webView.LoadDataWithBaseURL("file:///android_asset/", errst1, "text/html", "utf-8", null);
+				string	samplepage = "<body><img src=\"Metsample.png\" width =\"320\" height=\"480\" /></body>";
+				webView.LoadDataWithBaseURL("file:///android_asset/", samplepage, "text/html", "utf-8", null);
 			}
 			LinearLayout buttonBar = FindViewById<LinearLayout>(Resource.Id.l60);
 
@@ -201,17 +201,17 @@ Airfsel.EditorAction+= (object sender, TextView.EditorActionEventArgs e) => {
 							try
 							{
 								wc.TimeOut = 20000;
-								errstr = wc.DownloadString(fnm);
+								wxpage = wc.DownloadString(fnm);
 								string fname = this.GetFileStreamPath("").ToString() + "/metar.htm";
 								StreamWriter fileout12 = new StreamWriter(fname);
-								errstr = errstr.Replace(("Aviation Digital Data Service"), "");
-								errstr = errstr.Replace(("found at"), "");
-								errstr = errstr.Replace(("(ADDS)"), "");
-								errstr = errstr.Replace(("Output produced by METARs form"), "");
-								errstr = errstr.Replace(("Aviation Digital Data Service"), "");
-								errstr = errstr.Replace(("http://www.aviationweather.gov/adds/metars/index.php"), "");
-								errstr = errstr.Replace(("http://aviationweather.gov/adds/tafs/"), "");
-								fileout12.WriteLine(errstr);
+								wxpage = wxpage.Replace(("Aviation Digital Data Service"), "");
+								wxpage = wxpage.Replace(("found at"), "");
+								wxpage = wxpage.Replace(("(ADDS)"), "");
+								wxpage = wxpage.Replace(("Output produced by METARs form"), "");
+								wxpage = wxpage.Replace(("Aviation Digital Data Service"), "");
+								wxpage = wxpage.Replace(("http://www.aviationweather.gov/adds/metars/index.php"), "");
+								wxpage = wxpage.Replace(("http://aviationweather.gov/adds/tafs/"), "");
+								fileout12.WriteLine(wxpage);
 								fileout12.Close();
 								RunOnUiThread(() =>
 								 {
@@ -296,17 +296,17 @@ Airfsel.EditorAction+= (object sender, TextView.EditorActionEventArgs e) => {
 						try
 						{
 							wc.TimeOut = 20000;
-							errstr = wc.DownloadString(fnm);
+							wxpage = wc.DownloadString(fnm);
 							string fname = this.GetFileStreamPath("").ToString() + "/metar.htm";
 							StreamWriter fileout12 = new StreamWriter(fname);
-							errstr = errstr.Replace(("Aviation Digital Data Service"), "");
-							errstr = errstr.Replace(("found at"), "");
-							errstr = errstr.Replace(("(ADDS)"), "");
-							errstr = errstr.Replace(("Output produced by METARs form"), "");
-							errstr = errstr.Replace(("Aviation Digital Data Service"), "");
-							errstr = errstr.Replace(("http://www.aviationweather.gov/adds/metars/index.php"), "");
-							errstr = errstr.Replace(("http://aviationweather.gov/adds/tafs/"), "");
-							fileout12.WriteLine(errstr);
+							wxpage = wxpage.Replace(("Aviation Digital Data Service"), "");
+							wxpage = wxpage.Replace(("found at"), "");
+							wxpage = wxpage.Replace(("(ADDS)"), "");
+							wxpage = wxpage.Replace(("Output produced by METARs form"), "");
+							wxpage = wxpage.Replace(("Aviation Digital Data Service"), "");
+							wxpage = wxpage.Replace(("http://www.aviationweather.gov/adds/metars/index.php"), "");
+							wxpage = wxpage.Replace(("http://aviationweather.gov/adds/tafs/"), "");
+							fileout12.WriteLine(wxpage);
 							fileout12.Close();
 							RunOnUiThread(() =>
 							 {
@@ -402,17 +402,17 @@ Airfsel.EditorAction+= (object sender, TextView.EditorActionEventArgs e) => {
 					try
 					{
 						wc.TimeOut = 20000;
-						errstr = wc.DownloadString(fnm);
+						wxpage = wc.DownloadString(fnm);
 						string fname = this.GetFileStreamPath("").ToString() + "/metar.htm";
 						StreamWriter fileout12 = new StreamWriter(fname);
-						errstr = errstr.Replace(("Aviation Digital Data Service"), "");
-						errstr = errstr.Replace(("found at"), "");
-						errstr = errstr.Replace(("(ADDS)"), "");
-						errstr = errstr.Replace(("Output produced by METARs form"), "");
-						errstr = errstr.Replace(("Aviation Digital Data Service"), "");
-						errstr = errstr.Replace(("http://www.aviationweather.gov/adds/metars/index.php"), "");
-						errstr = errstr.Replace(("http://aviationweather.gov/adds/tafs/"), "");
-						fileout12.WriteLine(errstr);
+						wxpage = wxpage.Replace(("Aviation Digital Data Service"), "");
+						wxpage = wxpage.Replace(("found at"), "");
+						wxpage = wxpage.Replace(("(ADDS)"), "");
+						wxpage = wxpage.Replace(("Output produced by METARs form"), "");
+						wxpage = wxpage.Replace(("Aviation Digital Data Service"), "");
+						wxpage = wxpage.Replace(("http://www.aviationweather.gov/adds/metars/index.php"), "");
+						wxpage = wxpage.Replace(("http://aviationweather.gov/adds/tafs/"), "");
+						fileout12.WriteLine(wxpage);
 						fileout12.Close();
 						RunOnUiThread(() =>
 						 {
