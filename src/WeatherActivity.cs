@@ -163,13 +163,13 @@ Airfsel.EditorAction+= (object sender, TextView.EditorActionEventArgs e) => {
 					icsels = Airfsel.Text.Substring(0, 4);
 					if (typechoice == 4)
 					{
-						List<string> Gz5 = vineGar.getairfGazettefromDB(this, icsels.Substring(0, 4).ToUpper());
+						List<string> gazlines = vineGar.getairfGazettefromDB(this, icsels.Substring(0, 4).ToUpper());
 						string gz0 = "<html>\r<head>\r<meta content=\"text/html; charset=ISO-8859-1\"\rhttp-equiv=\"content-type\">\r<title>my page</title>\r</head>\r<body>\r<h3 style=\"color: rgb(102, 0, 204);\" ><font face=\"verdana\">\r" + Android.Text.TextUtils.HtmlEncode(icsels) + "</font></h3>\r";
 
 						gazentry = gz0 + "<font face=\"verdana\">";
-						for (int i = 0; i < Gz5.Count; i++)
+						for (int i = 0; i < gazlines.Count; i++)
 						{
-							gazentry = gazentry + Gz5[i] + "<br>";
+							gazentry = gazentry + gazlines[i] + "<br>";
 						}
 						string wxstr = "no connection - cannot get metar";
 						string tafstr = "no connection - cannot get taf";
@@ -258,12 +258,12 @@ Airfsel.EditorAction+= (object sender, TextView.EditorActionEventArgs e) => {
 				icsels = Airfsel.Text.Substring(0, 4);
 				if (typechoice == 4)
 				{
-					List<string> Sh1 = vineGar.getairfGazettefromDB(this, icsels.Substring(0, 4));
+					List<string> gazlines = vineGar.getairfGazettefromDB(this, icsels.Substring(0, 4));
 					string gz0 = "<html>\r<head>\r<meta content=\"text/html; charset=ISO-8859-1\"\rhttp-equiv=\"content-type\">\r<title>my page</title>\r</head>\r<body>\r<h3 style=\"color: rgb(102, 0, 204);\" ><font face=\"verdana\">\r" + Android.Text.TextUtils.HtmlEncode(icsels) + "</font></h3>\r";
 					gazentry = gz0 + "<font face=\"verdana\">";
-					for (int i = 0; i < Sh1.Count; i++)
+					for (int i = 0; i < gazlines.Count; i++)
 					{
-						gazentry = gazentry + Sh1[i] + "<br>";
+						gazentry = gazentry + gazlines[i] + "<br>";
 					}
 					string wxstr = "metar not available: no connection";
 					string tafstr = "taf not available: no connection";
