@@ -157,7 +157,7 @@ public class SunAzimuth
 		var timeA1 = (this.datetimeA.Hour*60);
 		var timeB = this.datetimeA.Minute; 
 		var scndsnMins = this.datetimeA.Second/60.0;
-		var timeB1 = Convert.ToDouble(timeB+scndsnMins); 
+		var timeB1 = timeB+scndsnMins; 
 		// Local clock time as minutes after midnight, seconds included as fractions; 14:30:30
 		// gives 870.5.
 		minsaftermidnight= timeB1+timeA1;
@@ -203,7 +203,7 @@ public class SunAzimuth
 		
 		// True solar time in minutes: 4 minutes per degree of longitude, minus 60 per time-zone
 		// hour, the sum taken modulo one day.
-		this.truesolartime =  Convert.ToDouble((this.minsaftermidnight + this.egofminstimeA +4*this.longitude - 60*this.timezone)%1440);
+		this.truesolartime =  (this.minsaftermidnight + this.egofminstimeA +4*this.longitude - 60*this.timezone)%1440;
 		
 		// 90.833 degrees is the zenith at sunrise and sunset, allowing for refraction and the
 		// sun's radius.
