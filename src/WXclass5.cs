@@ -48,46 +48,46 @@ namespace Lanvevio
             if (nh == 0) { nh = 21; }
             if (System.DateTime.Now.Hour >= 3) { nh = nh - 3; }   // adjust to leave at least 3hrs data with humidity
            
-            string old = "12";
+            string buckethour = "12";
 
             // Each group of three shifted hours maps to the start of its three-hour window. The
             // "24" case can never be reached, because nh is at most 23 here.
             switch (nh)
             {
 
-                case 1: old = "00"; break;
-                case 2: old = "00"; break;
-                case 3: old = "00"; break;
+                case 1: buckethour = "00"; break;
+                case 2: buckethour = "00"; break;
+                case 3: buckethour = "00"; break;
 
-                case 4: old = "03"; break;
-                case 5: old = "03"; break;
-                case 6: old = "03"; break;
+                case 4: buckethour = "03"; break;
+                case 5: buckethour = "03"; break;
+                case 6: buckethour = "03"; break;
 
-                case 7: old = "06"; break;
-                case 8: old = "06"; break;
-                case 9: old = "06"; break;
+                case 7: buckethour = "06"; break;
+                case 8: buckethour = "06"; break;
+                case 9: buckethour = "06"; break;
 
-                case 10: old = "09"; break;
-                case 11: old = "09"; break;
-                case 12: old = "09"; break;
+                case 10: buckethour = "09"; break;
+                case 11: buckethour = "09"; break;
+                case 12: buckethour = "09"; break;
 
-                case 13: old = "12"; break;
-                case 14: old = "12"; break;
-                case 15: old = "12"; break;
+                case 13: buckethour = "12"; break;
+                case 14: buckethour = "12"; break;
+                case 15: buckethour = "12"; break;
 
-                case 16: old = "15"; break;
-                case 17: old = "15"; break;
-                case 18: old = "15"; break;
+                case 16: buckethour = "15"; break;
+                case 17: buckethour = "15"; break;
+                case 18: buckethour = "15"; break;
 
-                case 19: old = "18"; break;
-                case 20: old = "18"; break;
-                case 21: old = "18"; break;
+                case 19: buckethour = "18"; break;
+                case 20: buckethour = "18"; break;
+                case 21: buckethour = "18"; break;
 
-                case 22: old = "21"; break;
-                case 23: old = "21"; break;
-                case 24: old = "21"; break;
+                case 22: buckethour = "21"; break;
+                case 23: buckethour = "21"; break;
+                case 24: buckethour = "21"; break;
 
-                case 0: old = "21"; break;
+                case 0: buckethour = "21"; break;
             }
 
 
@@ -100,7 +100,7 @@ namespace Lanvevio
 
             // This parses a local date plus the bucket hour. Convert.ToDateTime follows the device
             // culture, so the "yyyy-M-d HH:mm:ss" text has to be something that culture accepts.
-            DateTime d = Convert.ToDateTime(syear.ToString() + "-" + smonth.ToString() + "-" + sday.ToString() + " " + old + ":00:00");
+            DateTime d = Convert.ToDateTime(syear.ToString() + "-" + smonth.ToString() + "-" + sday.ToString() + " " + buckethour + ":00:00");
             // Before 04:00 the bucket hour lies in the previous evening, so it takes yesterday's date.
             if (System.DateTime.Now.Hour < 4) d = d.AddDays(-1);
 
@@ -369,7 +369,7 @@ namespace Lanvevio
                         wind_dir_degrees = x.Element("wind_dir_degrees") == null ? "na" : x.Element("wind_dir_degrees").Value,
                         wind_speed_kt = x.Element("wind_speed_kt") == null ? "na" : x.Element("wind_speed_kt").Value,
                         visibility_statute_mi = x.Element("visibility_statute_mi") == null ? "na" : x.Element("visibility_statute_mi").Value,
-                        qnh = x.Element("altim_in_hg") == null ? 0 : Convert.ToDouble(x.Element("altim_in_hg").Value.ToString()) * 33.8637526,
+                        qnh = x.Element("altim_in_hg") == null ? 0 : Convert.ToDouble(x.Element("altim_in_hg").Value) * 33.8637526,
                         flight_category = x.Element("flight_category") == null ? "na" : x.Element("flight_category").Value,
                         raw_text = x.Element("raw_text") == null ? "na" : x.Element("raw_text").Value,
                         SkyLayers = x.Element("sky_condition") == null ? lstmt : x.Elements("sky_condition").Select(a => a.Attribute("sky_cover").Value + " " + (a.Attribute("cloud_base_ft_agl") == null ? "" : a.Attribute("cloud_base_ft_agl")
@@ -404,9 +404,9 @@ namespace Lanvevio
 
             string token = "";
 
-            byte[] test = sha.ComputeHash(inhash);
+            byte[] hash = sha.ComputeHash(inhash);
 
-                foreach (byte n in test)
+                foreach (byte n in hash)
                 {
                     token = token + (Convert.ToInt32(n)).ToString("x2") + " ";
                 }
@@ -682,9 +682,9 @@ namespace Lanvevio
 
 
             string tok = "";
-                byte[] test = sha.ComputeHash(inhash);
+                byte[] hash = sha.ComputeHash(inhash);
 
-                foreach (byte bb in test)
+                foreach (byte bb in hash)
                 {
                     tok = tok + (Convert.ToInt32(bb)).ToString("x2") + " ";
                 }
@@ -806,7 +806,7 @@ namespace Lanvevio
                     WXclass5.windmapexpires = lste[0];
 
 
-                    using (MemoryStream mso = new MemoryStream(Convert.FromBase64String(lstd[0].ToString())))
+                    using (MemoryStream mso = new MemoryStream(Convert.FromBase64String(lstd[0])))
                     {
                         windmap = Android.Graphics.BitmapFactory.DecodeStream(mso);
                     }
@@ -838,7 +838,7 @@ namespace Lanvevio
                 {
                     // Keeps files whose last three characters are "png". A file name shorter than
                     // three characters would make Substring throw.
-                    if (lwf[i].Substring(lwf[i].ToString().Length-3, 3) == "png") newpnglist.Add(lwf[i]);
+                    if (lwf[i].Substring(lwf[i].Length-3, 3) == "png") newpnglist.Add(lwf[i]);
                 }
                 f.Dispose();
             }
@@ -924,7 +924,7 @@ namespace Lanvevio
                 if (ret >= 0)
                 {
                     string fn = pnglist.ElementAt(ret);
-                    int jjj = Convert.ToInt32(fn.IndexOf("$"));
+                    int jjj = fn.IndexOf("$");
                     // The expiry date-time is the 19 characters after '$'.
                     string dty = fn.Substring(jjj + 1, 19);
                   
@@ -939,7 +939,7 @@ namespace Lanvevio
                          if (xdt.Day >= DateTime.Now.Day){
                              if (xdt.Day > DateTime.Now.Day){
                                 int mm = Convert.ToInt32(ctime.Substring(0,2) + 24);
-                                if (Convert.ToInt32(mm) >= DateTime.Now.Hour - 6){
+                                if (mm >= DateTime.Now.Hour - 6){
                                         return ret;
                                 }}else if (Convert.ToInt32(ctime.Substring(0, 2)) >= DateTime.Now.Hour - 6) {
                                     return ret;
@@ -1081,7 +1081,7 @@ namespace Lanvevio
             XDocument docv = XDocument.Load(ds1);
             List<string> lst2 = new List<string>();
             lst2 = docv.Descendants("data").Select(c1 => c1.Value).ToList();
-            string fe = ((string)lst2[0]).ToString();
+            string fe = lst2[0];
 
             bmx = null;
 
@@ -1144,8 +1144,8 @@ namespace Lanvevio
           "<colour element=\"pct080\" value=\"" + Apct080 + "\"/>" +
           "<colour element=\"pct090\" value=\"" + Apct090 + "\"/>";
 
-            string cc = "EGHH";
-            string dd = "50.77,-1.8425";
+            string defaultname = "EGHH";
+            string defaultpos = "50.77,-1.8425";
 
             // if no waypoints - use a default location
 
@@ -1180,8 +1180,8 @@ namespace Lanvevio
             else
             {
                 // With no waypoints, the same default point is used for both ends of the route.
-                route = route + "<wpt name=\"" + cc + " \" p=\"" + dd + "\" />";
-                route = route + "<wpt name=\"" + cc + " \" p=\"" + dd ;
+                route = route + "<wpt name=\"" + defaultname + " \" p=\"" + defaultpos + "\" />";
+                route = route + "<wpt name=\"" + defaultname + " \" p=\"" + defaultpos ;
             }
             route = route + "\" z=\"6000\"  u=\"A\"/></route>";
             string layers = "<terrain/>" + "<Weather><theme>clouds</theme>" + "<theme>frzlvl</theme></Weather>";
@@ -1201,26 +1201,26 @@ namespace Lanvevio
             string t = "YOUR_NWX_SECRET";
             System.Security.Cryptography.SHA1 sha = System.Security.Cryptography.SHA1.Create();
             byte[] inhash = StringToAscii("YOUR_NWX_APP_NAME" + t + s);
-            byte[] test = sha.ComputeHash(inhash);
-            string hex2 = "";
-
-            foreach (byte b in test)
-            {
-                hex2 = hex2 + Convert.ToInt32(b).ToString("x2") + " ";
-            }
-            hex2 = hex2.Replace(" ", "");
-
-
-
-
+            byte[] hash = sha.ComputeHash(inhash);
             string token = "";
 
+            foreach (byte b in hash)
+            {
+                token = token + Convert.ToInt32(b).ToString("x2") + " ";
+            }
+            token = token.Replace(" ", "");
 
-            token = "<application name=\"YOUR_NWX_APP_NAME\" instance=\"0\" token=\"" + hex2 + "\" timestamp=\"" + s + "\" />";
 
 
 
-            string nwxRequest = openingnwx + token + reqid + mdata + ThemHeaderFooter + route + layers + routells + "</ProfileGraph>" + closingnwx;
+            string application = "";
+
+
+            application = "<application name=\"YOUR_NWX_APP_NAME\" instance=\"0\" token=\"" + token + "\" timestamp=\"" + s + "\" />";
+
+
+
+            string nwxRequest = openingnwx + application + reqid + mdata + ThemHeaderFooter + route + layers + routells + "</ProfileGraph>" + closingnwx;
 
 
             byte[] tx = StringToAscii(nwxRequest);
@@ -1242,7 +1242,7 @@ namespace Lanvevio
                 // An empty data list clears xsectionmap and reports "no data" before any decoding
                 // is attempted.
                 if (lst2.Count < 1) { xsectionmap = xsec; return "no data"; }
-                string fe = ((string)lst2[0]).ToString();
+                string fe = lst2[0];
                 using (MemoryStream mso = new MemoryStream(Convert.FromBase64String(fe)))
                 {
                     xsec = Android.Graphics.BitmapFactory.DecodeStream(mso);

@@ -19,8 +19,8 @@ namespace Lanvevio
 {
 	[Activity (Label = "")]			
 		public class WeatherActivity : Activity,ILocationListener{
-		private	string errstr = "";
-		int value1=-1;
+		private	string wxpage = "";
+		int typechoice=-1;
 		private LocationManager _locMgr;
 		Xamarin.Geolocation.Geolocator locator;
 		DisplayMetrics mm;
@@ -54,7 +54,7 @@ locator=new Xamarin.Geolocation.Geolocator(this);
 locator.StartListening(1000,1);
 			InputMethodManager inputMethodManager = GetSystemService(Context.InputMethodService) as InputMethodManager;
 ProgressDialog progressDialog=new ProgressDialog(this);
-			value1 = Intent.GetIntExtra("typechoice",-1);
+			typechoice = Intent.GetIntExtra("typechoice",-1);
 			List<List<string>> acts=new List<List<string>>();
 
 		string departureCode = "";
@@ -73,10 +73,10 @@ string gazentry= "";
 			Button but2 = FindViewById<Button> (Resource.Id.button3);
 but2.SetTypeface(tfbl,TypefaceStyle.Normal);
 			but2.TextSize = 18*(Activity1.myfontsize);
-			if (value1 != 4)
+			if (typechoice != 4)
 			{
-				string	errst1 = "<body><img src=\"Metsample.png\" width =\"320\" height=\"480\" /></body>";
-				webView.LoadDataWithBaseURL("file:///android_asset/", errst1, "text/html", "utf-8", null);
+				string	samplepage = "<body><img src=\"Metsample.png\" width =\"320\" height=\"480\" /></body>";
+				webView.LoadDataWithBaseURL("file:///android_asset/", samplepage, "text/html", "utf-8", null);
 			}
 			LinearLayout buttonBar = FindViewById<LinearLayout>(Resource.Id.l60);
 
@@ -161,15 +161,15 @@ Airfsel.EditorAction+= (object sender, TextView.EditorActionEventArgs e) => {
 					InputMethodManager imm3 = GetSystemService(Context.InputMethodService) as InputMethodManager;
 					imm3.HideSoftInputFromWindow(v.WindowToken, 0);
 					icsels = Airfsel.Text.Substring(0, 4);
-					if (value1 == 4)
+					if (typechoice == 4)
 					{
-						List<string> Gz5 = vineGar.getairfGazettefromDB(this, icsels.Substring(0, 4).ToUpper());
+						List<string> gazlines = vineGar.getairfGazettefromDB(this, icsels.Substring(0, 4).ToUpper());
 						string gz0 = "<html>\r<head>\r<meta content=\"text/html; charset=ISO-8859-1\"\rhttp-equiv=\"content-type\">\r<title>my page</title>\r</head>\r<body>\r<h3 style=\"color: rgb(102, 0, 204);\" ><font face=\"verdana\">\r" + Android.Text.TextUtils.HtmlEncode(icsels) + "</font></h3>\r";
 
 						gazentry = gz0 + "<font face=\"verdana\">";
-						for (int i = 0; i < Gz5.Count; i++)
+						for (int i = 0; i < gazlines.Count; i++)
 						{
-							gazentry = gazentry + Gz5[i] + "<br>";
+							gazentry = gazentry + gazlines[i] + "<br>";
 						}
 						string wxstr = "no connection - cannot get metar";
 						string tafstr = "no connection - cannot get taf";
@@ -201,17 +201,17 @@ Airfsel.EditorAction+= (object sender, TextView.EditorActionEventArgs e) => {
 							try
 							{
 								wc.TimeOut = 20000;
-								errstr = wc.DownloadString(fnm);
+								wxpage = wc.DownloadString(fnm);
 								string fname = this.GetFileStreamPath("").ToString() + "/metar.htm";
 								StreamWriter fileout12 = new StreamWriter(fname);
-								errstr = errstr.Replace(("Aviation Digital Data Service"), "");
-								errstr = errstr.Replace(("found at"), "");
-								errstr = errstr.Replace(("(ADDS)"), "");
-								errstr = errstr.Replace(("Output produced by METARs form"), "");
-								errstr = errstr.Replace(("Aviation Digital Data Service"), "");
-								errstr = errstr.Replace(("http://www.aviationweather.gov/adds/metars/index.php"), "");
-								errstr = errstr.Replace(("http://aviationweather.gov/adds/tafs/"), "");
-								fileout12.WriteLine(errstr);
+								wxpage = wxpage.Replace(("Aviation Digital Data Service"), "");
+								wxpage = wxpage.Replace(("found at"), "");
+								wxpage = wxpage.Replace(("(ADDS)"), "");
+								wxpage = wxpage.Replace(("Output produced by METARs form"), "");
+								wxpage = wxpage.Replace(("Aviation Digital Data Service"), "");
+								wxpage = wxpage.Replace(("http://www.aviationweather.gov/adds/metars/index.php"), "");
+								wxpage = wxpage.Replace(("http://aviationweather.gov/adds/tafs/"), "");
+								fileout12.WriteLine(wxpage);
 								fileout12.Close();
 								RunOnUiThread(() =>
 								 {
@@ -256,14 +256,14 @@ Airfsel.EditorAction+= (object sender, TextView.EditorActionEventArgs e) => {
 				InputMethodManager imm4 = GetSystemService(Context.InputMethodService) as InputMethodManager;
 				imm4.HideSoftInputFromWindow(v.WindowToken, 0);
 				icsels = Airfsel.Text.Substring(0, 4);
-				if (value1 == 4)
+				if (typechoice == 4)
 				{
-					List<string> Sh1 = vineGar.getairfGazettefromDB(this, icsels.Substring(0, 4));
+					List<string> gazlines = vineGar.getairfGazettefromDB(this, icsels.Substring(0, 4));
 					string gz0 = "<html>\r<head>\r<meta content=\"text/html; charset=ISO-8859-1\"\rhttp-equiv=\"content-type\">\r<title>my page</title>\r</head>\r<body>\r<h3 style=\"color: rgb(102, 0, 204);\" ><font face=\"verdana\">\r" + Android.Text.TextUtils.HtmlEncode(icsels) + "</font></h3>\r";
 					gazentry = gz0 + "<font face=\"verdana\">";
-					for (int i = 0; i < Sh1.Count; i++)
+					for (int i = 0; i < gazlines.Count; i++)
 					{
-						gazentry = gazentry + Sh1[i] + "<br>";
+						gazentry = gazentry + gazlines[i] + "<br>";
 					}
 					string wxstr = "metar not available: no connection";
 					string tafstr = "taf not available: no connection";
@@ -296,17 +296,17 @@ Airfsel.EditorAction+= (object sender, TextView.EditorActionEventArgs e) => {
 						try
 						{
 							wc.TimeOut = 20000;
-							errstr = wc.DownloadString(fnm);
+							wxpage = wc.DownloadString(fnm);
 							string fname = this.GetFileStreamPath("").ToString() + "/metar.htm";
 							StreamWriter fileout12 = new StreamWriter(fname);
-							errstr = errstr.Replace(("Aviation Digital Data Service"), "");
-							errstr = errstr.Replace(("found at"), "");
-							errstr = errstr.Replace(("(ADDS)"), "");
-							errstr = errstr.Replace(("Output produced by METARs form"), "");
-							errstr = errstr.Replace(("Aviation Digital Data Service"), "");
-							errstr = errstr.Replace(("http://www.aviationweather.gov/adds/metars/index.php"), "");
-							errstr = errstr.Replace(("http://aviationweather.gov/adds/tafs/"), "");
-							fileout12.WriteLine(errstr);
+							wxpage = wxpage.Replace(("Aviation Digital Data Service"), "");
+							wxpage = wxpage.Replace(("found at"), "");
+							wxpage = wxpage.Replace(("(ADDS)"), "");
+							wxpage = wxpage.Replace(("Output produced by METARs form"), "");
+							wxpage = wxpage.Replace(("Aviation Digital Data Service"), "");
+							wxpage = wxpage.Replace(("http://www.aviationweather.gov/adds/metars/index.php"), "");
+							wxpage = wxpage.Replace(("http://aviationweather.gov/adds/tafs/"), "");
+							fileout12.WriteLine(wxpage);
 							fileout12.Close();
 							RunOnUiThread(() =>
 							 {
@@ -343,7 +343,7 @@ Airfsel.EditorAction+= (object sender, TextView.EditorActionEventArgs e) => {
 					});
 				}
 			};
-			if (value1 == 4)
+			if (typechoice == 4)
 			{
 				but2.Enabled = false;
 				but2.Text = "";
@@ -402,17 +402,17 @@ Airfsel.EditorAction+= (object sender, TextView.EditorActionEventArgs e) => {
 					try
 					{
 						wc.TimeOut = 20000;
-						errstr = wc.DownloadString(fnm);
+						wxpage = wc.DownloadString(fnm);
 						string fname = this.GetFileStreamPath("").ToString() + "/metar.htm";
 						StreamWriter fileout12 = new StreamWriter(fname);
-						errstr = errstr.Replace(("Aviation Digital Data Service"), "");
-						errstr = errstr.Replace(("found at"), "");
-						errstr = errstr.Replace(("(ADDS)"), "");
-						errstr = errstr.Replace(("Output produced by METARs form"), "");
-						errstr = errstr.Replace(("Aviation Digital Data Service"), "");
-						errstr = errstr.Replace(("http://www.aviationweather.gov/adds/metars/index.php"), "");
-						errstr = errstr.Replace(("http://aviationweather.gov/adds/tafs/"), "");
-						fileout12.WriteLine(errstr);
+						wxpage = wxpage.Replace(("Aviation Digital Data Service"), "");
+						wxpage = wxpage.Replace(("found at"), "");
+						wxpage = wxpage.Replace(("(ADDS)"), "");
+						wxpage = wxpage.Replace(("Output produced by METARs form"), "");
+						wxpage = wxpage.Replace(("Aviation Digital Data Service"), "");
+						wxpage = wxpage.Replace(("http://www.aviationweather.gov/adds/metars/index.php"), "");
+						wxpage = wxpage.Replace(("http://aviationweather.gov/adds/tafs/"), "");
+						fileout12.WriteLine(wxpage);
 						fileout12.Close();
 						RunOnUiThread(() =>
 						 {
