@@ -116,8 +116,8 @@ namespace Lanvevio {
 
 			WXclass5.windmap = BitmapFactory.DecodeStream(bitmap, null, op);
 	        // The bundled sample image is shown at 3x its natural size until a real map is loaded.
-	        float w=(float)Convert.ToSingle(WXclass5.windmap.Width *3 );
-	        float h=(float)Convert.ToSingle(WXclass5.windmap.Height *3);
+	        float w=Convert.ToSingle(WXclass5.windmap.Width *3 );
+	        float h=Convert.ToSingle(WXclass5.windmap.Height *3);
 	        RectF r2 = new RectF(0, 0,w, h); 
 	        RectF r1 = new RectF(0,0, (float)WXclass5.windmap.Width, (float)WXclass5.windmap.Height);
 
@@ -193,18 +193,18 @@ namespace Lanvevio {
 
 			//begin gesture scan bits
 			Matrix scalemat = new Matrix();
-			float w1 = (float)Convert.ToSingle(1.5);
-			float h1 = (float)Convert.ToSingle(1.5);
+			float w1 = Convert.ToSingle(1.5);
+			float h1 = Convert.ToSingle(1.5);
 			mm.SetScale(w1,h1);
-			float scaleheight=(float)Convert.ToSingle(1.2);
-			float scaleWidth=(float)Convert.ToSingle(1.2);
+			float scaleheight=Convert.ToSingle(1.2);
+			float scaleWidth=Convert.ToSingle(1.2);
 		i1.SetScaleType(ImageView.ScaleType.Matrix);
 			//spinner stuff below
 			ids = sp1.SelectedItemPosition;
 			// This reads WXclass5.epochs even on the no-connection path, where getepochsstatic was
 			// never called; with no entry ds stays null while the alert closes the screen.
 			ds=WXclass5.epochs.ElementAtOrDefault(0);
-			multiplier = (float)Convert.ToSingle(1.3);
+			multiplier = Convert.ToSingle(1.3);
 	gestureScanner = new GestureDetector (this, new GestureListener(i1,mm,scalemat));
 	sp1.Adapter = Adapter1;
 
@@ -562,16 +562,16 @@ namespace Lanvevio {
 		/// </summary>
 		public void OnLongPress(MotionEvent e) {
 			if (WXclass5.windmap != null) {
-				float w=(float)Convert.ToSingle(WXclass5.windmap.Width *WeatherMapActivity.multiplier );
-				float h=(float)Convert.ToSingle(WXclass5.windmap.Height *WeatherMapActivity.multiplier );
+				float w=Convert.ToSingle(WXclass5.windmap.Width *WeatherMapActivity.multiplier );
+				float h=Convert.ToSingle(WXclass5.windmap.Height *WeatherMapActivity.multiplier );
 				if (WeatherMapActivity.multiplier > 1) {
-					WeatherMapActivity.multiplier=(float)Convert.ToSingle(WeatherMapActivity.multiplier*1.3 ); //1.3
+					WeatherMapActivity.multiplier=Convert.ToSingle(WeatherMapActivity.multiplier*1.3 ); //1.3
 					if (WeatherMapActivity.multiplier >3) {
-						WeatherMapActivity.multiplier = (float)Convert.ToSingle(0.9);
+						WeatherMapActivity.multiplier = Convert.ToSingle(0.9);
 					}
 				} else {
-					WeatherMapActivity.multiplier=(float)Convert.ToSingle(WeatherMapActivity.multiplier*.9 ); //.9
-					if (WeatherMapActivity.multiplier <0.75 ){WeatherMapActivity.multiplier = (float)Convert.ToSingle(1.4);}
+					WeatherMapActivity.multiplier=Convert.ToSingle(WeatherMapActivity.multiplier*.9 ); //.9
+					if (WeatherMapActivity.multiplier <0.75 ){WeatherMapActivity.multiplier = Convert.ToSingle(1.4);}
 				}
 
 				//new Size  w,h
@@ -599,8 +599,8 @@ namespace Lanvevio {
 					
 			        // The pan step is the drag distance divided by 50, so a 200 px drag moves the
 			        // image 4 px for each scroll event.
-			        x1=(float)(e1.GetX() - e2.GetX())*(-1)/50; 
-					y1=(float)(e1.GetY() - e2.GetY())*(-1)/50; 
+			        x1=(e1.GetX() - e2.GetX())*(-1)/50; 
+					y1=(e1.GetY() - e2.GetY())*(-1)/50; 
 					mm1.PostTranslate(x1,y1); 
 					iview11.ImageMatrix.Set(mm1); 
 					iview11.SetImageBitmap(WXclass5.windmap); 
@@ -613,8 +613,8 @@ namespace Lanvevio {
 				    (e2.GetY() - e1.GetY() > SWIPE_MIN_DISTANCE))
 				{
 					
-			        x1=(float)(e2.GetX() - e1.GetX())*(1)/50; 
-					y1=(float)(e2.GetY() - e1.GetY())*(1)/50; 
+			        x1=(e2.GetX() - e1.GetX())*(1)/50; 
+					y1=(e2.GetY() - e1.GetY())*(1)/50; 
 					mm1.PostTranslate(x1,y1); 
 					iview11.ImageMatrix.Set(mm1); 
 					iview11.SetImageBitmap(WXclass5.windmap); 
