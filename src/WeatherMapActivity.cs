@@ -427,16 +427,16 @@ namespace Lanvevio {
 					filename = temp + "/"+WXclass5.pnglist[found];
 					if (File.Exists(filename))
 					{
-						using (FileStream fileRaindrop = new FileStream(filename, FileMode.Open, FileAccess.Read))
+						using (FileStream fileWindmap = new FileStream(filename, FileMode.Open, FileAccess.Read))
 						{
-							BufferedStream bufferedRaindrop = new BufferedStream(fileRaindrop);
-							CurrentWindBitmap = BitmapFactory.DecodeStream(bufferedRaindrop);
-							if (null != fileRaindrop)  {fileRaindrop.Close();  }
-							if (null != bufferedRaindrop) { bufferedRaindrop.Close();}
+							BufferedStream bufferedWindmap = new BufferedStream(fileWindmap);
+							CurrentWindBitmap = BitmapFactory.DecodeStream(bufferedWindmap);
+							if (null != fileWindmap)  {fileWindmap.Close();  }
+							if (null != bufferedWindmap) { bufferedWindmap.Close();}
 							WXclass5.windmap=null;
 							WXclass5.windmap=CurrentWindBitmap;
 							CurrentWindBitmap=null;
-							fileRaindrop.Close();
+							fileWindmap.Close();
 						}
 						filename = "";
 					}else { 
