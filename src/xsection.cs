@@ -41,7 +41,7 @@ namespace Lanvevio
 		List<string> wps = new System.Collections.Generic.List<string> ();
 		int count;
 		string conntype = "loading";
-		public Spinner routeSpinner;
+		public Spinner epochSpinner;
 		public ImageView sectionImage;
 		public ImageView keyImage;
 		public Bitmap sectionBitmap2;
@@ -120,8 +120,8 @@ namespace Lanvevio
 				adapter11.Add(epochvalue);
 			}
 
-			routeSpinner = FindViewById < Spinner> (Resource.Id.PART1spin1);
-			routeSpinner.Adapter = adapter11; 
+			epochSpinner = FindViewById < Spinner> (Resource.Id.PART1spin1);
+			epochSpinner.Adapter = adapter11; 
 
 			xx1 [0] = -75;
 			xx1 [0] = -165;
@@ -161,7 +161,7 @@ namespace Lanvevio
 			// selected at this moment.
 			b4.Click += delegate {
 					int yui = 0;
-					yui=routeSpinner.SelectedItemPosition;
+					yui=epochSpinner.SelectedItemPosition;
 					selectedEpoch=WXclass5.epochs.ElementAt(yui);
 
 					AlertDialog.Builder doalert = new AlertDialog.Builder(this);
@@ -219,7 +219,7 @@ namespace Lanvevio
 			sectionImage.ImageMatrix.Set (mm);
 
 		// cross section calculation
-			routeSpinner.ItemSelected += new EventHandler<AdapterView.ItemSelectedEventArgs> (delegate {
+			epochSpinner.ItemSelected += new EventHandler<AdapterView.ItemSelectedEventArgs> (delegate {
 				// Nothing is fetched while count is 0. Count rises on every selection and arrow
 				// press, and loadPFMS also checks it, so the spinner's first selection event and
 				// the PFMS choice before any selection or arrow press never start a fetch.
@@ -228,7 +228,7 @@ namespace Lanvevio
 					// A cross-section needs at least two waypoints.
 					if(wps.Count>1)
 					{	int yui = 0;
-						yui=routeSpinner.SelectedItemPosition;
+						yui=epochSpinner.SelectedItemPosition;
 						selectedEpoch=WXclass5.epochs.ElementAt(yui);	
 						t11.Text=conntype;
 						t11.SetBackgroundColor (Android.Graphics.Color.DarkRed);
@@ -248,13 +248,13 @@ namespace Lanvevio
 				if(count>0)
 				{if(wps.Count>1)
 					{	int yui = 0;int yui1=0;
-						yui1=routeSpinner.SelectedItemPosition;
+						yui1=epochSpinner.SelectedItemPosition;
 						// Steps one forecast time back and stays at 0 at the first one.
 						// SetSelection also raises ItemSelected, which can start a second fetch.
 						if(yui1==0){yui=yui1;}else{yui=yui1-1;}
 
 						selectedEpoch=WXclass5.epochs.ElementAt(yui);	
-						routeSpinner.SetSelection(yui);	
+						epochSpinner.SetSelection(yui);	
 						t11.Text=conntype;
 						t11.SetBackgroundColor (Android.Graphics.Color.DarkRed);
 					t11.TextSize=14;
@@ -271,12 +271,12 @@ namespace Lanvevio
 				if(count>0)
 				{if(wps.Count>1)
 					{	int yui = 0;	int yui1=0;
-						yui1=routeSpinner.SelectedItemPosition;
+						yui1=epochSpinner.SelectedItemPosition;
 						// Steps one forecast time forward and stays at the last one. For example,
 						// with 5 entries, position 4 stays at 4.
-						if(yui1>=routeSpinner.Count-1){yui=yui1;}else{yui=yui1+1;}
+						if(yui1>=epochSpinner.Count-1){yui=yui1;}else{yui=yui1+1;}
 						selectedEpoch=WXclass5.epochs.ElementAt(yui);	
-						routeSpinner.SetSelection(yui);	
+						epochSpinner.SetSelection(yui);	
 						t11.Text=conntype;
 						t11.SetBackgroundColor (Android.Graphics.Color.DarkRed);
 						t11.TextSize=14;
@@ -544,7 +544,7 @@ namespace Lanvevio
 							wps = (from c in myxt.Descendants ("FromPoint") select c.Element("Latitude").Value+","+c.Element("Longitude").Value+ "#"+ c.Element("FriendlyShortname").Value).ToList ();
 
 							int tmpvalue=0;
-							tmpvalue=routeSpinner.SelectedItemPosition;
+							tmpvalue=epochSpinner.SelectedItemPosition;
 							// This local selectedEpoch hides the field, so the field keeps its
 							// previous value.
 							selectedEpoch=WXclass5.epochs.ElementAt(tmpvalue);	
