@@ -151,8 +151,7 @@ namespace Lanvevio
 
 			// The listener receives the same mm instance that SlowMethod later applies, so pan and
 			// zoom changes carry over to newly fetched pictures.
-			GestureListener2 done = new GestureListener2 (sectionImage, mm, m1, xx1);
-			gestureScanner = new GestureDetector (this, done);
+			gestureScanner = new GestureDetector (this, new GestureListener2 (sectionImage, mm, m1, xx1));
 
 			pb=FindViewById<ProgressBar>(Resource.Id.progressBar1);
 			sectionImage.SetBackgroundColor (Android.Graphics.Color.AliceBlue);
