@@ -700,9 +700,9 @@ namespace Lanvevio
                     // DatePickerDialog counts months from 0, hence currmm - 1.
                     return new DatePickerDialog(this, DatePickerCallback, curryy, currmm - 1, currdd);
                 case 91:
-                    return new TimePickerDialog(this, TimePickerCallbackdep, OFBT, 0, true);
+                    return new TimePickerDialog(this, TimePickerCallbackdep, 13, 0, true);
                 case 92:
-                    return new TimePickerDialog(this, TimePickerCallbackdest, OFBT, 0, true);
+                    return new TimePickerDialog(this, TimePickerCallbackdest, 13, 0, true);
             }
             return new DatePickerDialog(this, DatePickerCallback, 2011, 1, 1);
         }

@@ -626,10 +626,10 @@ namespace Lanvevio
                             curryy, currmm -1, currdd);
                 case 91:
                     return new TimePickerDialog(this,
-                            TimePickerCallbackdep, OFBT, 0, true);
+                            TimePickerCallbackdep, 13, 0, true);
                 case 92:
                     return new TimePickerDialog(this,
-                            TimePickerCallbackdest, OFBT, 0, true);
+                            TimePickerCallbackdest, 13, 0, true);
                 default:
                     return new DatePickerDialog(this,
                              DatePickerCallback,
