@@ -790,7 +790,7 @@ namespace Lanvevio
             logeditinprog = 0;
             ally.Dispose();
             TimeSpan ddd = DateTime.Now.Subtract(DateTime.ParseExact(logdepdate.Text, "dd/MM/yyyy", CultureInfo.CurrentCulture));
-            displayperiod = Convert.ToInt16(Math.Ceiling(Convert.ToDecimal(ddd.Days / GARSENTTIME))) * -1;
+            displayperiod = Convert.ToInt16(Math.Ceiling(Convert.ToDecimal(ddd.Days / 30))) * -1;
             Toast.MakeText(this, "log entry saved", ToastLength.Short).Show();
         }
 
