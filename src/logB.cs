@@ -710,7 +710,7 @@ namespace Lanvevio
         {
             DateTime time = e.Date;
             logdepdate.Text = time.ToString("dd/MM/yyyy");
-            dbfields[9, 1] = time.ToString("u");
+            dbfields[DEPDATE, 1] = time.ToString("u");
             
         }
         void TimePickerCallbackdep(object sender, TimePickerDialog.TimeSetEventArgs e)
