@@ -330,13 +330,13 @@ namespace Lanvevio
                 { wxdetail.Text = ""; }
 
 
-                // The map route text is the list's last entry, at the GARID position.
-                logkml.Text = loglist2[GARID] ?? "";
+                // The map route text is the list's last entry, at position 27.
+                logkml.Text = loglist2[27] ?? "";
                 
                 // Every stored value is copied into dbfields, so untouched columns are written
                 // back unchanged on save. This loop runs last and overwrites the values assigned
                 // just above with the raw stored ones. The route goes back to the KML column.
-                for (int i = 0; i < GARID; i++)
+                for (int i = 0; i < 27; i++)
                 {
                     dbfields[i, 1] = loglist2[i];
                 }
