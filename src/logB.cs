@@ -61,7 +61,7 @@ namespace Lanvevio
         public string flighttime = "";
         public int PhaseCode = -1;
         public double alt = -1.0;
-        public int minelap = -1;
+        public int secelap = -1;
         public string kml = "";
         public string kml2 = "";
         public string kml3 = "";
@@ -245,7 +245,7 @@ namespace Lanvevio
                 {
                     DateTime start = DateTime.Now;
                     TimeSpan elapsed = new TimeSpan();
-                    minelap = 0;
+                    secelap = 0;
                     flying = false;
                     taxying = false;
                     flightcomplete = false;
@@ -281,9 +281,9 @@ namespace Lanvevio
                         PhaseCode = -1;
                         RunOnUiThread(() => autopd.SetTitle("Speed = " + myspeed.ToString("N1")));
                         elapsed = e.SignalTime.Subtract(start);
-                        // Holds the total elapsed time in seconds, not minutes. Example: 1 h 2 min
+                        // Holds the total elapsed time in seconds. Example: 1 h 2 min
                         // 3 s gives 3600 + 120 + 3 = 3723.
-                        minelap = elapsed.Hours * 60 * 60 + elapsed.Minutes * 60 + elapsed.Seconds;
+                        secelap = elapsed.Hours * 60 * 60 + elapsed.Minutes * 60 + elapsed.Seconds;
                         // The triggers are in knots, because myspeed is. Taxi starts above 5 kt
                         // and at or below 18 kt while not yet taxying or flying.
                         if (myspeed > triggerspeedtaxi && !taxying && myspeed <= triggerflight && !flying)
