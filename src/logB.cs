@@ -719,17 +719,17 @@ namespace Lanvevio
             // date.
             var time = Convert.ToDateTime(e.HourOfDay.ToString() + ":" + e.Minute.ToString());
             int min1 = Convert.ToInt16(e.Minute);
-            int min2 = Convert.ToInt16(e.HourOfDay);
+            int hour = Convert.ToInt16(e.HourOfDay);
             // Takes 10 minutes off for off-block, borrowing an hour when the minutes go negative.
             // Example: 00:05 gives 23:55. The date is not moved back.
             min1 = min1 - 10;
             if (min1 < 0)
             {
                 min1 = 60 + min1;
-                min2--;
-                if (min2 < 0) min2 = 23;
+                hour--;
+                if (hour < 0) hour = 23;
             }
-                    var time2 = Convert.ToDateTime(min2.ToString() + ":" + min1.ToString());
+                    var time2 = Convert.ToDateTime(hour.ToString() + ":" + min1.ToString());
 
             deptime.Text = time.ToString("HH:mm");
             offbt.Text = time2.ToString("HH:mm");
@@ -744,17 +744,17 @@ namespace Lanvevio
         {
             var time = Convert.ToDateTime(e.HourOfDay.ToString() + ":" + e.Minute.ToString());
             int min1 = Convert.ToInt16(e.Minute);
-            int min2 = Convert.ToInt16(e.HourOfDay);
+            int hour = Convert.ToInt16(e.HourOfDay);
             // Adds 10 minutes for on-block, carrying into the hour. Example: 23:55 gives 00:05 of
             // the same date.
             min1 = min1 + 10;
             if (min1 >= 60)
             {
                 min1 = min1 - 60;
-                min2++;
-                if (min2 > 23) min2 = 0;
+                hour++;
+                if (hour > 23) hour = 0;
             }
-            var time2 = Convert.ToDateTime(min2.ToString() + ":" + min1.ToString());
+            var time2 = Convert.ToDateTime(hour.ToString() + ":" + min1.ToString());
             desttime.Text = time.ToString("HH:mm");
             onbt.Text = time2.ToString("HH:mm");
             ftime.Text = vineGar.timedifferencedecimal(offbt.Text, onbt.Text).ToString();
