@@ -152,9 +152,9 @@ namespace Lanvevio
             SetContentView(Resource.Layout.logbooklist);
             loglist = FindViewById<ListView>(Resource.Id.listViewlog);
             Button bprev = FindViewById<Button>(Resource.Id.buttonprevlog);
-            Button bsend = FindViewById<Button>(Resource.Id.buttonnewlog);
-            Button bnext = FindViewById<Button>(Resource.Id.buttonnextlog);
-            var exit1 = FindViewById<Button>(Resource.Id.exit1);
+            Button bnextmonth = FindViewById<Button>(Resource.Id.buttonnewlog);
+            Button bnewentry = FindViewById<Button>(Resource.Id.buttonnextlog);
+            var bautolog = FindViewById<Button>(Resource.Id.exit1);
             var xyz = FindViewById<TextView>(Resource.Id.textViewlogbook);
             pb1 = FindViewById<ProgressBar>(Resource.Id.pB1);
             var exit = FindViewById<Button>(Resource.Id.exit);
@@ -179,7 +179,7 @@ namespace Lanvevio
                 Sconnection.Open();
             }
 
-            exit1.Click += delegate
+            bautolog.Click += delegate
             {
                 // These flags, the count and the timers are captured by the lambdas below, so
                 // each run of auto log gets fresh once-only guards, its own count and timers.
@@ -424,7 +424,7 @@ namespace Lanvevio
                 });
             };
 
-            bsend.Click += delegate
+            bnextmonth.Click += delegate
             {
                 pb1.Visibility = ViewStates.Visible;
                 // Only moves forward while viewing a past month, so the list never goes past the
@@ -449,7 +449,7 @@ namespace Lanvevio
                 ThreadPool.QueueUserWorkItem(o => filladapter(Sconnection, displayperiod));
             };
 
-            bnext.Click += delegate
+            bnewentry.Click += delegate
             {
                 List<string> loglist2 = new List<string>();
                 // With no open connection, the database is opened and loaded in the background.
