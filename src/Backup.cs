@@ -174,7 +174,7 @@ namespace Lanvevio  {
 
             }
 
-            string myLastGarf = ((Context)this).GetFileStreamPath ("LastGar.xml").ToString();
+            string myLastGarf = this.GetFileStreamPath ("LastGar.xml").ToString();
 
             this.res = System.IO.File.Exists (myLastGarf);
 
@@ -302,7 +302,7 @@ namespace Lanvevio  {
 
             }
 
-            string myLastGarf = ((Context)this).GetFileStreamPath ("LastGar.xml").ToString();
+            string myLastGarf = this.GetFileStreamPath ("LastGar.xml").ToString();
 
             this.res = System.IO.File.Exists (myLastGarf);
 
@@ -419,7 +419,7 @@ namespace Lanvevio  {
             }
 
 
-            string myLastGarf = ((Context)this).GetFileStreamPath ("LastGar.xml").ToString();
+            string myLastGarf = this.GetFileStreamPath ("LastGar.xml").ToString();
 
             this.res = System.IO.File.Exists (myLastGarf);
 
@@ -496,7 +496,7 @@ namespace Lanvevio  {
 
 				policypath1 = policypath1.Replace ("files", "shared_prefs");
 
-				ISharedPreferences g = ((Context)this).GetSharedPreferences ("myPrefs", FileCreationMode.Private);
+				ISharedPreferences g = this.GetSharedPreferences ("myPrefs", FileCreationMode.Private);
 
 				if (!System.IO.File.Exists (policypath1)) {
 
