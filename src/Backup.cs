@@ -55,23 +55,23 @@ namespace Lanvevio  {
         EditText etv = FindViewById<EditText> (Resource.Id.backupetv);
 
         TextView tva = FindViewById<TextView> (Resource.Id.totalflightsta);
-        String mobile = "no wifi or mobile";
+        String nettype = "no wifi or mobile";
         bool gotwifi = false;
 
         if (GetNetStateDescription (false) == "Connected") {
           gotwifi = true;
-          mobile = "Wifi available ";
+          nettype = "Wifi available ";
         }
 
           if (GetNetStateDescription (true) == "Connected") {
           if (gotwifi) {
-            mobile = "Wifi and mobile data available";
+            nettype = "Wifi and mobile data available";
           } else {
-            mobile = "only mobile data available";
+            nettype = "only mobile data available";
           }
         }
 
-        if (mobile == "no wifi or mobile") {
+        if (nettype == "no wifi or mobile") {
 
           tva.SetBackgroundColor(Color.Red);
           tva.SetTextColor (Color.Yellow);
@@ -85,7 +85,7 @@ namespace Lanvevio  {
 
         }
 
-        tva.Text = mobile;
+        tva.Text = nettype;
 
 
         Button buploadbutton = FindViewById<Button> (Resource.Id.recoverbutton);
@@ -639,24 +639,24 @@ namespace Lanvevio  {
 
       bool retres = false;
       bool gotwifi = false;
-      String mobile = "no wifi or mobile";
+      String nettype = "no wifi or mobile";
 
       if (GetNetStateDescription (false) == "Connected") {
         gotwifi = true;
-        mobile = "Wifi available ";
+        nettype = "Wifi available ";
       }
 
       if (GetNetStateDescription (true) == "Connected") {
         if (gotwifi) {
-          mobile = "Wifi and mobile data available";
+          nettype = "Wifi and mobile data available";
         } else {
-          mobile = "only mobile data available";
+          nettype = "only mobile data available";
         }
       }
 
-      if (mobile == "no wifi or mobile") {
+      if (nettype == "no wifi or mobile") {
 
-        string mes = mobile + "\n could not back up to Cloud \ncheck settings or connection";
+        string mes = nettype + "\n could not back up to Cloud \ncheck settings or connection";
 
         AlertDialog.Builder alert1 = new AlertDialog.Builder(this);
         alert1.SetMessage(mes);
@@ -699,24 +699,24 @@ namespace Lanvevio  {
 
       bool retres = false;
       bool gotwifi = false;
-      String mobile = "no wifi or mobile";
+      String nettype = "no wifi or mobile";
 
       if (GetNetStateDescription (false) == "Connected") {
         gotwifi = true;
-        mobile = "Wifi available ";
+        nettype = "Wifi available ";
       }
 
       if (GetNetStateDescription (true) == "Connected") {
         if (gotwifi) {
-          mobile = "Wifi and mobile data available";
+          nettype = "Wifi and mobile data available";
         } else {
-          mobile = "only mobile data available";
+          nettype = "only mobile data available";
         }
       }
 
-      if (mobile == "no wifi or mobile") {
+      if (nettype == "no wifi or mobile") {
 
-        string mes = mobile + "\n could not back up to Cloud \ncheck settings or connection";
+        string mes = nettype + "\n could not back up to Cloud \ncheck settings or connection";
 
         AlertDialog.Builder alert1 = new AlertDialog.Builder(this);
         alert1.SetMessage(mes);
