@@ -797,12 +797,12 @@ namespace Lanvevio
 
         void loglist_ItemClick(object sender, Android.Widget.AdapterView.ItemClickEventArgs e)
         {
-            // The row to open is looked up by the item id. The Key column of that adapter row is
+            // The row to open is looked up by the item id. The first entry of that adapter row is
             // the database row id.
             int pos = Convert.ToInt32(e.Id);
             int pos2 = e.Position;
             string thisRow = (pos + 1).ToString();
-            string cRow = lvadapter.GetItem(pos)[KEY].ToString();
+            string cRow = lvadapter.GetItem(pos)[0].ToString();
             currRowID = cRow;
             List<string> loglist2 = vineGar.getlogitemfromdb(this, cRow);
             donewlogentry2(loglist2, currRowID);
