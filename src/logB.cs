@@ -61,7 +61,7 @@ namespace Lanvevio
         public string flighttime = "";
         public int PhaseCode = -1;
         public double alt = -1.0;
-        public int minelap = -1;
+        public int secelap = -1;
         public string kml = "";
         public string kml2 = "";
         public string kml3 = "";
@@ -152,9 +152,9 @@ namespace Lanvevio
             SetContentView(Resource.Layout.logbooklist);
             loglist = FindViewById<ListView>(Resource.Id.listViewlog);
             Button bprev = FindViewById<Button>(Resource.Id.buttonprevlog);
-            Button bsend = FindViewById<Button>(Resource.Id.buttonnewlog);
-            Button bnext = FindViewById<Button>(Resource.Id.buttonnextlog);
-            var exit1 = FindViewById<Button>(Resource.Id.exit1);
+            Button bnextmonth = FindViewById<Button>(Resource.Id.buttonnewlog);
+            Button bnewentry = FindViewById<Button>(Resource.Id.buttonnextlog);
+            var bautolog = FindViewById<Button>(Resource.Id.exit1);
             var xyz = FindViewById<TextView>(Resource.Id.textViewlogbook);
             pb1 = FindViewById<ProgressBar>(Resource.Id.pB1);
             var exit = FindViewById<Button>(Resource.Id.exit);
@@ -179,7 +179,7 @@ namespace Lanvevio
                 Sconnection.Open();
             }
 
-            exit1.Click += delegate
+            bautolog.Click += delegate
             {
                 // These flags, the count and the timers are captured by the lambdas below, so
                 // each run of auto log gets fresh once-only guards, its own count and timers.
@@ -245,7 +245,7 @@ namespace Lanvevio
                 {
                     DateTime start = DateTime.Now;
                     TimeSpan elapsed = new TimeSpan();
-                    minelap = 0;
+                    secelap = 0;
                     flying = false;
                     taxying = false;
                     flightcomplete = false;
@@ -281,9 +281,9 @@ namespace Lanvevio
                         PhaseCode = -1;
                         RunOnUiThread(() => autopd.SetTitle("Speed = " + myspeed.ToString("N1")));
                         elapsed = e.SignalTime.Subtract(start);
-                        // Holds the total elapsed time in seconds, not minutes. Example: 1 h 2 min
+                        // Holds the total elapsed time in seconds. Example: 1 h 2 min
                         // 3 s gives 3600 + 120 + 3 = 3723.
-                        minelap = elapsed.Hours * 60 * 60 + elapsed.Minutes * 60 + elapsed.Seconds;
+                        secelap = elapsed.Hours * 60 * 60 + elapsed.Minutes * 60 + elapsed.Seconds;
                         // The triggers are in knots, because myspeed is. Taxi starts above 5 kt
                         // and at or below 18 kt while not yet taxying or flying.
                         if (myspeed > triggerspeedtaxi && !taxying && myspeed <= triggerflight && !flying)
@@ -424,7 +424,7 @@ namespace Lanvevio
                 });
             };
 
-            bsend.Click += delegate
+            bnextmonth.Click += delegate
             {
                 pb1.Visibility = ViewStates.Visible;
                 // Only moves forward while viewing a past month, so the list never goes past the
@@ -449,7 +449,7 @@ namespace Lanvevio
                 ThreadPool.QueueUserWorkItem(o => filladapter(Sconnection, displayperiod));
             };
 
-            bnext.Click += delegate
+            bnewentry.Click += delegate
             {
                 List<string> loglist2 = new List<string>();
                 // With no open connection, the database is opened and loaded in the background.
@@ -700,9 +700,9 @@ namespace Lanvevio
                     // DatePickerDialog counts months from 0, hence currmm - 1.
                     return new DatePickerDialog(this, DatePickerCallback, curryy, currmm - 1, currdd);
                 case 91:
-                    return new TimePickerDialog(this, TimePickerCallbackdep, OFBT, 0, true);
+                    return new TimePickerDialog(this, TimePickerCallbackdep, 13, 0, true);
                 case 92:
-                    return new TimePickerDialog(this, TimePickerCallbackdest, OFBT, 0, true);
+                    return new TimePickerDialog(this, TimePickerCallbackdest, 13, 0, true);
             }
             return new DatePickerDialog(this, DatePickerCallback, 2011, 1, 1);
         }
@@ -710,7 +710,7 @@ namespace Lanvevio
         {
             DateTime time = e.Date;
             logdepdate.Text = time.ToString("dd/MM/yyyy");
-            dbfields[9, 1] = time.ToString("u");
+            dbfields[DEPDATE, 1] = time.ToString("u");
             
         }
         void TimePickerCallbackdep(object sender, TimePickerDialog.TimeSetEventArgs e)
@@ -719,17 +719,17 @@ namespace Lanvevio
             // date.
             var time = Convert.ToDateTime(e.HourOfDay.ToString() + ":" + e.Minute.ToString());
             int min1 = Convert.ToInt16(e.Minute);
-            int min2 = Convert.ToInt16(e.HourOfDay);
+            int hour = Convert.ToInt16(e.HourOfDay);
             // Takes 10 minutes off for off-block, borrowing an hour when the minutes go negative.
             // Example: 00:05 gives 23:55. The date is not moved back.
             min1 = min1 - 10;
             if (min1 < 0)
             {
                 min1 = 60 + min1;
-                min2--;
-                if (min2 < 0) min2 = 23;
+                hour--;
+                if (hour < 0) hour = 23;
             }
-                    var time2 = Convert.ToDateTime(min2.ToString() + ":" + min1.ToString());
+                    var time2 = Convert.ToDateTime(hour.ToString() + ":" + min1.ToString());
 
             deptime.Text = time.ToString("HH:mm");
             offbt.Text = time2.ToString("HH:mm");
@@ -744,17 +744,17 @@ namespace Lanvevio
         {
             var time = Convert.ToDateTime(e.HourOfDay.ToString() + ":" + e.Minute.ToString());
             int min1 = Convert.ToInt16(e.Minute);
-            int min2 = Convert.ToInt16(e.HourOfDay);
+            int hour = Convert.ToInt16(e.HourOfDay);
             // Adds 10 minutes for on-block, carrying into the hour. Example: 23:55 gives 00:05 of
             // the same date.
             min1 = min1 + 10;
             if (min1 >= 60)
             {
                 min1 = min1 - 60;
-                min2++;
-                if (min2 > 23) min2 = 0;
+                hour++;
+                if (hour > 23) hour = 0;
             }
-            var time2 = Convert.ToDateTime(min2.ToString() + ":" + min1.ToString());
+            var time2 = Convert.ToDateTime(hour.ToString() + ":" + min1.ToString());
             desttime.Text = time.ToString("HH:mm");
             onbt.Text = time2.ToString("HH:mm");
             ftime.Text = vineGar.timedifferencedecimal(offbt.Text, onbt.Text).ToString();
@@ -790,19 +790,19 @@ namespace Lanvevio
             logeditinprog = 0;
             ally.Dispose();
             TimeSpan ddd = DateTime.Now.Subtract(DateTime.ParseExact(logdepdate.Text, "dd/MM/yyyy", CultureInfo.CurrentCulture));
-            displayperiod = Convert.ToInt16(Math.Ceiling(Convert.ToDecimal(ddd.Days / GARSENTTIME))) * -1;
+            displayperiod = Convert.ToInt16(Math.Ceiling(Convert.ToDecimal(ddd.Days / 30))) * -1;
             Toast.MakeText(this, "log entry saved", ToastLength.Short).Show();
         }
 
 
         void loglist_ItemClick(object sender, Android.Widget.AdapterView.ItemClickEventArgs e)
         {
-            // The row to open is looked up by the item id. The Key column of that adapter row is
+            // The row to open is looked up by the item id. The first entry of that adapter row is
             // the database row id.
             int pos = Convert.ToInt32(e.Id);
             int pos2 = e.Position;
             string thisRow = (pos + 1).ToString();
-            string cRow = lvadapter.GetItem(pos)[KEY].ToString();
+            string cRow = lvadapter.GetItem(pos)[0].ToString();
             currRowID = cRow;
             List<string> loglist2 = vineGar.getlogitemfromdb(this, cRow);
             donewlogentry2(loglist2, currRowID);
