@@ -100,43 +100,42 @@ namespace Lanvevio
              ax = vineGar.checkifinonly();
             if (ax <= 2)
             {
-            // The variable names do not match what they hold: garyr holds the day, garmm the
-            // minute, gardy the month and gardd the hour. Each value is padded by putting "00" in
-            // front and keeping the last two characters, so 7 becomes "007" and then "07".
-            string garyr = "00" + Convert.ToInt16(vineGar.indepdate.Day).ToString();
-            garyr = garyr.Substring(garyr.Length - 2, 2);
-            string garmm = "00" + Convert.ToInt16(vineGar.indeptime.Minute).ToString();
-            garmm = garmm.Substring(garmm.Length - 2, 2);
-            string gardy = "00" + Convert.ToInt16(vineGar.indepdate.Month).ToString();
-            gardy = gardy.Substring(gardy.Length - 2, 2);
-            string gardd = "00" + Convert.ToInt16(vineGar.indeptime.Hour).ToString();
-            gardd = gardd.Substring(gardd.Length - 2, 2);
+            // Each value is padded by putting "00" in front and keeping the last two characters,
+            // so 7 becomes "007" and then "07".
+            string garday = "00" + Convert.ToInt16(vineGar.indepdate.Day).ToString();
+            garday = garday.Substring(garday.Length - 2, 2);
+            string garmin = "00" + Convert.ToInt16(vineGar.indeptime.Minute).ToString();
+            garmin = garmin.Substring(garmin.Length - 2, 2);
+            string garmonth = "00" + Convert.ToInt16(vineGar.indepdate.Month).ToString();
+            garmonth = garmonth.Substring(garmonth.Length - 2, 2);
+            string garhour = "00" + Convert.ToInt16(vineGar.indeptime.Hour).ToString();
+            garhour = garhour.Substring(garhour.Length - 2, 2);
             // The date comes out as yyyy-MM-dd and the time as HH:mm, for example 2017-11-05 and
             // 09:05. The year is not padded.
-            indep = vineGar.indepdate.Year.ToString() + "-" + gardy + "-" + garyr;
-            indept = gardd + ":" + garmm;
-            gardd = "00" + Convert.ToInt16(vineGar.indesttime.Hour).ToString();
-            gardd = gardd.Substring(gardd.Length - 2, 2);
-            garmm = "00" + Convert.ToInt16(vineGar.indesttime.Minute).ToString();
-            garmm = garmm.Substring(garmm.Length - 2, 2);
-            inarrt = gardd + ":" + garmm;
+            indep = vineGar.indepdate.Year.ToString() + "-" + garmonth + "-" + garday;
+            indept = garhour + ":" + garmin;
+            garhour = "00" + Convert.ToInt16(vineGar.indesttime.Hour).ToString();
+            garhour = garhour.Substring(garhour.Length - 2, 2);
+            garmin = "00" + Convert.ToInt16(vineGar.indesttime.Minute).ToString();
+            garmin = garmin.Substring(garmin.Length - 2, 2);
+            inarrt = garhour + ":" + garmin;
 
-            garyr = "00" + Convert.ToInt16(vineGar.depdate.Day).ToString();
-            garyr = garyr.Substring(garyr.Length - 2, 2);
-            garmm = "00" + Convert.ToInt16(vineGar.deptime.Minute).ToString();
-            garmm = garmm.Substring(garmm.Length - 2, 2);
-            gardy = "00" + Convert.ToInt16(vineGar.depdate.Month).ToString();
-            gardy = gardy.Substring(gardy.Length - 2, 2);
-            gardd = "00" + Convert.ToInt16(vineGar.deptime.Hour).ToString();
-            gardd = gardd.Substring(gardd.Length - 2, 2);
-            dep = vineGar.depdate.Year.ToString() + "-" + gardy + "-" + garyr;
-            dept = gardd + ":" + garmm;
+            garday = "00" + Convert.ToInt16(vineGar.depdate.Day).ToString();
+            garday = garday.Substring(garday.Length - 2, 2);
+            garmin = "00" + Convert.ToInt16(vineGar.deptime.Minute).ToString();
+            garmin = garmin.Substring(garmin.Length - 2, 2);
+            garmonth = "00" + Convert.ToInt16(vineGar.depdate.Month).ToString();
+            garmonth = garmonth.Substring(garmonth.Length - 2, 2);
+            garhour = "00" + Convert.ToInt16(vineGar.deptime.Hour).ToString();
+            garhour = garhour.Substring(garhour.Length - 2, 2);
+            dep = vineGar.depdate.Year.ToString() + "-" + garmonth + "-" + garday;
+            dept = garhour + ":" + garmin;
 
-            gardd = "00" + Convert.ToInt16(vineGar.desttime.Hour).ToString();
-            gardd = gardd.Substring(gardd.Length - 2, 2);
-            garmm = "00" + Convert.ToInt16(vineGar.desttime.Minute).ToString();
-            garmm = garmm.Substring(garmm.Length - 2, 2);
-            arrt = gardd + ":" + garmm;
+            garhour = "00" + Convert.ToInt16(vineGar.desttime.Hour).ToString();
+            garhour = garhour.Substring(garhour.Length - 2, 2);
+            garmin = "00" + Convert.ToInt16(vineGar.desttime.Minute).ToString();
+            garmin = garmin.Substring(garmin.Length - 2, 2);
+            arrt = garhour + ":" + garmin;
             }
             // With flag 0, a non-empty result is shown as a time overlap with an earlier GAR that
             // has not been cancelled. This is the branch that hides Submit.
