@@ -658,10 +658,10 @@ namespace Lanvevio
         public void garlistclick2(object send, AdapterView.ItemClickEventArgs ee)
         {
             var txtvw2 = this.garlv.SelectedItem;
-            // In each row, entry 0 is the registration, entry 2 the status and entry 3 text ending
+            // In each row, entry 0 is the record key, entry 2 the status and entry 3 text ending
             // in ">|" followed by the GAR reference.
             List<string> selitem3 = myadapter.GetItem(ee.Position);
-            string reg = selitem3[0].ToString();
+            string keyno = selitem3[0].ToString();
             string allinfo = selitem3[0].ToString() + " " + selitem3[1] + " \n" + selitem3[3] + " " + selitem3[4].ToString();
             AlertDialog.Builder sendcancel = new AlertDialog.Builder(this);
             sendcancel.SetMessage(allinfo);
