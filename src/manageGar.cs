@@ -38,7 +38,7 @@ namespace Lanvevio
 		string keystr;
 		/// <summary>
 		/// Loads the saved report list on a pool thread behind a progress dialog. Each row is a
-		/// list of strings: [0] is the key, [2] holds the status checked for "CANCELLED", [3]
+		/// list of strings: [0] is the key, [2] holds the status checked for "CANC", [3]
 		/// carries the receipt after "&gt;|", and [5] holds the direction.
 		/// </summary>
 		protected override void OnCreate (Bundle bundle)
