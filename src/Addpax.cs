@@ -86,7 +86,7 @@ namespace Lanvevio
             fullppnopedit.SetSelectAllOnFocus(true);
             // Leaving the long-number box always re-expands it into the other fields, overwriting
             // anything typed there.
-            fullppnopedit.FocusChange += (object IntentSender, View.FocusChangeEventArgs e) =>
+            fullppnopedit.FocusChange += (object sender, View.FocusChangeEventArgs e) =>
             {
                 fullppnopeditfocuschange();
             };
