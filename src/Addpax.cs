@@ -380,7 +380,7 @@ namespace Lanvevio
             int l;
             // Finds the first empty slot among the twenty, marked by a null first name. If every
             // slot is filled, the loop ends without a break and the index stays at twenty.
-            for (l = 0; l < 20; l++)//this loop decides if adding as new or running in edit mode
+            for (l = 0; l < myCrew.MaxCrew; l++)//this loop decides if adding as new or running in edit mode
             {
                 if (myCrew.Fname[l] == null) { crewserialplusone = l; break; }
             }
@@ -557,7 +557,7 @@ namespace Lanvevio
         public void loadcrew(int sno)
         {
             int crewcount = 0;
-            for (int l = 0; l < 20; l++)
+            for (int l = 0; l < myCrew.MaxCrew; l++)
             {
                 if (myCrew.Fname[l] == null) { crewcount = l; break; }
             }
