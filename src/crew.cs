@@ -241,7 +241,7 @@ namespace Lanvevio
 					}
 					catch (Exception ee)
 					{
-				Toast.MakeText(cntxt, "error in validating \n" + ((string)ee.Message).ToString(), ToastLength.Long).Show();
+				Toast.MakeText(cntxt, "error in validating \n" + ee.Message.ToString(), ToastLength.Long).Show();
 					}
 			return erf;
 		}
