@@ -107,10 +107,10 @@ namespace Lanvevio
 				}
 			}
 			this.mailuser = FindViewById<EditText> (Resource.Id.mailuser);
-			((TextView)mailuser).Text = vineGar.mailuser;
+			mailuser.Text = vineGar.mailuser;
 			this.mob2 = FindViewById<EditText> (Resource.Id.pmobile);
 			this.mailpword = FindViewById<EditText> (Resource.Id.mailpword);
-			((TextView)mailpword).Text = vineGar.mailpword;
+			mailpword.Text = vineGar.mailpword;
 			// fromemail is the same widget as mailuser, not a second field. Any text written to
 			// fromemail overwrites what is shown for mailuser, and savemailprefs stores the same
 			// text under both "frommail" and "mailuser".
@@ -149,10 +149,10 @@ namespace Lanvevio
 
 			progressBar = FindViewById<ProgressBar>(Resource.Id.ProgressBar1);
 
-			((TextView)mailuser).Text = vineGar.mailuser;
+			mailuser.Text = vineGar.mailuser;
 
-			((TextView)mailpword).Text = vineGar.mailpword;
-			((TextView)fromemail).Text = vineGar.frommail;
+			mailpword.Text = vineGar.mailpword;
+			fromemail.Text = vineGar.frommail;
 			progressBar.Visibility=ViewStates.Invisible;
 
 			
@@ -160,43 +160,43 @@ namespace Lanvevio
 			// yields a single space, not an empty string, so a never-saved field shows " ".
 			myPrefs = GetSharedPreferences("myPrefs",FileCreationMode.Private );
 
-			((TextView)areg).Text = myPrefs.GetString("aircraftreg"," ");
-			((TextView)atype).Text = myPrefs.GetString("aircrafttype"," ");
-			((TextView)abase).Text = myPrefs.GetString("aircraftbase"," ");
-			((TextView)aowner).Text = myPrefs.GetString("owneropname"," ");
-			((TextView)aowneroptel).Text = myPrefs.GetString("owneroptel"," ");
-			((TextView)mob2).Text = myPrefs.GetString("mobile"," ");
-			((TextView)fltspeed).Text = myPrefs.GetString("fltspeed"," ");
-			((TextView)fltalt).Text = myPrefs.GetString("fltalt"," ");
-			((TextView)flttype).Text = myPrefs.GetString("flttype"," ");
-			((TextView)aendure).Text = myPrefs.GetString("aendure"," ");
-			((TextView)awake).Text = myPrefs.GetString("awake"," ");
-			((TextView)aequip).Text = myPrefs.GetString("aequip"," ");
-			((TextView)aowneroptel).Text = myPrefs.GetString("aowneroptel"," ");
-			((CompoundButton)uhf).Checked = myPrefs.GetBoolean("uhf", false);
-			((CompoundButton)vhf).Checked = myPrefs.GetBoolean("vhf", false);
-			((CompoundButton)elba).Checked = myPrefs.GetBoolean("elba", false);
-			((CompoundButton)polar).Checked = myPrefs.GetBoolean("polar", false);
-			((CompoundButton)desert).Checked = myPrefs.GetBoolean("desert", false);
-			((CompoundButton)maritime).Checked = myPrefs.GetBoolean("maritime", false);
-			((CompoundButton)jungle).Checked = myPrefs.GetBoolean("jungle", false);
-			((CompoundButton)jlights).Checked = myPrefs.GetBoolean("jlights", false);
-			((CompoundButton)jflour).Checked = myPrefs.GetBoolean("jflour", false);
-			((CompoundButton)juhf).Checked = myPrefs.GetBoolean("juhf", false);
-			((CompoundButton)jvhf).Checked = myPrefs.GetBoolean("jvhf", false);
-			((TextView)dinghyno).Text = myPrefs.GetString("dinghyno"," ");
-			((TextView)dinghycap).Text = myPrefs.GetString("dinghycap"," ");
-			((CompoundButton)cover).Checked = myPrefs.GetBoolean("cover", false);
-			((TextView)dinghycolour).Text = myPrefs.GetString("dinghycolour"," ");
-			((TextView)acolour).Text = myPrefs.GetString("acolour"," ");
-			((TextView)apic).Text = myPrefs.GetString("apic"," ");
+			areg.Text = myPrefs.GetString("aircraftreg"," ");
+			atype.Text = myPrefs.GetString("aircrafttype"," ");
+			abase.Text = myPrefs.GetString("aircraftbase"," ");
+			aowner.Text = myPrefs.GetString("owneropname"," ");
+			aowneroptel.Text = myPrefs.GetString("owneroptel"," ");
+			mob2.Text = myPrefs.GetString("mobile"," ");
+			fltspeed.Text = myPrefs.GetString("fltspeed"," ");
+			fltalt.Text = myPrefs.GetString("fltalt"," ");
+			flttype.Text = myPrefs.GetString("flttype"," ");
+			aendure.Text = myPrefs.GetString("aendure"," ");
+			awake.Text = myPrefs.GetString("awake"," ");
+			aequip.Text = myPrefs.GetString("aequip"," ");
+			aowneroptel.Text = myPrefs.GetString("aowneroptel"," ");
+			uhf.Checked = myPrefs.GetBoolean("uhf", false);
+			vhf.Checked = myPrefs.GetBoolean("vhf", false);
+			elba.Checked = myPrefs.GetBoolean("elba", false);
+			polar.Checked = myPrefs.GetBoolean("polar", false);
+			desert.Checked = myPrefs.GetBoolean("desert", false);
+			maritime.Checked = myPrefs.GetBoolean("maritime", false);
+			jungle.Checked = myPrefs.GetBoolean("jungle", false);
+			jlights.Checked = myPrefs.GetBoolean("jlights", false);
+			jflour.Checked = myPrefs.GetBoolean("jflour", false);
+			juhf.Checked = myPrefs.GetBoolean("juhf", false);
+			jvhf.Checked = myPrefs.GetBoolean("jvhf", false);
+			dinghyno.Text = myPrefs.GetString("dinghyno"," ");
+			dinghycap.Text = myPrefs.GetString("dinghycap"," ");
+			cover.Checked = myPrefs.GetBoolean("cover", false);
+			dinghycolour.Text = myPrefs.GetString("dinghycolour"," ");
+			acolour.Text = myPrefs.GetString("acolour"," ");
+			apic.Text = myPrefs.GetString("apic"," ");
 			// Re-applying the vineGar values after the preference loads leaves the mail fields
 			// showing the in-memory globals, not stored preferences. fromemail is assigned last,
 			// so frommail is what finally appears in the shared mailuser box.
 			imm.HideSoftInputFromWindow(prefscroll.ApplicationWindowToken, 0);
-			((TextView)mailuser).Text = vineGar.mailuser;
-			((TextView)mailpword).Text = vineGar.mailpword;
-			((TextView)fromemail).Text = vineGar.frommail;
+			mailuser.Text = vineGar.mailuser;
+			mailpword.Text = vineGar.mailpword;
+			fromemail.Text = vineGar.frommail;
 			//button small font
 
 
@@ -273,9 +273,9 @@ namespace Lanvevio
 					MessageBox.Show(this,"No connectivity rightnow, try later");
 				}
 			};		
-			((TextView)mailuser).Text = vineGar.mailuser;
+			mailuser.Text = vineGar.mailuser;
 			
-			((TextView)mailpword).Text = vineGar.mailpword;
+			mailpword.Text = vineGar.mailpword;
 		}
 
 		/// <summary>
@@ -292,48 +292,48 @@ namespace Lanvevio
 
             // Stored values are upper-cased, but vineGar gets the text as typed. The in-memory
             // mail user can therefore differ in case from the saved one until the next load.
-            aEdit.PutString("frommail",((TextView)fromemail).Text.ToUpper());
-			vineGar.frommail = ((TextView)fromemail).Text;
-			aEdit.PutString("mailuser",((TextView)mailuser).Text.ToUpper());
-			vineGar.mailuser = ((TextView)mailuser).Text;
+            aEdit.PutString("frommail",fromemail.Text.ToUpper());
+			vineGar.frommail = fromemail.Text;
+			aEdit.PutString("mailuser",mailuser.Text.ToUpper());
+			vineGar.mailuser = mailuser.Text;
 			// The password keeps its case, since upper-casing would change the credential.
-			aEdit.PutString("mailpword",((TextView)mailpword).Text);	
-			vineGar.mailpword = ((TextView)mailpword).Text;
+			aEdit.PutString("mailpword",mailpword.Text);	
+			vineGar.mailpword = mailpword.Text;
 			//it's important these are UPPER case with no changes at the saved extrance
-			aEdit.PutString("aircraftreg",((TextView)areg).Text.ToUpper());
-			aEdit.PutString("aircrafttype",((TextView)atype).Text.ToUpper());
-			aEdit.PutString("aircraftbase",((TextView)abase).Text.ToUpper());
-			aEdit.PutString("owneropname",((TextView)aowner).Text.ToUpper());
+			aEdit.PutString("aircraftreg",areg.Text.ToUpper());
+			aEdit.PutString("aircrafttype",atype.Text.ToUpper());
+			aEdit.PutString("aircraftbase",abase.Text.ToUpper());
+			aEdit.PutString("owneropname",aowner.Text.ToUpper());
 			// "owneroptel" and "aowneroptel" both come from the same widget, so both keys always
 			// hold the same value.
-			aEdit.PutString("owneroptel",((TextView)aowneroptel).Text);
-			aEdit.PutString("fltspeed",((TextView)fltspeed).Text.ToUpper());
+			aEdit.PutString("owneroptel",aowneroptel.Text);
+			aEdit.PutString("fltspeed",fltspeed.Text.ToUpper());
 			// Altitude, endurance, phone numbers and the password are saved without ToUpper. Every
 			// other text field is upper-cased.
-			aEdit.PutString("fltalt",((TextView)fltalt).Text);
-			aEdit.PutString("flttype",((TextView)flttype).Text.ToUpper());
-			aEdit.PutString("aendure",((TextView)aendure).Text);
-			aEdit.PutString("awake",((TextView)awake).Text.ToUpper());
-			aEdit.PutString("aequip",((TextView)aequip).Text.ToUpper());
-			aEdit.PutString("aowneroptel",((TextView)aowneroptel).Text);
-			aEdit.PutString("mobile",((TextView)mob2).Text);
-			aEdit.PutBoolean ("uhf",((CheckBox)uhf).Checked );
-			aEdit.PutBoolean ("vhf",((CheckBox)vhf).Checked );
-			aEdit.PutBoolean ("elba",((CheckBox)elba).Checked );
-			aEdit.PutBoolean ("polar",((CheckBox)polar).Checked );
-			aEdit.PutBoolean ("desert",((CheckBox)desert).Checked );
-			aEdit.PutBoolean ("maritime",((CheckBox)maritime).Checked );
-			aEdit.PutBoolean ("jungle",((CheckBox)jungle).Checked );
-			aEdit.PutBoolean ("jlights",((CheckBox)jlights).Checked );
-			aEdit.PutBoolean ("jflour",((CheckBox)jflour).Checked );
-			aEdit.PutBoolean ("juhf",((CheckBox)juhf).Checked );
-			aEdit.PutBoolean ("jvhf",((CheckBox)jvhf).Checked );
-			aEdit.PutString("dinghyno",((TextView)dinghyno).Text.ToUpper());
-			aEdit.PutString("dinghycap",((TextView)dinghycap).Text.ToUpper());
-			aEdit.PutBoolean ("cover",((CheckBox)cover).Checked );
-			aEdit.PutString("dinghycolour",((TextView)dinghycolour).Text.ToUpper());
-			aEdit.PutString("acolour",((TextView)acolour).Text.ToUpper());
-			aEdit.PutString("apic",((TextView)apic).Text.ToUpper());
+			aEdit.PutString("fltalt",fltalt.Text);
+			aEdit.PutString("flttype",flttype.Text.ToUpper());
+			aEdit.PutString("aendure",aendure.Text);
+			aEdit.PutString("awake",awake.Text.ToUpper());
+			aEdit.PutString("aequip",aequip.Text.ToUpper());
+			aEdit.PutString("aowneroptel",aowneroptel.Text);
+			aEdit.PutString("mobile",mob2.Text);
+			aEdit.PutBoolean ("uhf",uhf.Checked );
+			aEdit.PutBoolean ("vhf",vhf.Checked );
+			aEdit.PutBoolean ("elba",elba.Checked );
+			aEdit.PutBoolean ("polar",polar.Checked );
+			aEdit.PutBoolean ("desert",desert.Checked );
+			aEdit.PutBoolean ("maritime",maritime.Checked );
+			aEdit.PutBoolean ("jungle",jungle.Checked );
+			aEdit.PutBoolean ("jlights",jlights.Checked );
+			aEdit.PutBoolean ("jflour",jflour.Checked );
+			aEdit.PutBoolean ("juhf",juhf.Checked );
+			aEdit.PutBoolean ("jvhf",jvhf.Checked );
+			aEdit.PutString("dinghyno",dinghyno.Text.ToUpper());
+			aEdit.PutString("dinghycap",dinghycap.Text.ToUpper());
+			aEdit.PutBoolean ("cover",cover.Checked );
+			aEdit.PutString("dinghycolour",dinghycolour.Text.ToUpper());
+			aEdit.PutString("acolour",acolour.Text.ToUpper());
+			aEdit.PutString("apic",apic.Text.ToUpper());
 			//add the globals
 			aEdit.PutString("locairver",vineGar.OGlocairver);
 			aEdit.PutString("actypesver",vineGar.OGactypesver);
