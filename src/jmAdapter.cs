@@ -143,8 +143,7 @@ namespace Lanvevio
             :base(context, attrs){}
         public override bool OnInterceptTouchEvent(MotionEvent ev1)
         {
-            MotionEventActions j = ev1.Action;
-            switch (j)
+            switch (ev1.Action)
             { case MotionEventActions.Down:
                 xDistance = yDistance = 0f;
                 lastX = ev1.GetX();
