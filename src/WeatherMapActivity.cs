@@ -49,7 +49,7 @@ namespace Lanvevio {
 	{
 		private string conntype = "loading";
 		private Matrix mm;
-		private int value1;
+		private int typechoice;
 		private Stream bitmap;
 		private ImageView i1;
 		private TextView t1,t2;
@@ -76,9 +76,9 @@ namespace Lanvevio {
 			RequestedOrientation = Android.Content.PM.ScreenOrientation.Portrait;
 			i1  = FindViewById<ImageView>(Resource.Id.imgV2); 
 
-			value1 = Intent.GetIntExtra("typechoice", -1);
-			if (value1 == 0) {isconvective = false;}
-			if (value1 == 1) {isconvective = true;}
+			typechoice = Intent.GetIntExtra("typechoice", -1);
+			if (typechoice == 0) {isconvective = false;}
+			if (typechoice == 1) {isconvective = true;}
 
 
 			mm = new Matrix();
